@@ -1,0 +1,98 @@
+using System.Collections;
+using System.Collections.Generic;
+using UnityEngine;
+
+/// <summary>
+/// Flashes a light and the skybox tint at random intervals while Lightning is true, and loops
+/// thunder sounds at the same time.
+/// </summary>
+public class LightningEffect : MonoBehaviour
+{
+    public bool Lightning;
+    public bool StopLightning;
+    public Light DLightning;
+    public AudioClip[] ThunderSounds;
+    public AudioSource audioSource;
+    public Material SkyBoxMaterial;
+    public Color OriginalSkyBoxColor;
+
+	private float Random_T = 3;
+	private float Random_T1 = 0.1f;
+	private float Random_T2 = 0.1f;
+	private float Random_T3 = 0.1f;
+
+	// Use this for initialization
+	void Start ()
+    {
+        if (SkyBoxMaterial)
+        {
+            // The restore colour is always gray, whatever the material's tint is.
+            OriginalSkyBoxColor = Color.gray;
+        }
+	}
+
+    public void StartLightningEffect()
+    {
+        Lightning = true;
+        // Both coroutines stop on their own after Lightning is cleared, but each may finish the
+        // cycle it is in first.
+        StartCoroutine("Thunder");
+        StartCoroutine("PlaySound");
+    }
+
+    public void StopLightningEffect()
+    {
+        Lightning = false;
+        DLightning.enabled = false;
+        if (SkyBoxMaterial)
+        {
+            SkyBoxMaterial.SetColor("_Tint", OriginalSkyBoxColor);
+        }
+    }
+
+    IEnumerator PlaySound()
+    {
+        // ThunderSounds must not be empty, or the index lookup throws.
+        int RandomValue = Random.Range(0, ThunderSounds.Length);
+        audioSource.clip = ThunderSounds[RandomValue];
+        audioSource.Play();
+        yield return new WaitForSeconds(audioSource.clip.length);
+        if(Lightning) StartCoroutine("PlaySound");
+    }
+
+    IEnumerator Thunder()
+	{
+		// Uses real time, so flashes still play when timeScale is 0.
+		yield return new WaitForSecondsRealtime(Random_T);
+		DLightning.enabled = true;
+        DLightning.color = Color.white;
+        SkyBoxThunder(Color.white);
+        yield return new WaitForSecondsRealtime(Random_T1);
+		DLightning.color = Color.grey;
+        SkyBoxThunder(Color.grey);
+        yield return new WaitForSecondsRealtime(Random_T2);
+		DLightning.color = Color.white;
+        SkyBoxThunder(Color.white);
+        yield return new WaitForSecondsRealtime(Random_T3);
+		DLightning.color = Color.grey;
+        SkyBoxThunder(OriginalSkyBoxColor);
+        DLightning.enabled = false;
+		// The next flash comes 0.5 to 7 seconds later, and each flicker step lasts 0.01 to 0.1
+		// seconds.
+		Random_T = Random.Range(0.5f, 7f);
+		Random_T1 = Random.Range(0.01f, 0.1f);
+		Random_T2 = Random.Range(0.01f, 0.1f);
+		Random_T3 = Random.Range(0.01f, 0.1f);
+
+        if (Lightning) StartCoroutine("Thunder");
+    }
+
+    private void SkyBoxThunder(Color _Color)
+    {
+        if (SkyBoxMaterial)
+        {
+            SkyBoxMaterial.SetColor("_Tint", _Color);
+        }
+    }
+
+}
