@@ -85,7 +85,7 @@ public class AICullOptimized : MonoBehaviour
         {
             // Clearing spawnDone applies only to on-demand generation, letting the node spawn
             // again.
-            if (node.wm.GenerateMethod == NewWorldManager.GenType.OnDemand)
+            if (node.wm.GenerateMethod == WorldManager.GenerationMethod.Vision)
             {
                 node.spawnDone = false;
             }

@@ -779,7 +779,7 @@ public class EnemyAI_Alternate : MonoBehaviour, IUpdateable
         // Runs on every hit, lethal or not. LevelFailed starts with a 1 s argument.
         if (levelFailIfKilled)
         {
-            gameManager.StartCoroutine("LevelFailed", 1f);
+            gameManager.StartCoroutine("LevelFailed", 1);
         }
 
         if (animator)

@@ -837,7 +837,7 @@ public class GameManager : MonoBehaviour
                 IncrementObjective(currentItem.objectiveName, 1);
             }
 
-            if (currentItem.Item_Type == vHealthItem.ItemType.Health || currentItem.Item_Type == vHealthItem.ItemType.MealHealth)
+            if (currentItem.Item_Type == vHealthItem.ItemType.Drink_Item || currentItem.Item_Type == vHealthItem.ItemType.MealHealth)
             {
                 vCharacter v = playerObject.GetComponent<vCharacter>();
                 float temp = v.currentHealth + currentItem.value;

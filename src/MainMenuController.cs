@@ -250,6 +250,20 @@ public class MainMenuController : MonoBehaviour
         StartCoroutine ("LSToMM");
     }
 
+    public IEnumerator LSToMM ()
+    {
+        FadePanel.GetComponent<EasyTween> ().OpenCloseObjectAnimation ();
+        yield return new WaitForSeconds (0.5f);
+        loading.SetActive (false);
+        StoryVideo.SetActive (false);
+        videoBlack.SetActive (false);
+        yield return new WaitForSeconds (0.5f);
+        FadePanel.GetComponent<EasyTween> ().OpenCloseObjectAnimation ();
+        MMPanel.SetActive (true);
+        bgMusic.Play ();
+        for (int i = 0; i < MMItems.Length; i++) { MMItems [i].GetComponent<PlayUIAnim> ().Invoke ("PlayAnim", MMItems [i].GetComponent<PlayUIAnim> ().delay); }
+    }
+
     /// <summary>
     /// Reopening settings always lands on the graphics tab; the main menu panel is hidden while
     /// settings are open.

@@ -382,7 +382,7 @@ public class PlayerWeaponObject : MonoBehaviour
                 if (fps_muzzle)
                 fps_muzzle.Play();
             }
-            else if (GM.viewType == GameManager.ViewType.TPS)
+            else if (GM.viewType == GameManager.ViewType.TD)
             {
                 tempDirection = GM.player_Cam.transform;
             }

@@ -279,7 +279,7 @@ public class TriggerActionScript_Old : MonoBehaviour {
 						requirementsString += " " + POIRequirements[i].resourceName + ": " + POIRequirements[i].requiredValue;
 					}
 				}
-				else if(POIRequirements[i].requirementType == GameManager.ResourceRequirements.RequirementType.Level)
+				else if(POIRequirements[i].requirementType == GameManager.ResourceRequirements.RequirementType.LevelBased)
 				{
 					// Level requirements are skipped while currentActiveLevel is 0 or below.
 					if(GameManager.currentActiveLevel > 0)

@@ -1,0 +1,125 @@
+// The start: does the engine's part for the game's scripts. It registers a builder for each scene, loads scene 0,
+// runs frames, and carries out typed commands (see README).
+using System;
+using System.Collections.Generic;
+using System.Globalization;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Text;
+using UnityEngine;
+using UnityEngine.UI;
+using UnityStandardAssets.CrossPlatformInput;
+
+namespace Example
+{
+    public static class Launcher
+    {
+        /// <summary>A fresh engine, the scene builders registered, scene 0 loaded and its first frame run.</summary>
+        public static void Boot(string prefsFile = null)
+        {
+            RestoreStatics();
+            Host.Reset();
+            if (prefsFile != null) PlayerPrefs.FilePath = prefsFile;
+            var ram = Environment.GetEnvironmentVariable("DEVICE_RAM_MB");
+            if (ram != null) SystemInfo.systemMemorySize = int.Parse(ram, CultureInfo.InvariantCulture);
+            Host.RegisterScene(0, "MainMenu", MainMenuScene.Build);
+            Host.RegisterScene(1, "City", CityScene.Build);
+            Host.RegisterScene(2, "Shop", ShopScene.Build);
+            Host.LoadScene(0);
+            Host.Frame();
+        }
+
+        static List<(FieldInfo, object)> statics;
+        /// <summary>A new start begins with the scripts' static fields as a new process has them.</summary>
+        static void RestoreStatics()
+        {
+            var fields = typeof(GameManager).Assembly.GetTypes().Where(t => !t.IsGenericTypeDefinition)
+                .SelectMany(t => t.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+                .Where(f => !f.IsLiteral && !f.IsInitOnly);
+            if (statics == null) { statics = fields.Select(f => (f, f.GetValue(null))).ToList(); return; }
+            foreach (var (f, v) in statics) f.SetValue(null, v);
+        }
+
+        /// <summary>Carries out one command line and returns what it printed.</summary>
+        public static string Exec(string line)
+        {
+            var sw = new StringWriter();
+            var oldOut = Host.Out; var oldConsole = Console.Out;
+            Host.Out = sw; Console.SetOut(sw);
+            try { Run(line.Trim(), sw); }
+            finally { Host.Out = oldOut; Console.SetOut(oldConsole); }
+            return sw.ToString();
+        }
+
+        static void Run(string line, TextWriter o)
+        {
+            var p = line.Split(new[] { ' ' }, 2, StringSplitOptions.RemoveEmptyEntries);
+            if (p.Length == 0 || p[0].StartsWith("#")) return;
+            string arg = p.Length > 1 ? p[1].Trim() : "";
+            switch (p[0])
+            {
+                case "click": Click(arg, o); break;
+                case "enter": case "leave": Trigger(arg, p[0] == "enter", o); break;
+                case "wait": Host.Run(float.Parse(arg, CultureInfo.InvariantCulture)); break;
+                case "stick":
+                    var xy = arg.Split(' ', StringSplitOptions.RemoveEmptyEntries).Select(s => float.Parse(s, CultureInfo.InvariantCulture)).ToArray();
+                    Stick(xy[0], xy[1]); Host.Frame(); break;
+                case "press": CrossPlatformInputManager.SetButtonDown(arg); Host.Frame(); break;
+                case "release": CrossPlatformInputManager.SetButtonUp(arg); Host.Frame(); break;
+                case "key": Input.TapKey((KeyCode)Enum.Parse(typeof(KeyCode), arg, true)); Host.Frame(); break;
+                case "show": Show(o); break;
+                case "quit": Host.QuitRequested = true; break;
+                default: o.WriteLine("[unknown command " + p[0] + "]"); break;
+            }
+        }
+
+        static GameObject Active(string name) => Host.AllObjects().FirstOrDefault(g => g.activeInHierarchy && g.name == name);
+
+        static void Click(string name, TextWriter o)
+        {
+            var b = Host.AllObjects().Where(g => g.activeInHierarchy && g.name == name).Select(g => g.GetComponent<Button>()).FirstOrDefault(x => x != null);
+            if (b == null) { o.WriteLine("[no active button " + name + "]"); return; }
+            if (!b.interactable) { o.WriteLine("[" + name + " is not interactable]"); return; }
+            b.onClick.Invoke();
+            Host.Frame();
+        }
+
+        /// <summary>The player walks into (or out of) the trigger; "enter TRIGGER MOVER" names another mover.</summary>
+        static void Trigger(string arg, bool enter, TextWriter o)
+        {
+            var p = arg.Split(' ', StringSplitOptions.RemoveEmptyEntries);
+            var trigger = Active(p[0])?.GetComponents<Collider>().OrderBy(c => c.isTrigger ? 0 : 1).FirstOrDefault();
+            if (trigger == null) { o.WriteLine("[no active trigger " + p[0] + "]"); return; }
+            var mover = p.Length > 1 ? Active(p[1])?.GetComponent<Collider>() : Mover();
+            if (mover == null) { o.WriteLine("[nothing to move into " + p[0] + "]"); return; }
+            Host.Trigger(trigger, mover, enter);
+            Host.Frame();
+        }
+
+        /// <summary>The player, or the vehicle it drives when the player is hidden inside it.</summary>
+        public static Func<Collider> Mover = () =>
+            Host.AllObjects().Where(g => g.activeInHierarchy && g.CompareTag("Player")).Select(g => g.GetComponent<Collider>()).FirstOrDefault(c => c != null);
+
+        public static void Stick(float x, float y)
+        {
+            foreach (var tc in UnityEngine.Object.FindObjectsOfType<TouchController>())
+                foreach (var s in tc.sticks) s.SetAxes(x, y);
+            CrossPlatformInputManager.SetAxis("Horizontal", x);
+            CrossPlatformInputManager.SetAxis("Vertical", y);
+        }
+
+        /// <summary>What the screen would show: the scene, the active panels, every active Text and Button.</summary>
+        public static void Show(TextWriter o)
+        {
+            o.WriteLine("scene " + Host.ActiveScene + " " + Host.SceneName(Host.ActiveScene) + (Time.timeScale == 0f ? " (paused)" : ""));
+            var live = Host.AllObjects().Where(g => g.activeInHierarchy).ToArray();
+            o.WriteLine("panels: " + string.Join(", ", live.Where(g => g.name.IndexOf("panel", StringComparison.OrdinalIgnoreCase) >= 0).Select(g => g.name)));
+            foreach (var t in live.SelectMany(g => g.GetComponents<Text>()).Where(t => t.enabled && !string.IsNullOrEmpty(t.text)))
+                o.WriteLine("  " + t.name + ": " + t.text.Replace("\n", " / "));
+            var player = live.FirstOrDefault(g => g.CompareTag("Player"));
+            if (player != null) o.WriteLine("player at " + player.transform.position);
+            o.WriteLine("buttons: " + string.Join(", ", live.SelectMany(g => g.GetComponents<Button>()).Select(b => b.name + (b.interactable ? "" : "(x)"))));
+        }
+    }
+}

@@ -1,0 +1,13 @@
+// Stand-in for NGUI's TweenScale (no Unity here): tweens the local scale between from and to.
+using UnityEngine;
+
+public class TweenScale : UITweener
+{
+    public Vector3 from = Vector3.one;
+    public Vector3 to = Vector3.one;
+
+    protected override void OnUpdate(float t)
+    {
+        transform.localScale = Vector3.Lerp(from, to, t);
+    }
+}
