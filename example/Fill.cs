@@ -28,7 +28,7 @@ namespace Example
 
         /// <summary>What Unity's deserializer leaves in a script's fields: "" for strings, empty arrays and lists,
         /// new UnityEvents and [Serializable] classes. With blanks, also a blank object for each unset engine-object field.</summary>
-        public static T Defaults<T>(T c, bool blanks = true) where T : Component
+        public static T Defaults<T>(T c, bool blanks = false) where T : Component
         {
             foreach (var f in Fields(c.GetType()))
             {
@@ -39,7 +39,7 @@ namespace Example
                 if (t == typeof(string)) f.SetValue(c, "");
                 else if (t.IsArray) f.SetValue(c, Array.CreateInstance(t.GetElementType(), 0));
                 else if (t.IsGenericType && t.GetGenericTypeDefinition() == typeof(List<>)) f.SetValue(c, Activator.CreateInstance(t));
-                else if (typeof(Object).IsAssignableFrom(t)) { if (blanks && f.DeclaringType.Assembly != typeof(Object).Assembly) f.SetValue(c, Blank(c.transform, f.Name, t)); }
+                else if (typeof(Object).IsAssignableFrom(t)) { if (blanks && f.DeclaringType.Assembly != typeof(Object).Assembly && t.Assembly == typeof(Object).Assembly && !f.Name.StartsWith("current", StringComparison.OrdinalIgnoreCase)) f.SetValue(c, Blank(c.transform, f.Name, t)); }
                 else if (IsEvent(t) || IsSerializableClass(t)) { var n = Activator.CreateInstance(t, true); FillPlain(n, 0); f.SetValue(c, n); }
             }
             return c;

@@ -259,20 +259,26 @@ public class PlayerScript : MonoBehaviour
         W_UseRangedWeapon(false);
     }
 
-    // One shot per press. An empty clip makes the weapon ask for a reload itself.
+    // One shot per press. An empty clip makes the weapon ask for a reload itself. The held weapon
+    // is used rather than currentRangedWeapon, because choosing a throwable clears that field while
+    // the gun and its buttons stay up.
     public void W_UseRangedWeapon(bool isUsing)
     {
-        if (isUsing && currentRangedWeapon && !inDynamicAction)
+        PlayerWeaponObject w = PlayerWeapons[CurrentEquippedWeapon];
+
+        if (isUsing && w.W_Type == PlayerWeaponObject.WeaponType.RangedWeapon && !inDynamicAction)
         {
-            currentRangedWeapon.Shoot_RangedWeapon();
+            w.Shoot_RangedWeapon();
         }
     }
 
     public void W_Reload()
     {
-        if (currentRangedWeapon)
+        PlayerWeaponObject w = PlayerWeapons[CurrentEquippedWeapon];
+
+        if (w.W_Type == PlayerWeaponObject.WeaponType.RangedWeapon)
         {
-            currentRangedWeapon.ReloadWeapon();
+            w.ReloadWeapon();
         }
     }
 
@@ -281,7 +287,7 @@ public class PlayerScript : MonoBehaviour
     // length of the swing.
     public void MeleeAttack_Start()
     {
-        if (meleeHitting || currentRangedWeapon || inDynamicAction)
+        if (meleeHitting || inDynamicAction || PlayerWeapons[CurrentEquippedWeapon].W_Type == PlayerWeaponObject.WeaponType.RangedWeapon)
         {
             return;
         }

@@ -50,10 +50,11 @@ namespace Example
         /// <summary>An EasyTween on the object, animating that object itself.</summary>
         public static EasyTween Tween(GameObject g) => g.GetComponent<EasyTween>() ?? g.AddComponent<EasyTween>();
 
-        /// <summary>Fills every script field the builder left unset as Unity's deserializer would, with blank
-        /// objects for unset engine-object fields; repeats for the blanks' own scripts.</summary>
-        public static void FinishScene()
+        /// <summary>Fills every script field the builder left unset as Unity's deserializer would; the scripts
+        /// named also get blank objects for their unset engine-object fields (missing art, objects not built here).</summary>
+        public static void FinishScene(params Component[] withBlanks)
         {
+            foreach (var c in withBlanks) Fill.Defaults(c, true);
             var done = new System.Collections.Generic.HashSet<Component>();
             for (int pass = 0; pass < 6; pass++)
             {

@@ -87,7 +87,7 @@ namespace Example
 
             B.Add<SetMobileResolution>("MobileResolution", canvas);
             SystemControllers();
-            B.FinishScene();
+            B.FinishScene(mc);
         }
 
         static GameObject Item(GameObject panel, string name, float delay, UnityEngine.Events.UnityAction click)

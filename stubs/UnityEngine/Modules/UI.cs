@@ -90,9 +90,13 @@ namespace UnityEngine.UI
     {
         public float minValue { get; set; } = 0f;
         public float maxValue { get; set; } = 1f;
-        public float value { get => current; set => current = Mathf.Clamp(value, minValue, maxValue); }
+        public float value { get => current; set { float v = Mathf.Clamp(value, minValue, maxValue); if (v == current) return; current = v; onValueChanged.Invoke(v); } }
+        public SliderEvent onValueChanged = new SliderEvent();
 
         float current;
+
+        [System.Serializable]
+        public class SliderEvent : UnityEngine.Events.UnityEvent<float> { }
     }
 
     public class GraphicRaycaster : UIBehaviour
