@@ -334,6 +334,7 @@ public class UIController : MonoBehaviour {
         {
             PlayerPrefs.SetInt("LevelsUnlocked", GameManager.currentActiveLevel + 1);
         }
+        SC_Manager.SC_Instance.RateUsPanelEvent();
     }
 
     public void LevelFailed()

@@ -1,3 +1,4 @@
+using Example;
 using UnityEngine;
 using Xunit;
 
@@ -14,6 +15,57 @@ namespace Tests
             Assert.False(PlayerPrefs.HasKey("Cash"));
             Assert.True(Find("StoryVideo").activeSelf);
             Assert.Contains("[scene 1 City loaded]", Do("wait 56"));
+        }
+    }
+}
+
+namespace Tests
+{
+    public class MainMenuRulesTests : Play
+    {
+        [Fact]
+        public void WithSavedProgressNewGameWarnsFirstAndLoadGameKeepsThePrefs()
+        {
+            Start(() => { PlayerPrefs.SetInt("Level1CompletedOnce", 1); PlayerPrefs.SetInt("StoryVideoDisplayed", 1); PlayerPrefs.SetFloat("Cash", 77); });
+            Assert.Contains("WarningPanel", Do("wait 1", "click NewGame", "show"));
+            Assert.Equal(77f, PlayerPrefs.GetFloat("Cash"));
+            Do("click WarningNo", "click LoadGame", "wait 8");
+            Assert.Contains("scene 1 City", Screen());
+            Assert.Equal(77f, PlayerPrefs.GetFloat("Cash"));
+        }
+
+        [Fact]
+        public void AGraphicsOptionIsSavedAndAppliedAgainOnTheNextStart()
+        {
+            Start();
+            Do("wait 1", "click Settings", "click Texture2");
+            Assert.Equal(2, QualitySettings.masterTextureLimit);
+            QualitySettings.masterTextureLimit = 0;
+            Launcher.Boot(Prefs);
+            Assert.Equal(2, QualitySettings.masterTextureLimit);
+            Assert.Contains("Texture2(x)", Do("wait 1", "click Settings", "show"));
+        }
+
+        [Fact]
+        public void ShopShortcutPutsThePlayerAtThatShopAndBackReturnsToTheMenu()
+        {
+            Start();
+            Do("wait 1", "click GunShop", "wait 1");
+            Assert.Contains("player at (120.0, 0.0, 40.0)", Screen());
+            Start();
+            Do("wait 1", "click NewGame", "wait 2", "click Back", "wait 2");
+            Assert.Contains("panels: MMPanel", Screen());
+        }
+
+        [Fact]
+        public void ExitPromptNoResumesAndYesQuits()
+        {
+            Start();
+            Do("wait 1", "key Escape");
+            Assert.Equal(0f, Time.timeScale);
+            Do("click ExitNo", "wait 1.2");
+            Assert.Equal(1f, Time.timeScale);
+            Assert.Contains("[application quit]", Do("key Escape", "click ExitYes"));
         }
     }
 }

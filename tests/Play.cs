@@ -21,6 +21,14 @@ namespace Tests
             Launcher.Boot(Prefs);
         }
 
+        /// <summary>Starts the game and goes straight to the city (scene 1), as Load Game does.</summary>
+        protected void StartCity(Action savedBefore = null)
+        {
+            Start(savedBefore);
+            Host.LoadScene(1);
+            Host.Run(0.1f);
+        }
+
         /// <summary>Runs typed commands, one a line, and returns what they printed.</summary>
         protected static string Do(params string[] lines)
         {

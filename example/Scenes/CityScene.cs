@@ -18,6 +18,8 @@ namespace Example
         public static PlayerScript PS;
         public static WorldManager WM;
         public static LevelManager Mission1;
+        /// <summary>Scripts whose unset engine-object fields get blank placeholders at the end of the build.</summary>
+        public static readonly System.Collections.Generic.List<Component> WithBlanks = new System.Collections.Generic.List<Component>();
 
         static partial void BuildMissions();
         static partial void BuildBuyPoints();
@@ -34,6 +36,7 @@ namespace Example
 
         public static void Build()
         {
+            WithBlanks.Clear();
             World = B.Obj("World");
             Canvas = B.Obj("Canvas");
             Canvas.AddComponent<Canvas>();
@@ -77,7 +80,8 @@ namespace Example
             BuildHelpers();
 
             MainMenuScene.SystemControllers();
-            B.FinishScene(GM, UI, GM.GetComponent<InGameTimeManager>(), WM);
+            WithBlanks.AddRange(new Component[] { GM, UI, GM.GetComponent<InGameTimeManager>(), WM });
+            B.FinishScene(WithBlanks.ToArray());
         }
 
         static void BuildPlayer()
@@ -118,6 +122,8 @@ namespace Example
             carCamInner.AddComponent<Camera>();
             carCamInner.AddComponent<explicitchanger>();
             carCamInner.AddComponent<Antialiasing>();
+            carCamInner.AddComponent<AudioListener>();
+            carCamInner.AddComponent<BlurOptimized>().enabled = false;
             GM.player_Cam = PlayerCam; GM.FPS_Cam = FpsCam; GM.car_Cam = CarCam;
             GM.playerFPS = Player.GetComponent<RigidbodyFirstPersonController>();
 
@@ -139,11 +145,13 @@ namespace Example
         {
             var ui = B.Obj("UIController", Canvas);
             UI = ui.AddComponent<UIController>();
+            ui.AddComponent<AudioSource>();
             UI.gm = GM; GM.uicontroller = UI;
             UI.controls = B.Obj("Controls", Canvas);
             UI.InGameUI = B.Obj("InGameUI", UI.controls);
             HUD = UI.InGameUI;
             UI.PauseButton = B.Btn("Pause", HUD, UI.PauseGame).gameObject;
+            B.Btn("Map", HUD, () => UI.OpenCloseWorldMap(true));
             UI.vehicleControls = B.Obj("VehicleControls", UI.controls, false);
             UI.jetskiControls = B.Obj("JetskiControls", UI.controls, false);
             var cash = B.Txt("Cash", HUD);
@@ -181,7 +189,8 @@ namespace Example
             B.Obj("CutSceneCaption", UI.CutSceneUI_Holder, false);
             UI.loading = B.Obj("Loading", Canvas);
 
-            UI.WorldMap = B.Obj("WorldMap", Canvas, false);
+            UI.WorldMap = B.Obj("WorldMapPanel", Canvas, false);
+            B.Btn("CloseMap", UI.WorldMap, () => UI.OpenCloseWorldMap(false));
             UI.WorldMapSlider = B.Add<Slider>("WorldMapSlider", UI.WorldMap);
             UI.WorldMapSlider.minValue = 50; UI.WorldMapSlider.maxValue = 300; UI.WorldMapSlider.value = 100;
             UI.WorldMapSlider.onValueChanged.AddListener(v => UI.ZoomWorldMap());
@@ -190,6 +199,10 @@ namespace Example
             UI.ShortOfMoneyPanel = B.Obj("ShortOfMoneyPanel", Canvas, false);
             B.Btn("ShortOfMoneyOk", UI.ShortOfMoneyPanel, () => UI.ShortOfMoneyPanel.SetActive(false));
             UI.fps_beta = B.Obj("FPSBetaPanel", Canvas, false);
+            UI.CarBloodPanel = B.Tween(B.Obj("CarBloodPanel", Canvas, false));
+            UI.insufficientResourcesPanel = B.Obj("InsufficientResourcesPanel", Canvas, false);
+            UI.insufficientResourcesPanelText = B.Txt("InsufficientResourcesText", UI.insufficientResourcesPanel);
+            UI.PointOfObjPanel = B.Obj("PointOfObjPanel", HUD);
         }
 
         static GameManager.PlayerInventory Resource(string name, Text ui, string prefix) => new GameManager.PlayerInventory
@@ -220,7 +233,8 @@ namespace Example
             lm.LevelNo = levelNo; lm.LevelTitle = title;
             lm.LevelDescription = new[] { title + ": briefing.", "Get it done." };
             lm.LevelDesignSet = B.Obj(name + "LevelSet", World, false);
-            lm.LevelDescription_Panel = B.Obj(name + "BriefingPanel", Canvas, levelNo == 1);
+            // The first mission's briefing is up when the city opens for the first time (LevelManager.Awake fills it).
+            lm.LevelDescription_Panel = B.Obj(name + "BriefingPanel", Canvas, levelNo == 1 && PlayerPrefs.GetInt("Level1CompletedOnce", 0) == 0);
             B.Txt(name + "Briefing", lm.LevelDescription_Panel).gameObject.AddComponent<AutoType>().uic = UI;
             lm.NextButt = B.Btn("Next", lm.LevelDescription_Panel, null, false);
             lm.YesButt = B.Btn("Yes", lm.LevelDescription_Panel, null, false);
