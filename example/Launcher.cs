@@ -67,8 +67,17 @@ namespace Example
                     Stick(xy[0], xy[1]); Host.Frame(); break;
                 case "press": CrossPlatformInputManager.SetButtonDown(arg); Host.Frame(); break;
                 case "release": CrossPlatformInputManager.SetButtonUp(arg); Host.Frame(); break;
+                case "drag":
+                    var d = arg.Split(' ', StringSplitOptions.RemoveEmptyEntries).Select(x => float.Parse(x, CultureInfo.InvariantCulture)).ToArray();
+                    if (d.Length == 2) Input.Drag(new Vector2(d[0], d[1])); else Input.Lift();
+                    Host.Frame(); break;
+                case "tap": // a tap on a 3D object: Unity sends OnMouseUp to the scripts of the collider's object
+                    var tapped = Active(arg);
+                    if (tapped == null || tapped.GetComponent<Collider>() == null) o.WriteLine("[no active collider " + arg + "]");
+                    else { tapped.SendMessage("OnMouseUp", SendMessageOptions.DontRequireReceiver); Host.Frame(); }
+                    break;
                 case "key": Input.TapKey((KeyCode)Enum.Parse(typeof(KeyCode), arg, true)); Host.Frame(); break;
-                case "show": Show(o); break;
+                case "show": if (arg == "") Show(o); else ShowObject(arg, o); break;
                 case "quit": Host.QuitRequested = true; break;
                 default: o.WriteLine("[unknown command " + p[0] + "]"); break;
             }
@@ -78,10 +87,24 @@ namespace Example
 
         static void Click(string name, TextWriter o)
         {
-            var b = Host.AllObjects().Where(g => g.activeInHierarchy && g.name == name).Select(g => g.GetComponent<Button>()).FirstOrDefault(x => x != null);
+            // "click NAME N" taps the N-th active button of that name (as `show` lists them), e.g. tray items.
+            var p = name.Split(' ', StringSplitOptions.RemoveEmptyEntries);
+            int nth = p.Length > 1 ? int.Parse(p[1], CultureInfo.InvariantCulture) : 1;
+            name = p[0];
+            var b = Host.AllObjects().Where(g => g.activeInHierarchy && g.name == name).Select(g => g.GetComponent<Button>()).Where(x => x != null).Skip(nth - 1).FirstOrDefault();
             if (b == null) { o.WriteLine("[no active button " + name + "]"); return; }
             if (!b.interactable) { o.WriteLine("[" + name + " is not interactable]"); return; }
             b.onClick.Invoke();
+            Host.Frame();
+        }
+
+        /// <summary>Drags the active Slider NAME to VALUE: "slide NAME VALUE".</summary>
+        static void Slide(string arg, TextWriter o)
+        {
+            var p = arg.Split(' ', StringSplitOptions.RemoveEmptyEntries);
+            var s = Active(p[0])?.GetComponent<Slider>();
+            if (s == null) { o.WriteLine("[no active slider " + p[0] + "]"); return; }
+            s.value = float.Parse(p[1], CultureInfo.InvariantCulture);
             Host.Frame();
         }
 
@@ -99,7 +122,12 @@ namespace Example
 
         /// <summary>The player, or the vehicle it drives when the player is hidden inside it.</summary>
         public static Func<Collider> Mover = () =>
-            Host.AllObjects().Where(g => g.activeInHierarchy && g.CompareTag("Player")).Select(g => g.GetComponent<Collider>()).FirstOrDefault(c => c != null);
+            Host.AllObjects().Where(g => g.activeInHierarchy && g.CompareTag("Player")).Select(g => g.GetComponent<Collider>()).FirstOrDefault(c => c != null)
+            ?? Driven().Select(r => r.GetComponent<Collider>()).FirstOrDefault(c => c != null);
+
+        /// <summary>The car the player drives: its RCC controller is on only while driven (CarScript.CarEngineRCC).</summary>
+        static System.Collections.Generic.IEnumerable<RCC_CarControllerV3> Driven() =>
+            UnityEngine.Object.FindObjectsOfType<RCC_CarControllerV3>().Where(r => r.enabled);
 
         public static void Stick(float x, float y)
         {
@@ -107,6 +135,22 @@ namespace Example
                 foreach (var s in tc.sticks) s.SetAxes(x, y);
             CrossPlatformInputManager.SetAxis("Horizontal", x);
             CrossPlatformInputManager.SetAxis("Vertical", y);
+            foreach (var car in Driven()) { car.steerInput = x; car.throttleInput = y; }
+        }
+
+        /// <summary>`show NAME`: every object named NAME (active or not), where it is, and the plain values (numbers,
+        /// flags, states) of its scripts that are on, as the Inspector would show them.</summary>
+        static void ShowObject(string name, TextWriter o)
+        {
+            var gs = Host.AllObjects().Where(g => g.name == name).ToArray();
+            if (gs.Length == 0) o.WriteLine("[no object " + name + "]");
+            foreach (var g in gs)
+            {
+                o.WriteLine(name + (g.activeInHierarchy ? "" : " (inactive)") + " at " + g.transform.position);
+                foreach (var mb in g.GetComponents<MonoBehaviour>().Where(m => m.enabled && m.GetType().Assembly != typeof(MonoBehaviour).Assembly))
+                    o.WriteLine("  " + mb.GetType().Name + ": " + string.Join(", ", mb.GetType().GetFields(BindingFlags.Instance | BindingFlags.Public)
+                        .Where(f => f.FieldType.IsPrimitive || f.FieldType.IsEnum).Select(f => f.Name + "=" + Convert.ToString(f.GetValue(mb), CultureInfo.InvariantCulture))));
+            }
         }
 
         /// <summary>What the screen would show: the scene, the active panels, every active Text and Button.</summary>
@@ -119,6 +163,23 @@ namespace Example
                 o.WriteLine("  " + t.name + ": " + t.text.Replace("\n", " / "));
             var player = live.FirstOrDefault(g => g.CompareTag("Player"));
             if (player != null) o.WriteLine("player at " + player.transform.position);
+            o.WriteLine("cameras: " + string.Join(", ", live.SelectMany(g => g.GetComponents<Camera>()).Where(c => c.enabled && c.GetComponentInParent<GUIManager>() == null)
+                .Select(c => c.name + " (" + (c.GetComponent<v3rdPersonCamera>() != null ? c.GetComponent<v3rdPersonCamera>().currentStateName + ", " : "") + "far " + c.farClipPlane + ")")));
+            var hp = player?.GetComponent<Invector.vCharacter>();
+            if (hp != null) o.WriteLine("player health " + hp.currentHealth);
+            var fs = live.Select(g => g.GetComponent<FelonySystem>()).FirstOrDefault(f => f != null);
+            if (fs != null && fs.current_heatLevel > 0) o.WriteLine("heat " + fs.current_heatLevel + ", police chasing " + fs._PoliceMenBehindTony.Count);
+            foreach (var e in live.Select(g => g.GetComponent<EnemyAI_Alternate>()).Where(e => e != null && e.hm != null && (e.playerDetected || e.isDead || e.hm.health < e.hm.maxHealth)))
+            {
+                var bar = e.GetComponentInChildren<EnemyHealthBarScript>();
+                o.WriteLine("  " + e.name + ": health " + e.hm.health + "/" + e.hm.maxHealth + (bar != null ? ", bar " + bar.transform.localScale.x.ToString("0.##", CultureInfo.InvariantCulture) : "") + (e.isDead ? ", dead" : e.playerDetected ? ", chasing" : ""));
+            }
+            if (player == null && CityScene.Player && CityScene.Player.transform.parent)
+            {
+                var rb = CityScene.Player.transform.parent.GetComponentInParent<Rigidbody>();
+                var rcc = rb ? rb.GetComponent<RCC_CarControllerV3>() : null;
+                if (rb) o.WriteLine("player inside " + rb.name + " at " + rb.transform.position + ", drag " + rb.drag + (rcc ? ", fuel " + rcc.fuelTank.ToString("0.#", CultureInfo.InvariantCulture) : ""));
+            }
             o.WriteLine("buttons: " + string.Join(", ", live.SelectMany(g => g.GetComponents<Button>()).Select(b => b.name + (b.interactable ? "" : "(x)"))));
         }
     }

@@ -407,6 +407,8 @@ public class GameManager : MonoBehaviour
         {
             ToggleLightmaps(false);
         }
+        GetComponent<InGameTimeManager>().Initialize();
+        GetComponent<WeatherManager>().InitializeWeatherSystem();
     }
 
 
@@ -905,8 +907,8 @@ public class GameManager : MonoBehaviour
             }
             else if (currentItem.Item_Type == vHealthItem.ItemType.LockPick)
             {
-                // The value is cast to int before it is deducted.
-                UseResource(ResourceType.LockPicks, (int)currentItem.value);
+                // The value is cast to int before it is added.
+                AddResource(ResourceType.LockPicks, (int)currentItem.value);
                 UseResource(ResourceType.Cash, currentItem.item_cost);
                 currentItem.GetComponent<AudioSource>().Play();
                 currentItem.GetComponent<Collider>().enabled = false;

@@ -165,15 +165,14 @@ public class LevelManager : MonoBehaviour
 
     IEnumerator SkipCS()
     {
-        // Stops only the animation-based cutscene; a running PlayCutScene chain is not stopped
-        // here.
         StopCoroutine("PlayCutScene2");
+        StopCoroutine("PlayCutScene");
         gm.uicontroller.FadePanel.GetComponent<EasyTween>().OpenCloseObjectAnimation();
         yield return new WaitForSeconds(gm.uicontroller.FadePanel.GetComponent<EasyTween>().GetAnimationDuration());
 
         Intro_CutScenes[0].SetActive(false);
         gm.uicontroller.gm.player_Cam.GetComponent<AudioListener>().enabled = true;
-        this.gameObject.GetComponent<GameManager>().player_Cam.GetComponent<Camera>().enabled = true;
+        gm.player_Cam.GetComponent<Camera>().enabled = true;
         EndEvents();
         yield return new WaitForSeconds(1);
         gm.uicontroller.CutSceneUI_Holder.SetActive(false);
@@ -254,7 +253,7 @@ public class LevelManager : MonoBehaviour
         // Only Next is visible until the briefing reaches its end.
         if (col.CompareTag("Player"))
         {
-            LevelDescription_Panel.GetComponentInChildren<AutoType>().story = LevelDescription[0];
+            LevelDescription_Panel.GetComponentInChildren<AutoType>(true).story = LevelDescription[0];
             if (descriptionIndex == 0)
             {
                 descriptionIndex++;
@@ -289,7 +288,7 @@ public class LevelManager : MonoBehaviour
         // The FPS greyscale is reset only while that camera is active.
         if (col.CompareTag("Player"))
         {
-            LevelDescription_Panel.GetComponentInChildren<AutoType>().story = null;
+            LevelDescription_Panel.GetComponentInChildren<AutoType>(true).story = null;
 
             descriptionIndex = 0;
             LevelDescription_Panel.SetActive(false);

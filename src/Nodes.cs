@@ -56,6 +56,17 @@ public class Nodes : MonoBehaviour , IUpdateable
         StartAlternate();
     }
 
+    // GameLogic drives OnUpdate only while the node is enabled, as it does for the pedestrians and cars.
+    private void OnEnable()
+    {
+        gl.RegisterUpdateObject(this);
+    }
+
+    private void OnDisable()
+    {
+        gl.DeRegisterUpdateObject(this);
+    }
+
 
     void StartAlternate()
     {

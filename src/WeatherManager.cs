@@ -45,7 +45,7 @@ public class WeatherManager : MonoBehaviour {
 	{
 		ThunderStormEffect (false);
 
-		if (WT != WeatherType.WeatherTypes.Sunny || WT != WeatherType.WeatherTypes.OverCast || WT != WeatherType.WeatherTypes.ThunderStorm) 
+		if (WT != WeatherType.WeatherTypes.Sunny && WT != WeatherType.WeatherTypes.OverCast && WT != WeatherType.WeatherTypes.ThunderStorm) 
 		{
 			for (int i = 0; i < WType.Count; i++) 
 			{

@@ -117,13 +117,15 @@ public class WorldManager : MonoBehaviour {
     }
 
     /// <summary>
-    /// Panic is applied again even if a panic is already running; only the status enum is set once.
+    /// Panic is applied again even if a panic is already running; only the status enum is set (and the
+    /// cool-down started) once.
     /// </summary>
     public void StartPanic()
     {
         if(pedsStatus == PedsStatus.Normal)
         {
             pedsStatus = PedsStatus.Panic;
+            StartCoroutine(PanicCoolDown());
         }
 
         EnemyAI_Alternate Target;

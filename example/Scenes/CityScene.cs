@@ -199,10 +199,25 @@ namespace Example
             UI.ShortOfMoneyPanel = B.Obj("ShortOfMoneyPanel", Canvas, false);
             B.Btn("ShortOfMoneyOk", UI.ShortOfMoneyPanel, () => UI.ShortOfMoneyPanel.SetActive(false));
             UI.fps_beta = B.Obj("FPSBetaPanel", Canvas, false);
+            UI.CameraMove = B.Obj("CameraMove", HUD);
+            UI.HintMainPanel = B.Obj("HintMainPanel", Canvas);
+            UI.HintFade = B.Obj("HintFade", UI.HintMainPanel, false);
+            UI.HintCar = Hint("HintCarPanel", UI.CarEnterHint);
+            UI.HintWeaponWheel = Hint("HintWeaponWheelPanel", UI.MeleeWeaponHint);
+            UI.HintMinimap = Hint("HintMinimapPanel", UI.MiniMapHint);
             UI.CarBloodPanel = B.Tween(B.Obj("CarBloodPanel", Canvas, false));
             UI.insufficientResourcesPanel = B.Obj("InsufficientResourcesPanel", Canvas, false);
             UI.insufficientResourcesPanelText = B.Txt("InsufficientResourcesText", UI.insufficientResourcesPanel);
             UI.PointOfObjPanel = B.Obj("PointOfObjPanel", HUD);
+        }
+
+        /// <summary>A hint screen with its close button, and the HUD button (a hint spot in the scene) that opens it.</summary>
+        static GameObject Hint(string name, System.Action<bool> show)
+        {
+            var panel = B.Obj(name, UI.HintMainPanel, false);
+            B.Btn("Close" + name, panel, () => show(false));
+            B.Btn("Show" + name, HUD, () => show(true));
+            return panel;
         }
 
         static GameManager.PlayerInventory Resource(string name, Text ui, string prefix) => new GameManager.PlayerInventory

@@ -70,6 +70,7 @@ namespace Example
             mc.currentCash = B.Txt("CurrentCash", canvas);
             mc.ShopPanel = B.Obj("ShopPanel", canvas, false);
             B.Btn("ShopBack", mc.ShopPanel, () => mc.InAppShop(false));
+            MenuStore.Build(mc);
 
             mc.SettingsPanel = B.Obj("SettingsPanel", canvas, false);
             mc.Graphics_Btn = B.Btn("GraphicsTab", mc.SettingsPanel, mc.OpenGraphicsPanel).gameObject;

@@ -1,5 +1,6 @@
 // Stand-in for Invector's Invector.vCharacter (no Invector asset here): the health part of the player's controller.
 using UnityEngine;
+using UnityEngine.Events;
 
 namespace Invector
 {
@@ -11,10 +12,17 @@ namespace Invector
         protected Animator animator;
         protected bool ragdolled;
 
-        // takes the damage off the current health, never below 0
+        // the character's death event, wired in the scene
+        public UnityEvent onDead = new UnityEvent();
+
+        // takes the damage off the current health, never below 0; reaching 0 is death
         public void CustomDamage(int damage)
         {
+            if (currentHealth <= 0f)
+                return;
             currentHealth = Mathf.Max(0f, currentHealth - damage);
+            if (currentHealth <= 0f)
+                onDead.Invoke();
         }
     }
 }

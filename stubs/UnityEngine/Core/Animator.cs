@@ -51,9 +51,16 @@ namespace UnityEngine
             l.Add(b);
         }
         List<StateMachineBehaviour> Scripts(string s) => s != null && stateScripts.TryGetValue(s, out var l) ? l : new List<StateMachineBehaviour>();
+        readonly Dictionary<string, (float time, string method)[]> clipEvents = new Dictionary<string, (float, string)[]>();
+        readonly List<(float at, string method)> pendingEvents = new List<(float, string)>();
+        /// <summary>What the controller asset would hold: the trigger leads to the state of that name, whose clip
+        /// calls these methods on this object (animation events) that many seconds in, unless another state is played first.</summary>
+        public void AddClipEvents(string trigger, params (float time, string method)[] events) => clipEvents[trigger] = events;
         void Update()
         {
             foreach (var b in Scripts(state).ToArray()) b.OnStateUpdate(this, GetCurrentAnimatorStateInfo(0), 0);
+            foreach (var e in pendingEvents.ToArray())
+                if (pendingEvents.Contains(e) && e.at <= Time.time) { pendingEvents.Remove(e); gameObject.SendMessage(e.method, SendMessageOptions.DontRequireReceiver); }
         }
         readonly Dictionary<string, float> floats = new Dictionary<string, float>();
         readonly Dictionary<string, int> ints = new Dictionary<string, int>();
@@ -94,7 +101,14 @@ namespace UnityEngine
         public void SetBool(int id, bool v) => bools[id.ToString()] = v;
         public bool GetBool(string n) => bools.TryGetValue(n, out var v) && v;
         public bool GetBool(int id) => GetBool(id.ToString());
-        public void SetTrigger(string n) => triggers.Add(n);
+        public void SetTrigger(string n)
+        {
+            triggers.Add(n);
+            if (!enabled || !clipEvents.TryGetValue(n, out var events)) return;
+            triggers.Remove(n);
+            Play(n);
+            foreach (var e in events) pendingEvents.Add((Time.time + e.time, e.method));
+        }
         public void SetTrigger(int id) => triggers.Add(id.ToString());
         public void ResetTrigger(string n) => triggers.Remove(n);
         public void ResetTrigger(int id) => triggers.Remove(id.ToString());
@@ -104,6 +118,7 @@ namespace UnityEngine
             var old = GetCurrentAnimatorStateInfo(0);
             foreach (var b in Scripts(state).ToArray()) b.OnStateExit(this, old, 0);
             state = s; stateStart = Time.time;
+            pendingEvents.Clear();
             foreach (var b in Scripts(state).ToArray()) b.OnStateEnter(this, GetCurrentAnimatorStateInfo(0), 0);
         }
         public void Play(int hash, int layer = -1, float t = 0f) => Play(hash.ToString(), layer, t);

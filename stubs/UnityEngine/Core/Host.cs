@@ -411,7 +411,7 @@ namespace UnityEngine
             foreach (var g in gos)
                 if (!g.destroyed && g.activeInHierarchy)
                     foreach (var c in g.components.ToArray())
-                        if (c is MonoBehaviour mb && mb.enabledField && !c.destroyed) Call(c, msg, arg, true);
+                        if (c is MonoBehaviour && !c.destroyed) Call(c, msg, arg, true); // as in Unity, disabled scripts get trigger messages too
         }
         public static IEnumerable<Collider> Overlapping(Collider trigger) => overlaps.Where(o => o.trigger == trigger).Select(o => o.other).ToArray();
 
@@ -456,6 +456,9 @@ namespace UnityEngine
             foreach (var c in Live()) if (started.Contains(c)) Call(c, "Update", null, false);
             RunCoroutines(false);
             foreach (var c in Live()) if (started.Contains(c)) Call(c, "LateUpdate", null, false);
+            GUI.BeginFrame();
+            foreach (var c in Live()) if (started.Contains(c)) Call(c, "OnGUI", null, false);
+            Renderer.UpdateVisibility();
             RunCoroutines(true);
             foreach (var p in pendingDestroy.ToArray())
                 if (p.at <= Time.time) { pendingDestroy.Remove(p); DestroyNow(p.obj); }

@@ -223,9 +223,33 @@ namespace UnityEngine
         /// <summary>A key pressed and released within the next frame.</summary>
         public static void TapKey(KeyCode k) { downNext.Add(k); upNext.Add(k); }
         public static void SetAxis(string name, float v) => axes[name] = v;
-        internal static void Reset() { held.Clear(); downNext.Clear(); down.Clear(); up.Clear(); upNext.Clear(); axes.Clear(); }
+        internal static void Reset() { held.Clear(); downNext.Clear(); down.Clear(); up.Clear(); upNext.Clear(); axes.Clear(); touching = false; }
+        // One finger, dragged by the start's `drag X Y` command: it begins on the next frame, then moves by
+        // that much each frame until `drag` with no figures lifts it.
+        static bool touching, lifting;
+        static Touch touch;
+        static Vector2 dragPerFrame;
+        public static void Drag(Vector2 perFrame)
+        {
+            if (!touching) { touching = true; touch = new Touch { fingerId = 0, phase = TouchPhase.Began }; }
+            else touch.phase = TouchPhase.Moved;
+            lifting = false;
+            dragPerFrame = perFrame;
+        }
+        public static void Lift() { if (touching) lifting = true; }
+        static void StepTouch()
+        {
+            if (!touching) return;
+            if (touch.phase == TouchPhase.Ended) { touching = false; return; }
+            if (lifting) { touch.phase = TouchPhase.Ended; touch.deltaPosition = Vector2.zero; return; }
+            if (touch.phase == TouchPhase.Began && touch.tapCount == 0) { touch.tapCount = 1; return; }
+            touch.phase = TouchPhase.Moved;
+            touch.deltaPosition = dragPerFrame;
+            touch.position += dragPerFrame;
+        }
         internal static void BeginFrame()
         {
+            StepTouch();
             down.Clear(); down.UnionWith(downNext); downNext.Clear();
             up.Clear(); up.UnionWith(upNext); foreach (var k in upNext) held.Remove(k); upNext.Clear();
         }
@@ -243,9 +267,9 @@ namespace UnityEngine
         public static bool GetMouseButtonDown(int b) => false;
         public static bool GetMouseButtonUp(int b) => false;
         public static Vector3 mousePosition => Vector3.zero;
-        public static int touchCount => 0;
-        public static Touch GetTouch(int i) => default;
-        public static Touch[] touches => new Touch[0];
+        public static int touchCount => touching ? 1 : 0;
+        public static Touch GetTouch(int i) => touch;
+        public static Touch[] touches => touching ? new[] { touch } : new Touch[0];
         public static bool anyKey => held.Count > 0;
         public static bool anyKeyDown => down.Count > 0;
         public static bool multiTouchEnabled { get; set; }

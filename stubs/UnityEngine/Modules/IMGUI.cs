@@ -1,5 +1,5 @@
-// Stand-in for Unity's immediate-mode GUI and Gizmos (no Unity here: OnGUI and OnDrawGizmos are never called, and
-// these draw nothing).
+// Stand-in for Unity's immediate-mode GUI and Gizmos (no Unity here: the host calls OnGUI once a frame and GUI keeps
+// the labels drawn in it; OnDrawGizmos is never called and Gizmos draw nothing).
 namespace UnityEngine
 {
     public enum TextAnchor { UpperLeft, UpperCenter, UpperRight, MiddleLeft, MiddleCenter, MiddleRight, LowerLeft, LowerCenter, LowerRight }
@@ -18,7 +18,10 @@ namespace UnityEngine
 
     public static class GUI
     {
-        public static void Label(Rect position, string text, GUIStyle style) { }
+        /// <summary>The texts of the labels drawn in the last OnGUI pass.</summary>
+        public static readonly System.Collections.Generic.List<string> Labels = new System.Collections.Generic.List<string>();
+        internal static void BeginFrame() => Labels.Clear();
+        public static void Label(Rect position, string text, GUIStyle style) => Labels.Add(text);
     }
 
     public static class Gizmos

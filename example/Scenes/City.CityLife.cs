@@ -1,0 +1,153 @@
+// Scene 1, J10: city life — the WorldManager's caps and sounds, pedestrian and traffic nodes with their pooled
+// walkers and traffic cars (each culled by AICullOptimized), the player's sight volume and a mall door that turns
+// pedestrians and traffic off while the player is inside.
+using System.Collections.Generic;
+using UnityEngine;
+
+namespace Example
+{
+    public static partial class CityScene
+    {
+        public static GameObject PedestrianNodes, TrafficNodes;
+
+        static partial void BuildCityLife()
+        {
+            WM.isPedsOn = true; WM.isVehiclesOn = true;
+            WM.panicDuration = 10f;
+            WM.maxPedestrians = 3; WM.mid_maxPedestrians = 2; WM.low_maxPedestrians = 1;
+            WM.maxTrafficCars = 1; WM.mid_maxTrafficCars = 1; WM.low_maxTrafficCars = 1;
+            WM.MaxPoliceNPCSpawn = 1;
+            WM.CrowdPanic = B.Add<AudioSource>("CrowdPanic", WM.gameObject);
+            WM.ShopingAmbiance = B.Add<AudioSource>("ShopingAmbiance", WM.gameObject);
+            WM.VehiclesHolder = B.Obj("VehiclesHolder", World);
+
+            // The player's sight: pedestrians walking into it are the ones a shot panics.
+            var sight = B.Obj("PlayerSight", Player);
+            sight.AddComponent<SphereCollider>().isTrigger = true;
+            sight.AddComponent<enemyInSight>()._cacheTransform = Player.transform;
+
+            var walker = NewPedestrian("Walker", false);
+            var traffic = NewTrafficCar("TrafficCar");
+
+            PedestrianNodes = B.Obj("PedestrianNodes", World);
+            var a = NewNode("PedNodeA", PedestrianNodes, new Vector3(-5, 0, 40), Nodes.NodeType.Pedestrian, walker);
+            var b = NewNode("PedNodeB", PedestrianNodes, new Vector3(5, 0, 40), Nodes.NodeType.Pedestrian, walker);
+            a.connect_Nodes.Add(b.gameObject); b.connect_Nodes.Add(a.gameObject);
+
+            TrafficNodes = B.Obj("TrafficNodes", World);
+            var ta = NewNode("TrafficNodeA", TrafficNodes, new Vector3(-20, 0, 30), Nodes.NodeType.Traffic, null, traffic);
+            var tb = NewNode("TrafficNodeB", TrafficNodes, new Vector3(60, 0, 30), Nodes.NodeType.Traffic, null, traffic);
+            ta.connect_Nodes.Add(tb.gameObject); tb.connect_Nodes.Add(ta.gameObject);
+
+            // The mall door: inside, the street's nodes are off and the mall ambience plays.
+            var mall = B.Obj("MallDoor", World);
+            mall.transform.position = new Vector3(-60, 0, -20);
+            mall.AddComponent<BoxCollider>().isTrigger = true;
+            var door = mall.AddComponent<TriggerEnterExitEvents>();
+            door.activatorTags = new List<string> { "Player" };
+            door.TriggerEnter_Events = new TriggerEnterExitEvents.TriggerEvents();
+            door.TriggerEnter_Events.AddPersistentListener(() => WM.MallAmbiance(true));
+            door.TriggerEnter_Events.AddPersistentListener(() => PedestrianNodes.SetActive(false));
+            door.TriggerEnter_Events.AddPersistentListener(() => TrafficNodes.SetActive(false));
+            door.TriggerExit_Events = new TriggerEnterExitEvents.TriggerEvents();
+            door.TriggerExit_Events.AddPersistentListener(() => WM.MallAmbiance(false));
+            door.TriggerExit_Events.AddPersistentListener(() => PedestrianNodes.SetActive(true));
+            door.TriggerExit_Events.AddPersistentListener(() => TrafficNodes.SetActive(true));
+        }
+
+        /// <summary>A node that spawns from its own pool (one slot) when the player comes within 80 units.</summary>
+        public static Nodes NewNode(string name, GameObject parent, Vector3 at, Nodes.NodeType type, EnemyAI_Alternate npc, CarScript car = null)
+        {
+            var g = B.Obj(name, parent);
+            g.transform.position = at;
+            g.AddComponent<BoxCollider>().isTrigger = true;
+            var n = g.AddComponent<Nodes>();
+            n.nodeType = type;
+            n._cacheTransform = g.transform;
+            n.distanceTarget = Player.transform;
+            n.maxdistance = 80;
+            n.gl = GM.gl; n.wm = WM;
+            n.NPCToPool = npc ? new[] { npc } : new EnemyAI_Alternate[0];
+            n.pooledObjects = new EnemyAI_Alternate[npc ? 1 : 0];
+            n.noOfSpawns = n.pooledObjects.Length;
+            n.VehiclesToPool = car ? new[] { car } : new CarScript[0];
+            n.pooled_Vehicles = new CarScript[car ? 1 : 0];
+            n.noOfVehicles = n.pooled_Vehicles.Length;
+            n.VehicleContainer = WM.VehiclesHolder;
+            return n;
+        }
+
+        /// <summary>A pedestrian prefab (kept inactive): the walker script, its disabled AI, a culled mesh and the
+        /// detector that stops it for cars.</summary>
+        public static EnemyAI_Alternate NewPedestrian(string name, bool prostitute)
+        {
+            var g = B.Obj(name, World, false, "Pedestrian");
+            var capsule = g.AddComponent<CapsuleCollider>();
+            var rb = g.AddComponent<Rigidbody>();
+            rb.constraints = RigidbodyConstraints.FreezeRotation;
+            var anim = g.AddComponent<Animator>();
+            var voice = g.AddComponent<AudioSource>();
+            var op = g.AddComponent<OptimizedPedestrians>();
+            var eai = g.AddComponent<EnemyAI_Alternate>();
+            eai.enabled = false;
+            eai.gameManager = GM;
+            eai.isProstitute = prostitute;
+            eai.NPCType = EnemyAI_Alternate.NpcType.Friendly;
+            eai.Optimized_AI = EnemyAI_Alternate.OPTIMIZED_AI.YES;
+            eai.animator = anim; eai._transform = g.transform; eai.cacheRigibody = rb; eai.op = op; eai.audioSource = voice;
+            eai.FA_Voice_PrePanic = new[] { new AudioClip { name = "Scream" } };
+            eai.FA_Voice_PostPanic = new[] { new AudioClip { name = "Sob" } };
+            eai.panicReact = new[] { "Terrified" };
+            op._cacheTransform = g.transform; op._cacheRigidbody = rb; op.animator = anim; op.eai = eai;
+            op._capsuleCollider = capsule; op.gl = GM.gl; op.wm = WM;
+            op.walkSpeed = 1.5f; op.CustomWalkAnimation = "Walk"; op.CustomIdleAnimation = "Idle";
+            var mesh = B.Obj(name + "Mesh", g);
+            op.characterMesh = mesh.AddComponent<SkinnedMeshRenderer>();
+            var cull = mesh.AddComponent<AICullOptimized>();
+            cull.objectType = AICullOptimized.ObjectType.NPC; cull.op = op;
+            var det = B.Obj(prostitute ? "PassengerAICarDector" : "AICarDector", g);
+            det.transform.localPosition = new Vector3(0, 0.5f, 1f);
+            det.AddComponent<SphereCollider>();
+            var d = det.AddComponent<DetectingObstacles>();
+            d._opP = op;
+            eai.aicardetector = d;
+            return eai;
+        }
+
+        /// <summary>A traffic car prefab (kept inactive): the AI car, its front detector, lights and culled body.</summary>
+        static CarScript NewTrafficCar(string name)
+        {
+            var g = B.Obj(name, World, false);
+            g.layer = 19;
+            g.AddComponent<BoxCollider>();
+            var rg = g.AddComponent<Rigidbody>();
+            rg.isKinematic = true;
+            g.AddComponent<AudioSource>();
+            g.AddComponent<RCC_CarControllerV3>().enabled = false;
+            var cs = g.AddComponent<CarScript>();
+            cs.enabled = false;
+            cs._cacheTransform = g.transform; cs.rg = rg; cs.gameManager = GM; cs.gl = GM.gl;
+            cs.aiSpeed = 8f;
+            cs.HornSound = B.Add<AudioSource>(name + "Horn", g);
+            var doorObj = B.Obj(name + "Door", g);
+            doorObj.AddComponent<AudioSource>();
+            cs.carDoor = doorObj.AddComponent<EnterCar>();
+            cs.carDoor.PlayerVehicleRoot = cs;
+            var det = B.Obj("AIDetector", g, false);
+            det.transform.localPosition = new Vector3(0, 0, 4);
+            det.AddComponent<BoxCollider>().isTrigger = true;
+            cs.detectionRange_AI = det.AddComponent<AICarTrigger>();
+            cs.detectionRange_AI.cs = cs;
+            cs.AllLights = B.Obj(name + "Lights", g, false);
+            cs.HeadLights = new[] { B.Obj("HeadLightL", cs.AllLights, false), B.Obj("HeadLightR", cs.AllLights, false) };
+            cs.ParentWheelColliders = B.Obj(name + "Wheels", g, false);
+            cs.wheelFL = B.Add<WheelCollider>("WheelFL", cs.ParentWheelColliders);
+            cs.wheelFR = B.Add<WheelCollider>("WheelFR", cs.ParentWheelColliders);
+            var body = B.Obj(name + "Body", g);
+            body.AddComponent<Renderer>();
+            var cull = body.AddComponent<AICullOptimized>();
+            cull.objectType = AICullOptimized.ObjectType.Car; cull.isCar = true; cull.cs = cs;
+            return cs;
+        }
+    }
+}

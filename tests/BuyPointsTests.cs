@@ -1,0 +1,122 @@
+using Example;
+using UnityEngine;
+using Xunit;
+
+namespace Tests
+{
+    public class BuyPointsTests : Play
+    {
+        static void Saved(float cash)
+        {
+            PlayerPrefs.SetInt("Level1CompletedOnce", 1);
+            PlayerPrefs.SetInt("StoryVideoDisplayed", 1);
+            PlayerPrefs.SetFloat("Cash", cash);
+        }
+
+        static void Hurt(float health) => CityScene.PS.vtdc.currentHealth = health;
+
+        [Fact]
+        public void JuiceAndLockPicksAreBoughtForCashAndTheFirstJuiceUnlocksMeals()
+        {
+            StartCity(() => Saved(500));
+            var screen = Do("enter LockPickShop", "show");
+            Assert.Contains("BuyText: Buy LockPick for 150$", screen);
+            screen = Do("click Buy", "show");
+            Assert.Contains("LockPicks: 1", screen);
+            Assert.Contains("Cash: $350", screen);
+            Hurt(40);
+            Assert.Contains("JuiceText: Buy for 20$", Do("leave LockPickShop", "enter Juice", "show"));
+            Do("click BuyJuice");
+            Assert.Equal(70f, CityScene.PS.vtdc.currentHealth);
+            Assert.Equal(330f, PlayerPrefs.GetFloat("Cash"));
+            Assert.Equal(1, PlayerPrefs.GetInt("MealHealthUnlocked"));
+            Assert.Contains("LevelCompletePanel", Do("wait 1.7", "show"));
+        }
+
+        [Fact]
+        public void HealthVideoHealsUpToMaxAndLeavingClosesThePanels()
+        {
+            StartCity(() => Saved(100));
+            Hurt(80);
+            Assert.Contains("HealthRewardPanel", Do("enter health", "show"));
+            Do("click WatchVideoHealth", "wait 1.2");
+            Assert.Equal(100f, CityScene.PS.vtdc.currentHealth);
+            Assert.Equal(1, CityScene.GM.HealthConsumed);
+            Assert.Equal(1, PlayerPrefs.GetInt("HospitalUnlocked"));
+            Assert.Equal(100f, PlayerPrefs.GetFloat("Cash"));
+            var screen = Do("click ContinueLC", "leave health", "show");
+            Assert.DoesNotContain("HealthRewardPanel", screen);
+            Assert.Null(CityScene.GM.currentItem);
+        }
+
+        [Fact]
+        public void FullHealthAndShortCashLeaveBuyDisabled()
+        {
+            StartCity(() => Saved(10));
+            var screen = Do("enter Juice", "show");
+            Assert.Contains("JuiceText: Health is full !", screen);
+            Assert.Contains("BuyJuice(x)", screen);
+            Hurt(50);
+            screen = Do("leave Juice", "enter LockPickShop", "show");
+            Assert.Contains("BuyText: Need 150$ to buy", screen);
+            Assert.Contains("Buy(x)", screen);
+            Assert.Contains("JuiceText: Need 20$ to buy", Do("leave LockPickShop", "enter Juice", "show"));
+        }
+
+        [Fact]
+        public void AtmVideoPaysAndUnlocksAtmsForTheNextStart()
+        {
+            StartCity(() => Saved(10));
+            Do("enter ATM", "click WatchVideoCash", "wait 1.2");
+            Assert.Equal(110f, PlayerPrefs.GetFloat("Cash"));
+            Assert.Equal(1, PlayerPrefs.GetInt("ATMUnlocked"));
+            Assert.Null(Find("ATMUnlockedSign"));
+            StartCity();
+            Assert.True(CityScene.ATMPoint.transform.GetChild(2).gameObject.activeSelf);
+        }
+
+        [Fact]
+        public void RifleIsBoughtWithItsAmmoThenRefilledAtHalfPrice()
+        {
+            StartCity(() => Saved(2000));
+            Do("enter GunShop", "click EnterGunShop", "wait 1", "click NextRack", "tap RifleStand");
+            var rifle = CityScene.PS.PlayerWeapons[4];
+            Do("click Buy");
+            Assert.True(rifle.W_IsAvailable);
+            Assert.Equal(rifle.RW_TotalAmmo, rifle.RW_CurrentAmmo);
+            Assert.Equal(1200f, PlayerPrefs.GetFloat("Cash"));
+            Assert.Contains("BuyText: Refill for 200$", Do("wait 1.1", "show"));
+            Do("click Buy");
+            Assert.Equal(800f, PlayerPrefs.GetFloat("Cash"));
+            Assert.Equal(rifle.RW_TotalAmmo_MAX, rifle.RW_TotalAmmo);
+        }
+
+        [Fact]
+        public void AmmoPickupTreeAndPropGiveWayToTheirHits()
+        {
+            StartCity(() => Saved(10));
+            var pistol = CityScene.PS.PlayerWeapons[2];
+            int ammo = pistol.RW_TotalAmmo;
+            Do("enter AmmoPickup", "wait 2.1");
+            Assert.Equal(ammo + 30, pistol.RW_TotalAmmo);
+            Assert.Null(Find("AmmoPickup"));
+
+            var bat = CityScene.PS.PlayerWeapons[1].transform;
+            for (int i = 0; i < 2; i++) CityScene.Tree.ApplyHitDamage(bat);
+            Assert.Null(CityScene.Tree.GetComponent<Rigidbody>());
+            CityScene.Tree.ApplyHitDamage(bat);
+            Assert.NotNull(CityScene.Tree.GetComponent<Rigidbody>());
+            Assert.Contains("Wood: Wood: 1", Do("show"));
+            Do("wait 5.1");
+            Assert.False(CityScene.Tree.gameObject.activeSelf);
+
+            var crate = Find("TargetCrate").GetComponent<PropHealth>();
+            for (int i = 0; i < 4; i++) crate.GetDamage();
+            Assert.Equal(0f, crate.propHealth);
+            Assert.False(crate.isDestroyed);
+            crate.GetDamage();
+            Assert.True(crate.isDestroyed);
+            Assert.True(crate.GetComponent<TweenRotation>().enabled);
+        }
+    }
+}

@@ -1,0 +1,123 @@
+using System.Linq;
+using Example;
+using UnityEngine;
+using Xunit;
+
+namespace Tests
+{
+    public class CityLifeTests : Play
+    {
+        static void Saved()
+        {
+            PlayerPrefs.SetInt("Level1CompletedOnce", 1);
+            PlayerPrefs.SetInt("StoryVideoDisplayed", 1);
+        }
+
+        static GameObject[] All(string name) => Host.AllObjects().Where(g => g.name == name).ToArray();
+        static OptimizedPedestrians Walker() => All("Walker(Clone)").First(g => g.activeInHierarchy).GetComponent<OptimizedPedestrians>();
+        static CarScript TrafficCar() => All("TrafficCar(Clone)").First(g => g.activeInHierarchy).GetComponent<CarScript>();
+
+        [Fact]
+        public void StreetFillsToTheCapsWalkersStopForCarsAndCarsBrakeForThePlayer()
+        {
+            Start(Saved);
+            Do("wait 1", "click LoadGame", "wait 8");
+            var wm = Do("show WorldManager");
+            Assert.Contains("currentTrafficCars=1", wm);
+            Assert.Contains("currentPedestrians=3", wm);
+            // Two traffic nodes, cap 1: the second node spawned nothing.
+            Assert.Contains("TrafficCar(Clone) (inactive)", Do("show TrafficCar(Clone)"));
+
+            var w = Walker();
+            var at = w.transform.position;
+            Do("enter PedNodeB Walker(Clone)", "wait 1");
+            Assert.Equal(All("PedNodeA")[0], w.currentNode);
+            Assert.True(Vector3.Distance(at, w.transform.position) > 1f);
+
+            Do("enter AICarDector TrafficCar(Clone)");
+            Assert.Contains("currentSpeed=0,", Do("show Walker(Clone)"));
+            Do("leave AICarDector TrafficCar(Clone)");
+            Assert.Equal(1.5f, w.currentSpeed);
+
+            var car = TrafficCar();
+            Assert.Equal(8f, car.currentSpeed);
+            Do("enter AIDetector", "wait 1");
+            Assert.True(car.isBraking);
+            Assert.Equal(0f, car.currentSpeed);
+            Do("leave AIDetector", "wait 1");
+            Assert.InRange(car.currentSpeed, 3.5f, 4.5f);
+        }
+
+        [Fact]
+        public void LowRamCapsTheStreetAndANodeAtTheCapSpawnsNothing()
+        {
+            SystemInfo.systemMemorySize = 2048;
+            try { StartCity(Saved); }
+            finally { SystemInfo.systemMemorySize = 4096; }
+            Assert.Equal(1, CityScene.WM.maxPedestrians);
+            Assert.Equal(1, CityScene.WM.currentPedestrians);
+            Assert.Single(All("Walker(Clone)"), g => g.activeInHierarchy);
+            Assert.False(All("Passenger(Clone)")[0].activeInHierarchy);
+            Assert.True(All("PassengerNode")[0].GetComponent<Nodes>().spawnDone);
+        }
+
+        [Fact]
+        public void OutOfSightPedestriansAndCarsAreDisabledAfterTheirTimerUnlessSeenAgain()
+        {
+            StartCity(Saved);
+            var w = Walker();
+            var home = w.transform.position;
+            w.transform.position = new Vector3(0, 0, 500);
+            Do("wait 1");
+            Assert.True(w.activateTimer);
+            w.transform.position = home;
+            Do("wait 2");
+            Assert.False(w.activateTimer);
+            Assert.True(w.gameObject.activeInHierarchy);
+            w.transform.position = new Vector3(0, 0, 500);
+            Do("wait 2.5");
+            Assert.False(w.gameObject.activeInHierarchy);
+            Assert.Equal(2, CityScene.WM.currentPedestrians);
+
+            var car = TrafficCar();
+            car.transform.position = new Vector3(0, 0, 500);
+            car.waypoint = null;
+            Do("wait 4");
+            Assert.True(car.gameObject.activeInHierarchy);
+            Do("wait 1.5");
+            Assert.False(car.gameObject.activeInHierarchy);
+            Assert.Equal(0, CityScene.WM.currentTrafficCars);
+        }
+
+        [Fact]
+        public void AShotPanicsNearbyWalkersWhoFleeAndThePanicEndsAfterItsDuration()
+        {
+            StartCity(Saved);
+            var w = Walker();
+            Do("enter PedNodeB Walker(Clone)");
+            w.transform.position = CityScene.Player.transform.position + new Vector3(3, 0, 0);
+            Do("enter PlayerSight Walker(Clone)");
+            CityScene.WM.StartPanic();   // what a fired gun calls (PlayerWeaponObject.ShootRayCast)
+            Assert.Equal(WorldManager.PedsStatus.Panic, CityScene.WM.pedsStatus);
+            Do("wait 0.5");
+            Assert.Equal(0f, w.currentSpeed);
+            Do("wait 4");
+            Assert.Equal(3.5f, w.currentSpeed);
+            Do("wait 6");
+            Assert.Equal(WorldManager.PedsStatus.Normal, CityScene.WM.pedsStatus);
+        }
+
+        [Fact]
+        public void InsideTheMallDoorTheStreetSpawnsNothingAndFillsOnLeaving()
+        {
+            Start(Saved);
+            Host.LoadScene(1);
+            Do("enter MallDoor", "wait 1");
+            Assert.Equal(0, CityScene.WM.currentPedestrians);
+            Assert.Equal(0, CityScene.WM.currentTrafficCars);
+            Do("leave MallDoor", "wait 1");
+            Assert.Equal(3, CityScene.WM.currentPedestrians);
+            Assert.Equal(1, CityScene.WM.currentTrafficCars);
+        }
+    }
+}

@@ -1,0 +1,83 @@
+using Example;
+using UnityEngine;
+using Xunit;
+
+namespace Tests
+{
+    public class EnemiesTests : Play
+    {
+        static void Saved() { PlayerPrefs.SetInt("Level1CompletedOnce", 1); PlayerPrefs.SetFloat("Cash", 1000); }
+
+        [Fact]
+        public void ThugSeesChasesAndBeatsThePlayerToWastedThenRespawn()
+        {
+            StartCity(Saved);
+            Do("enter Thug2Vision", "wait 1");
+            Assert.Contains("Thug2: health 100/100, bar 1, chasing", Screen());
+            Do("enter Thug2Bat", "wait 2");
+            Assert.Contains("player health 75", Screen());
+            Do("wait 5");
+            var s = Screen();
+            Assert.Contains("WastedText: WASTED", s);
+            Assert.Equal(0.5f, Time.timeScale);
+            Assert.Contains("LevelFailedPanel", Do("wait 6", "show"));
+            s = Do("click ContinueLF", "wait 3", "show");
+            Assert.Contains("player at (10.0, 0.0, 10.0)", s);
+            Assert.Contains("player health 100", s);
+        }
+
+        [Fact]
+        public void AKillCountsFiresItsEventsAndRaisesHeatWhilePoliceAreAbout()
+        {
+            StartCity(Saved);
+            GameManager.currentActiveLevel = 1;
+            CityScene.GM.currentLevelManager = CityScene.Mission1;
+            CityScene.Mission1.levelEnemies = 5;
+            int fired = 0;
+            CityScene.Thug1.ThisKilled.AddListener(() => fired++);
+            CityScene.Thug1.GetHit(30);
+            var s = Do("wait 0.1", "show");
+            Assert.Contains("Thug1: health 70/100, bar 0.7, chasing", s);
+            Assert.Contains("heat 1, police chasing 1", s);
+            Do("enter SpecialAttackZone Thug1", "click SpecialAttack");
+            Assert.True(CityScene.Thug1.isDead);
+            Assert.Equal(1, CityScene.Mission1.enemiesDefeated);
+            Assert.Equal(1, fired);
+            Assert.Contains("heat 2, police chasing 1", Screen());
+            // a hit on the dead changes nothing
+            CityScene.Thug1.GetHit(30);
+            Assert.Equal(1, CityScene.Mission1.enemiesDefeated);
+            Assert.Equal(1, fired);
+            Assert.Equal(0, CityScene.Thug1.hm.health);
+        }
+
+        [Fact]
+        public void KillingAPasserByRaisesHeatABribeLetsItCoolAndAPoliceDeathAddsTwo()
+        {
+            StartCity(Saved);
+            CityScene.Walker.GetHit(100);
+            Assert.Contains("heat 1, police chasing 1", Do("wait 0.1", "show"));
+            Do("enter BribePoint", "wait 29");
+            Assert.Contains("heat 1, police chasing 0", Screen());
+            Assert.DoesNotContain("heat", Do("wait 2", "show"));
+            CityScene.Cop.GetHit(100);
+            Assert.Equal(2f, CityScene.GM.fs.current_heatLevel);
+        }
+
+        [Fact]
+        public void GunmanShootsForTheWeaponsDamageAndAFreeRoamFailSendsToHospitalForAFee()
+        {
+            StartCity(Saved);
+            Do("enter GunmanVision", "wait 7");
+            var hp = CityScene.PS.vtdc.currentHealth;
+            Assert.True(hp < 100 && hp % 10 == 0);
+            CityScene.Walker.levelFailIfKilled = true;
+            CityScene.Walker.GetHit(10);
+            Do("wait 2");
+            Assert.Equal(GameManager.SpawnState.Hospital, GameManager.spawnState);
+            var s = Do("click ContinueLF", "wait 3", "show");
+            Assert.Contains("player at (50.0, 0.0, -20.0)", s);
+            Assert.Contains("Cash: $950", s);
+        }
+    }
+}

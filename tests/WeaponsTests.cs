@@ -1,0 +1,83 @@
+using System.Linq;
+using UnityEngine;
+using Xunit;
+using static Example.CityScene;
+
+namespace Tests
+{
+    public class WeaponsTests : Play
+    {
+        void City(System.Action saved = null) => StartCity(() =>
+        {
+            PlayerPrefs.SetInt("Level1CompletedOnce", 1); PlayerPrefs.SetInt("StoryVideoDisplayed", 1); saved?.Invoke();
+        });
+        static PlayerWeaponObject W(string name) => Find(name).GetComponent<PlayerWeaponObject>();
+        static int Greyed(string ring) => Find(ring).GetComponent<AmmoSlotHolder>().AmmoSlots.Count(s => s.StartFade);
+
+        [Fact]
+        public void EquipFireReloadThrowAndSpecialAttack()
+        {
+            City();
+            Do("click MeleeRangedTray", "wait 0.5");
+            Assert.Equal(3, PWBM.WS_MR_IC.ItemButtons.Count(i => i.Item_Icon.enabled));
+            Do("click WeaponItem(Clone) 3", "wait 0.5");
+            Assert.Equal(12, Find("RW_AmmoRing").GetComponent<AmmoSlotHolder>().AmmoSlots.Count);
+            var s = Do("click Fire", "click Fire", "show");
+            Assert.Contains("AmmoCount: (50)", s);
+            Assert.Equal(10, W("Pistol").RW_CurrentAmmo);
+            Assert.Equal(2, Greyed("RW_AmmoRing"));
+            Assert.Equal(10, PlayerPrefs.GetInt("CurrentAmmo_Pistol"));
+            Assert.Equal(50f, Find("TargetCrate").GetComponent<PropHealth>().propHealth);
+            Assert.Contains("AmmoCount: (48)", Do("click Reload", "wait 0.5", "show"));
+            Assert.Equal(12, W("Pistol").RW_CurrentAmmo);
+
+            Do("click ThrowableTray", "wait 0.5", "click WeaponItem(Clone) 2", "wait 0.5", "click Throw", "wait 0.4");
+            Assert.Equal(2, W("Grenade").TW_CurrentAmmo);
+            Assert.NotNull(Find("GrenadeProjectile(Clone)"));
+            Do("wait 1");
+            Assert.False(Player.GetComponent<Invector.vThirdPersonMotor>().LockMovement);
+
+            Do("click WheelNext", "wait 1.1", "click WheelPrevious", "wait 1.1");
+            Assert.Contains("SpecialAttack(x)", Do("show"));
+            Assert.Contains(" SpecialAttack,", Do("enter SpecialAttackZone Thug1", "show"));
+            Do("click SpecialAttack");
+            Assert.True(Thug1.isDead);
+            Assert.Contains("Action", Do("enter SpecialAttackZone D_Crate", "show"));
+        }
+
+        [Fact]
+        public void EmptyMagazineStopsFiringAndReloadNeedsRoomAndReserve()
+        {
+            City(() => { PlayerPrefs.SetInt("CurrentAmmo_Pistol", 0); PlayerPrefs.SetInt("TotalAmmo_Pistol", 0); });
+            PS.PlayerWeapons[2].W_MRT_InventoryButton.OnItemButtonPressedButNotPressed();
+            Do("click Fire", "wait 0.5", "click Reload", "wait 0.5");
+            Assert.Equal(0, W("Pistol").RW_CurrentAmmo);
+            Assert.Equal(100f, Find("TargetCrate").GetComponent<PropHealth>().propHealth);
+
+            W("Pistol").RW_TotalAmmo = 5; W("Pistol").RW_CurrentAmmo = 4;
+            Do("click Reload", "wait 0.5");
+            Assert.Equal((5, 0), (W("Pistol").RW_CurrentAmmo, W("Pistol").RW_TotalAmmo));
+            W("Pistol").RW_TotalAmmo = 30; W("Pistol").RW_CurrentAmmo = 12;
+            Do("click Reload", "wait 0.5");
+            Assert.Equal((12, 30), (W("Pistol").RW_CurrentAmmo, W("Pistol").RW_TotalAmmo));
+        }
+
+        [Fact]
+        public void NextWeaponCyclesOwnedOnesOnly()
+        {
+            City();
+            PS.PlayerWeapons[2].W_MRT_InventoryButton.OnItemButtonPressedButNotPressed();
+            Do("click NextRanged");
+            Assert.Equal(2, PS.CurrentEquippedWeapon);
+
+            City(() => PlayerPrefs.SetInt("WeaponID4", 1));
+            PS.PlayerWeapons[2].W_MRT_InventoryButton.OnItemButtonPressedButNotPressed();
+            Do("click NextRanged");
+            Assert.Equal(4, PS.CurrentEquippedWeapon);
+            Do("click Fire");
+            Assert.NotNull(Find("Bullet(Clone)"));
+            Do("click NextRanged");
+            Assert.Equal(2, PS.CurrentEquippedWeapon);
+        }
+    }
+}
