@@ -76,6 +76,7 @@ namespace Example
                     if (tapped == null || tapped.GetComponent<Collider>() == null) o.WriteLine("[no active collider " + arg + "]");
                     else { tapped.SendMessage("OnMouseUp", SendMessageOptions.DontRequireReceiver); Host.Frame(); }
                     break;
+                case "slide": Slide(arg, o); break;
                 case "key": Input.TapKey((KeyCode)Enum.Parse(typeof(KeyCode), arg, true)); Host.Frame(); break;
                 case "show": if (arg == "") Show(o); else ShowObject(arg, o); break;
                 case "quit": Host.QuitRequested = true; break;

@@ -48,6 +48,9 @@ namespace Tests
             Do("click ContinueLF", "wait 1.5");
             Assert.Equal(70f, PlayerPrefs.GetFloat("Cash"));
             Assert.Equal(CityScene.GM.hospitalSpawnPoints[0].position, CityScene.Player.transform.position);
+
+            CityScene.GM.SpawnPlayer(GameManager.SpawnState.PoliceStation);
+            Assert.Equal(0f, PlayerPrefs.GetFloat("Cash"));
         }
 
         [Fact]
@@ -61,6 +64,20 @@ namespace Tests
             Assert.Contains("scene 1 City", Screen());
             Do("click Pause", "click PauseMainMenu", "wait 2");
             Assert.Contains("scene 0 MainMenu", Screen());
+        }
+
+        [Fact]
+        public void TheMapZoomsByItsSliderAndTheMinimapHintShowsOnlyOnce()
+        {
+            StartCity(() => Saved(0));
+            Do("click Map", "slide WorldMapSlider 250");
+            Assert.Equal(250f, CityScene.GM.WorldMapCam.orthographicSize);
+            Assert.Equal(0f, Time.timeScale);
+            Do("click CloseMap", "click OpenHintMinimap");
+            Assert.Contains("HintMinimapPanel", Screen());
+            Do("click CloseHintMinimap", "click OpenHintMinimap");
+            Assert.DoesNotContain("HintMinimapPanel", Screen());
+            Assert.Equal(1, PlayerPrefs.GetInt("MapHint"));
         }
 
         [Fact]

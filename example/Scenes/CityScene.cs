@@ -215,8 +215,8 @@ namespace Example
         static GameObject Hint(string name, System.Action<bool> show)
         {
             var panel = B.Obj(name, UI.HintMainPanel, false);
-            B.Btn("Close" + name, panel, () => show(false));
-            B.Btn("Show" + name, HUD, () => show(true));
+            B.Btn("Close" + name.Replace("Panel", ""), panel, () => show(false));
+            B.Btn("Open" + name.Replace("Panel", ""), HUD, () => show(true));
             return panel;
         }
 
