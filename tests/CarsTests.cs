@@ -7,13 +7,6 @@ namespace Tests
 {
     public class CarsTests : Play
     {
-        static void Saved(float cash)
-        {
-            PlayerPrefs.SetInt("Level1CompletedOnce", 1);
-            PlayerPrefs.SetInt("StoryVideoDisplayed", 1);
-            PlayerPrefs.SetFloat("Cash", cash);
-        }
-
         static GameObject Car1 => Find("Car1");
 
         void DriveCar1(float cash)

@@ -6,13 +6,6 @@ namespace Tests
 {
     public class CityTests : Play
     {
-        static void Saved(float cash)
-        {
-            PlayerPrefs.SetInt("Level1CompletedOnce", 1);
-            PlayerPrefs.SetInt("StoryVideoDisplayed", 1);
-            PlayerPrefs.SetFloat("Cash", cash);
-        }
-
         [Fact]
         public void LoadGameOpensTheCityWithSavedCashAndPauseStopsTime()
         {

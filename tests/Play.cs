@@ -21,6 +21,14 @@ namespace Tests
             Launcher.Boot(Prefs);
         }
 
+        /// <summary>Prefs as a player who finished level 1 and saw the intro left them, with this much cash.</summary>
+        protected static void Saved(float cash)
+        {
+            PlayerPrefs.SetInt("Level1CompletedOnce", 1);
+            PlayerPrefs.SetInt("StoryVideoDisplayed", 1);
+            PlayerPrefs.SetFloat("Cash", cash);
+        }
+
         /// <summary>Starts the game and goes straight to the city (scene 1), as Load Game does.</summary>
         protected void StartCity(Action savedBefore = null)
         {

@@ -7,12 +7,7 @@ namespace Tests
 {
     public class RidesTests : Play
     {
-        static void Saved()
-        {
-            PlayerPrefs.SetInt("Level1CompletedOnce", 1);
-            PlayerPrefs.SetInt("StoryVideoDisplayed", 1);
-            PlayerPrefs.SetFloat("Cash", 100);
-        }
+        static void Saved() => Saved(100);
 
         static float Cash() => CityScene.GM.playerInventory.Single(x => x.resourceName == GameManager.ResourceType.Cash).resourceValue;
 

@@ -47,6 +47,15 @@ namespace Example
             return t;
         }
 
+        /// <summary>A trigger volume at a world position, which `enter NAME` walks into.</summary>
+        public static GameObject Trigger(string name, GameObject parent, Vector3 position, bool active = true)
+        {
+            var g = Obj(name, parent, active);
+            g.transform.position = position;
+            g.AddComponent<BoxCollider>().isTrigger = true;
+            return g;
+        }
+
         /// <summary>An EasyTween on the object, animating that object itself.</summary>
         public static EasyTween Tween(GameObject g) => g.GetComponent<EasyTween>() ?? g.AddComponent<EasyTween>();
 

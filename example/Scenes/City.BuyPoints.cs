@@ -49,9 +49,7 @@ namespace Example
             LockPickPoint = BuyPoint("LockPickShop", points, vHealthItem.ItemType.LockPick, 1, 150, new Vector3(-12, 0, -25));
 
             // Ammo lying in the street: 30 rounds for the pistol (W_ID 2).
-            var ammo = B.Obj("AmmoPickup", World);
-            ammo.transform.position = new Vector3(5, 0, 15);
-            ammo.AddComponent<BoxCollider>().isTrigger = true;
+            var ammo = B.Trigger("AmmoPickup", World, new Vector3(5, 0, 15));
             ammo.AddComponent<AudioSource>();
             ammo.AddComponent<Renderer>();
             AmmoPickup = ammo.AddComponent<PickUpItem>();
@@ -72,9 +70,7 @@ namespace Example
 
         static vHealthItem BuyPoint(string name, GameObject parent, vHealthItem.ItemType type, float value, float cost, Vector3 at)
         {
-            var g = B.Obj(name, parent);
-            g.transform.position = at;
-            g.AddComponent<BoxCollider>().isTrigger = true;
+            var g = B.Trigger(name, parent, at);
             g.AddComponent<AudioSource>();
             var item = g.AddComponent<vHealthItem>();
             item.gm = GM;

@@ -86,9 +86,7 @@ namespace Example
 
         static void BuildFuelStation()
         {
-            var g = B.Obj("FuelStation", World);
-            g.transform.position = new Vector3(30, 0, 30);
-            g.AddComponent<BoxCollider>().isTrigger = true;
+            var g = B.Trigger("FuelStation", World, new Vector3(30, 0, 30));
             B.Obj("FuelStationPumps", g);
             var fs = g.AddComponent<FuelStation>();
             fs.gm = GM;
@@ -109,9 +107,7 @@ namespace Example
 
         static void BuildRepairShop()
         {
-            var g = B.Obj("RepairShop", World);
-            g.transform.position = new Vector3(-30, 0, 30);
-            g.AddComponent<BoxCollider>().isTrigger = true;
+            var g = B.Trigger("RepairShop", World, new Vector3(-30, 0, 30));
             var rs = g.AddComponent<RepairShop>();
             var garage = B.Obj("GarageDoor", g);
             rs.garageDoor = garage.AddComponent<TweenScale>();

@@ -40,9 +40,7 @@ namespace Example
             ta.connect_Nodes.Add(tb.gameObject); tb.connect_Nodes.Add(ta.gameObject);
 
             // The mall door: inside, the street's nodes are off and the mall ambience plays.
-            var mall = B.Obj("MallDoor", World);
-            mall.transform.position = new Vector3(-60, 0, -20);
-            mall.AddComponent<BoxCollider>().isTrigger = true;
+            var mall = B.Trigger("MallDoor", World, new Vector3(-60, 0, -20));
             var door = mall.AddComponent<TriggerEnterExitEvents>();
             door.activatorTags = new List<string> { "Player" };
             door.TriggerEnter_Events = new TriggerEnterExitEvents.TriggerEvents();
@@ -58,9 +56,7 @@ namespace Example
         /// <summary>A node that spawns from its own pool (one slot) when the player comes within 80 units.</summary>
         public static Nodes NewNode(string name, GameObject parent, Vector3 at, Nodes.NodeType type, EnemyAI_Alternate npc, CarScript car = null)
         {
-            var g = B.Obj(name, parent);
-            g.transform.position = at;
-            g.AddComponent<BoxCollider>().isTrigger = true;
+            var g = B.Trigger(name, parent, at);
             var n = g.AddComponent<Nodes>();
             n.nodeType = type;
             n._cacheTransform = g.transform;

@@ -45,9 +45,7 @@ namespace Example
             Walker.op.currentNode.transform.position = new Vector3(40, 0, 20);
             Walker.EnemyVision.SetActive(false);
 
-            var bribe = B.Obj("BribePoint", World);
-            bribe.transform.position = new Vector3(-30, 0, 0);
-            bribe.AddComponent<BoxCollider>().isTrigger = true;
+            var bribe = B.Trigger("BribePoint", World, new Vector3(-30, 0, 0));
             var te = bribe.AddComponent<TriggerEnterExitEvents>();
             te.activatorTags = new System.Collections.Generic.List<string> { "Player" };
             te.TriggerEnter_Events = new TriggerEnterExitEvents.TriggerEvents();

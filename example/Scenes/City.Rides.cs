@@ -54,9 +54,7 @@ namespace Example
 
         static GameObject DropArea(Vector3 at)
         {
-            var g = B.Obj("RideDrop", World, false);
-            g.transform.position = at;
-            g.AddComponent<BoxCollider>().isTrigger = true;
+            var g = B.Trigger("RideDrop", World, at, false);
             var dp = g.AddComponent<ProsDropPoint>();
             dp.PimpDropPanel = Rides.DropPanel; dp._gm = GM;
             return g;

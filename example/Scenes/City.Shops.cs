@@ -76,9 +76,7 @@ namespace Example
 
         static WantedPlaceSpawner Door(string name, GameObject parent, WantedPlaceSpawner.DoorType door, WantedPlaceSpawner.ShopType shop, Vector3 at)
         {
-            var g = B.Obj(name, parent);
-            g.transform.position = at;
-            g.AddComponent<BoxCollider>().isTrigger = true;
+            var g = B.Trigger(name, parent, at);
             var w = g.AddComponent<WantedPlaceSpawner>();
             w._gm = GM;
             w._doorType = door;
@@ -93,9 +91,7 @@ namespace Example
         /// (money, Close) that opening it shows.</summary>
         static ShopManager Shop(string name, GameObject parent, ShopManager.ShopType type, Vector3 at, out GameObject shopUI)
         {
-            var g = B.Obj(name, parent);
-            g.transform.position = at;
-            g.AddComponent<BoxCollider>().isTrigger = true;
+            var g = B.Trigger(name, parent, at);
             B.Obj(name + "OpenSign", g, false);
             var s = g.AddComponent<ShopManager>();
             s.gm = GM; s.uic = UI;

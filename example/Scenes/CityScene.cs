@@ -240,9 +240,7 @@ namespace Example
         /// <summary>A mission point: its trigger, briefing panel with Next/Yes/No/OK buttons, and level set.</summary>
         public static LevelManager NewMission(string name, int levelNo, string title, Vector3 at)
         {
-            var g = B.Obj(name, World);
-            g.transform.position = at;
-            g.AddComponent<BoxCollider>().isTrigger = true;
+            var g = B.Trigger(name, World, at);
             B.Obj(name + "Marker", g);
             var lm = g.AddComponent<LevelManager>();
             lm.LevelNo = levelNo; lm.LevelTitle = title;
