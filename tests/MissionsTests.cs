@@ -12,7 +12,7 @@ namespace Tests
             PlayerPrefs.SetInt("Level1CompletedOnce", 1);
             PlayerPrefs.SetInt("MainStoryMissionCompleted1", 1);
             PlayerPrefs.SetInt("MainStoryMissionUnlocked2", 1);
-            PlayerPrefs.SetInt("SideMissionUnlocked1", 1);
+            for (int i = 1; i <= 4; i++) PlayerPrefs.SetInt("SideMissionUnlocked" + i, 1);
             PlayerPrefs.SetFloat("Cash", cash);
         }
 
@@ -42,11 +42,12 @@ namespace Tests
             Assert.Contains("SummaryPointText: Load the crates at the docks", s);
             Assert.Contains("player at (100.0, 0.0, 100.0)", s);
             Assert.Equal(1000f, PlayerPrefs.GetFloat("Cash"));
-            Assert.Contains("Mission2CashObjective: Cash found: 250", Do("enter CashBag", "show"));
-            Do("enter LoadingZone D_Crate1", "enter LoadingZone D_Crate2", "wait 2");
+            Assert.Contains("Mission2LockPicksObjective: Lockpicks found: 2", Do("enter ToolBag", "show"));
+            // the cash reward does not count toward an objective again: one completion, no exception
+            Assert.DoesNotContain("Exception", Do("enter LoadingZone D_Crate1", "enter LoadingZone D_Crate2", "wait 3"));
             Assert.Contains("LevelCompletePanel", Screen());
             Assert.Equal(1, PlayerPrefs.GetInt("MainStoryMissionCompleted2"));
-            Assert.Equal(3250f, PlayerPrefs.GetFloat("Cash"));
+            Assert.Equal(3000f, PlayerPrefs.GetFloat("Cash"));
         }
 
         [Fact]
@@ -96,16 +97,32 @@ namespace Tests
         }
 
         [Fact]
-        public void KillsCompleteAMissionThatNeedsAllEnemiesKilled()
+        public void KillsCountAndCompleteTheTurfWarOnceItsGarageIsSeen()
         {
             StartCity(() => Saved(1000));
-            CityScene.SideMission1.allKilledComplete = true;
-            CityScene.SideMission1.levelEnemies = 2;
-            Do("enter SideMission1", "click Next", "click Yes");
-            CityScene.GM.EnemyKilled();
-            Assert.DoesNotContain("LevelCompletePanel", Do("wait 2", "show"));
-            CityScene.GM.EnemyKilled();
+            var s = Do("enter SideMission2", "click Next", "click Yes", "show");
+            Assert.Contains("SummaryPointText: Rivals spotted at the garage", s);
+            s = Do("enter SpecialAttackZone Rival1", "click SpecialAttack", "wait 2", "show");
+            Assert.Contains("SideMission2RivalsObjective: Rivals down: 1 / 2", s);
+            Assert.Contains("SummaryPointText: One down, one to go", s);
+            Assert.DoesNotContain("LevelCompletePanel", s);
+            Assert.Contains("The garage is ours", Do("enter SpecialAttackZone Rival2", "click SpecialAttack", "show"));
             Assert.Contains("LevelCompletePanel", Do("wait 2", "show"));
+            Assert.Equal(1300f, PlayerPrefs.GetFloat("Cash"));
+            Assert.Equal(1, PlayerPrefs.GetInt("SideMissionCompleted2"));
+        }
+
+        [Fact]
+        public void TheBreakInFailsToThePoliceStationAndABoughtLockpickCompletesIt()
+        {
+            StartCity(() => Saved(250));
+            Do("enter SideMission3", "click Next", "click Yes", "enter Alarm", "wait 1.5", "click ContinueLF", "wait 2");
+            Assert.Contains("player at (-40.0, 0.0, 30.0)", Screen());
+            Assert.Equal(150f, PlayerPrefs.GetFloat("Cash"));
+            var s = Do("enter SideMission3", "click Next", "click Yes", "enter LockPickShop", "click Buy", "show");
+            Assert.Contains("SideMission3LockpickObjective: Lockpick bought: 1 / 1", s);
+            Assert.Contains("LevelCompletePanel", Do("wait 2", "show"));
+            Assert.Equal(300f, PlayerPrefs.GetFloat("Cash"));
         }
     }
 }

@@ -51,15 +51,15 @@ namespace Tests
         }
 
         [Fact]
-        public void ALevelRideCompletesTheLevelOnDropInsteadOfPaying()
+        public void TheRideJobsRideCompletesTheLevelOnDropInsteadOfPaying()
         {
-            StartCity(Saved);
-            CityScene.Rides.isRideMoney(false);
-            CityScene.Rides.isLevelCompleteRide(true);
+            StartCity(() => { Saved(); PlayerPrefs.SetInt("SideMissionUnlocked4", 1); });
+            Do("enter SideMission4", "click Next", "click Yes");
             CallThePassenger();
             Do("click PickRider", "enter PassengerAICarDector Car1", "wait 2", "enter RideDrop", "click DropPassenger", "wait 3");
             Assert.Contains("LevelCompletePanel", Screen());
-            Assert.Equal(100f, Cash());
+            Assert.Equal(400f, Cash());
+            Assert.Equal(1, PlayerPrefs.GetInt("SideMissionCompleted4"));
         }
 
         [Fact]

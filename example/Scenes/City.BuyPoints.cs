@@ -47,6 +47,7 @@ namespace Example
             ATMPoint = BuyPoint("ATM", points, vHealthItem.ItemType.ATM_Machine, 0, 0, new Vector3(30, 0, -30));
             B.Obj("ATMModel", ATMPoint.gameObject); B.Obj("ATMScreen", ATMPoint.gameObject); B.Obj("ATMUnlockedSign", ATMPoint.gameObject, false);
             LockPickPoint = BuyPoint("LockPickShop", points, vHealthItem.ItemType.LockPick, 1, 150, new Vector3(-12, 0, -25));
+            LockPickPoint.incrementObjective = true; LockPickPoint.objectiveName = "Lockpick";
 
             // Ammo lying in the street: 30 rounds for the pistol (W_ID 2).
             var ammo = B.Trigger("AmmoPickup", World, new Vector3(5, 0, 15));

@@ -1,5 +1,6 @@
 // Scene 1's missions: the first-run main mission (intro cut-scene, packages), a second main mission (needs cash,
-// crates in a zone, a cash bag, a danger zone that fails it), a side ring race, and a dialogue point.
+// crates in a zone, a bag of lockpicks, a danger zone that fails it), a side ring race, side missions completed by
+// kills, by a bought lockpick (its alarm fails to the police station) and by a ride, and a dialogue point.
 using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.Events;
@@ -9,7 +10,7 @@ namespace Example
 {
     public static partial class CityScene
     {
-        public static LevelManager Mission2, SideMission1;
+        public static LevelManager Mission2, SideMission1, SideMission2, SideMission3, SideMission4;
         public static TriggerActionScript_Old Informant;
 
         static partial void BuildMissions()
@@ -39,7 +40,8 @@ namespace Example
             m1.levelCompleteEvent.AddPersistentListener(GM.FirstLevelCompleted);
             IntroCutScene(m1);
 
-            // Mission 2: main story, needs 5000 cash (spent); crates in the loading zone and a cash bag complete it.
+            // Mission 2: main story, needs 5000 cash (spent); crates in the loading zone and a bag of lockpicks complete it
+            // (a resource its cash reward does not pay, so the reward cannot count again).
             var m2 = Mission2 = NewMission("Mission2", 2, "Dock job", new Vector3(60, 0, 0));
             m2.levelType = LevelManager.LevelType.MainStory;
             m2.gameObject.SetActive(false);
@@ -54,7 +56,7 @@ namespace Example
             m2.levelObjectives = new List<LevelManager.LevelObjectives>
             {
                 Objective(m2, "Crates", "Loading zone full: ", 1, true),
-                Objective(m2, GameManager.ResourceType.Cash, "Cash found: ", 250, true),
+                Objective(m2, GameManager.ResourceType.LockPicks, "Lockpicks found: ", 2, true),
             };
             var zone = B.Add<DynamicObjectsZone>("LoadingZone", m2.LevelDesignSet);
             zone.gameObject.AddComponent<BoxCollider>().isTrigger = true;
@@ -62,9 +64,9 @@ namespace Example
             zone.TriggerEnterEvents = new DynamicObjectsZone.TriggerEvents();
             zone.TriggerEnterEvents.AddPersistentListener(() => GM.IncrementObjective("Crates", 1));
             for (int i = 1; i <= 2; i++) { var c = B.Obj("D_Crate" + i, m2.LevelDesignSet); c.AddComponent<BoxCollider>(); c.AddComponent<Rigidbody>(); }
-            var bag = Trigger<TriggerActionEvents>("CashBag", m2.LevelDesignSet);
+            var bag = Trigger<TriggerActionEvents>("ToolBag", m2.LevelDesignSet);
             bag.TriggerEnter_Events = new TriggerActionEvents.TriggerEvents();
-            bag.TriggerEnter_Events.AddPersistentListener(() => GM.AddResource(GameManager.ResourceType.Cash, 250));
+            bag.TriggerEnter_Events.AddPersistentListener(() => GM.AddResource(GameManager.ResourceType.LockPicks, 2));
             bag.TriggerEnter_Events.AddPersistentListener(() => bag.gameObject.SetActive(false));
             var danger = Trigger<TriggerEnterExitEvents>("DangerZone", m2.LevelDesignSet);
             danger.TriggerEnter_Events = new TriggerEnterExitEvents.TriggerEvents();
@@ -110,15 +112,67 @@ namespace Example
             timer.CertainTime = 5;
 
             s1.nextPOI = B.Obj("RingStartMarker", World, false);
+
+            // Side mission 2: a turf war; GameManager counts the kills and completes it when both rivals are down.
+            var s2 = SideMission2 = SideMission("SideMission2", 2, "Turf war", new Vector3(-30, 0, -40), GameManager.SpawnState.Hospital);
+            s2.allKilledComplete = true; s2.levelEnemies = 2;
+            s2.levelObjectives = new List<LevelManager.LevelObjectives> { Objective(s2, "Rivals", "Rivals down: ", 2, false) };
+            for (int i = 1; i <= 2; i++)
+            {
+                var rival = Npc("Rival" + i, new Vector3(-40 + 6 * i, 0, -30), EnemyAI_Alternate.NpcType.Enemy, EnemyAI_Alternate.ATTACK_TYPE.HandToHand);
+                rival.transform.SetParent(s2.LevelDesignSet.transform);
+                rival.ThisKilled = new EnemyAI_Alternate.TriggerEvents();
+                rival.ThisKilled.AddPersistentListener(() => GM.IncrementObjective("Rivals", 1));
+                rival.NoKilled = 1;
+                rival.NoOfKilled = new EnemyAI_Alternate.TriggerEvents();
+                rival.NoOfKilled.AddPersistentListener(() => GM.SummaryPointUpdate("One down, one to go"));
+                rival.AllKilled = new EnemyAI_Alternate.TriggerEvents();
+                rival.AllKilled.AddPersistentListener(() => GM.SummaryPointUpdate("The garage is ours"));
+            }
+            // The garage sign tells when the rivals' garage comes into the camera's view.
+            var sign = B.Obj("GarageSign", s2.LevelDesignSet);
+            sign.transform.position = new Vector3(-30, 0, -36);
+            sign.AddComponent<Renderer>();
+            var seen = sign.AddComponent<OnBecameVisibleEvents>();
+            seen._OnBecameVisible = new OnBecameVisibleEvents.CustomEvent();
+            seen._OnBecameVisible.AddPersistentListener(() => GM.SummaryPointUpdate("Rivals spotted at the garage"));
+
+            // Side mission 3: a break-in; a lockpick bought at the lockpick shop completes it, its alarm fails it.
+            var s3 = SideMission3 = SideMission("SideMission3", 3, "Break-in", new Vector3(-40, 0, 20), GameManager.SpawnState.PoliceStation);
+            s3.useObjectivesForLevelComplete = true;
+            s3.levelObjectives = new List<LevelManager.LevelObjectives> { Objective(s3, "Lockpick", "Lockpick bought: ", 1, true) };
+            var alarm = Trigger<TriggerEnterExitEvents>("Alarm", s3.LevelDesignSet);
+            alarm.TriggerEnter_Events = new TriggerEnterExitEvents.TriggerEvents();
+            alarm.TriggerEnter_Events.AddPersistentListener(() => GM.LevelFailed_Direct(1));
+
+            // Side mission 4: a ride job; its start makes the next ride complete the level on drop, unpaid, and fail if late.
+            var s4 = SideMission4 = SideMission("SideMission4", 4, "Ride job", new Vector3(30, 0, 40), GameManager.SpawnState.LastPosition);
+            s4.OnLevelStart = new LevelManager.TriggerEvents();
+            s4.OnLevelStart.AddPersistentListener(() => Rides.isRideMoney(false));
+            s4.OnLevelStart.AddPersistentListener(() => Rides.isLevelCompleteRide(true));
+            s4.OnLevelStart.AddPersistentListener(() => Rides.isLevelFailOnNotMeetTheTime(true));
+
             m1.unlockMainStoryMissions = new[] { m2 };
-            m1.unlockSideMissions = new[] { s1 };
+            m1.unlockSideMissions = new[] { s1, s2, s3, s4 };
             GM.mainStoryMissions = new[] { m1, m2 };
-            GM.sideMissions = new[] { s1 };
-            GM.allMissions.Add(m2);
-            GM.allMissions.Add(s1);
+            GM.sideMissions = new[] { s1, s2, s3, s4 };
+            GM.allMissions.AddRange(new[] { m2, s1, s2, s3, s4 });
             foreach (var m in GM.allMissions) { WireBriefing(m); WithBlanks.Add(m); }
 
             BuildInformant();
+        }
+
+        /// <summary>A side mission point, hidden until unlocked, with no briefing up and a 300 cash reward.</summary>
+        static LevelManager SideMission(string name, int levelNo, string title, Vector3 at, GameManager.SpawnState fail)
+        {
+            var m = NewMission(name, levelNo, title, at);
+            m.levelType = LevelManager.LevelType.SideMission;
+            m.gameObject.SetActive(false);
+            m.LevelDescription_Panel.SetActive(false);
+            m.levelCompletePlayerSpawnState = GameManager.SpawnState.LastPosition;
+            m.levelFailPlayerSpawnState = fail;
+            m.levelCompleteRewards = new[] { Reward(GameManager.ResourceType.Cash, 300) };
+            return m;
         }
 
         /// <summary>Mission 1's intro: two shots with captions (Cutscene_Data), and a Skip button.</summary>
