@@ -135,7 +135,7 @@ public class FuelStation : MonoBehaviour
         temp.gameObject.GetComponentInParent<RCC_CarControllerV3>().StartEngine();
         Time.timeScale = 1;
         isRefilling = true;
-        this.enabled = false;
+        this.enabled = true;
         fillGasPanel.SetActive(true);
         temp.GetComponentInParent<Rigidbody>().drag = 0.05f;
     }
@@ -162,6 +162,8 @@ public class FuelStation : MonoBehaviour
             fillGasPanel.SetActive(false);
             warningPanel.SetActive(false);
             Yes.onClick.RemoveAllListeners();
+            videoDetuct.onClick.RemoveAllListeners();
+            No.onClick.RemoveAllListeners();
 
             gm.currentFuelStation = null;
             gm.rewardManager.rewardNo = 0;

@@ -158,6 +158,8 @@ public class RepairShop : MonoBehaviour
             RewardPanel.SetActive(false);
             warningPopUp.SetActive(false);
             btnWatchVideo.onClick.RemoveAllListeners();
+            btnCashDetuct.onClick.RemoveAllListeners();
+            No.onClick.RemoveAllListeners();
 
             gm.currentRepairShop = null;
             gm.rewardManager.rewardNo = 0;
