@@ -8,7 +8,7 @@ public class CarDoorButton : MonoBehaviour
 
     /// <summary>
     /// true enters the car this button points at; false exits the car GameManager holds as current.
-    /// Both run the EnterCar transition and then turn off sprinting.
+    /// Both run the EnterCar transition (EnterRaft's for a raft) and then turn off sprinting.
     /// </summary>
     public void enterexit(bool val)
     {
@@ -27,7 +27,8 @@ public class CarDoorButton : MonoBehaviour
             currentCar = gm.currentCar;
         }
 
-        currentCar.GetComponent<EnterCar>().EnterExitCar(val);
+        if (currentCar.GetComponent<EnterRaft>()) currentCar.GetComponent<EnterRaft>().EnterExitRaft(val);
+        else currentCar.GetComponent<EnterCar>().EnterExitCar(val);
 
         gm.player.GetComponent<Invector.CharacterController.vTopDownController>().canSprint = false;
         gm.player.GetComponent<Invector.CharacterController.vTopDownController>()._boooTaiz = false;

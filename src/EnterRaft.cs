@@ -28,6 +28,7 @@ public class EnterRaft : MonoBehaviour
 		if (col.gameObject.CompareTag("Player") || col.gameObject.CompareTag("PlayerCar"))
 		{
 			uicontroller.EnterCarDoor_UI.SetActive(true);
+			uicontroller.EnterCarDoor_UI.GetComponent<UnityEngine.UI.Button>().interactable = true;
 			uicontroller.EnterCarDoor_UI.GetComponent<CarDoorButton>().currentCar = gameObject;
 			uicontroller.ExitCarDoor_UI.GetComponent<CarDoorButton>().currentCar = gameObject;
 		}

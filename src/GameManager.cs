@@ -424,13 +424,13 @@ public class GameManager : MonoBehaviour
         {
             player_Cam.GetComponent<Antialiasing>().enabled = false;
             FPS_Cam.GetComponent<Antialiasing>().enabled = false;
-            car_Cam.GetComponentInChildren<Antialiasing>().enabled = false;
+            car_Cam.GetComponentInChildren<Antialiasing>(true).enabled = false;
         }
         else
         {
             player_Cam.GetComponent<Antialiasing>().enabled = true;
             FPS_Cam.GetComponent<Antialiasing>().enabled = true;
-            car_Cam.GetComponentInChildren<Antialiasing>().enabled = true;
+            car_Cam.GetComponentInChildren<Antialiasing>(true).enabled = true;
         }
     }
 

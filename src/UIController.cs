@@ -222,7 +222,7 @@ public class UIController : MonoBehaviour {
         // switches it off every time.
         if (gm.car_Cam != null)
         {
-            gm.car_Cam.GetComponentInChildren<AudioListener>().enabled = false;
+            gm.car_Cam.GetComponentInChildren<AudioListener>(true).enabled = false;
             if (gm.car_Cam.activeInHierarchy)
                 gm.car_Cam.GetComponentInChildren<explicitchanger>().GreyScaleColorOnOff(0);
             gm.player_Cam.GetComponent<UnityStandardAssets.ImageEffects.BlurOptimized>().enabled = true;
@@ -283,7 +283,7 @@ public class UIController : MonoBehaviour {
         gm.minimapCam.GetComponent<GUIManager>().enabled = true;
         if (gm.car_Cam != null)
         {
-            gm.car_Cam.GetComponentInChildren<AudioListener>().enabled = true;
+            gm.car_Cam.GetComponentInChildren<AudioListener>(true).enabled = true;
             if (gm.car_Cam.activeInHierarchy)
                 gm.car_Cam.GetComponentInChildren<explicitchanger>().GreyScaleColorOnOff(1);
         }
@@ -350,7 +350,7 @@ public class UIController : MonoBehaviour {
         gm.minimapCam.GetComponent<GUIManager>().enabled = false;
         LevelFailedPanel.SetActive(true);
         // Unlike PauseGame, this uses car_Cam without a null check.
-        gm.car_Cam.GetComponentInChildren<AudioListener>().enabled = false;
+        gm.car_Cam.GetComponentInChildren<AudioListener>(true).enabled = false;
         if (gm.player_Cam.activeInHierarchy)
             gm.player_Cam.GetComponent<explicitchanger>().GreyScaleColorOnOff(0);
         if (gm.FPS_Cam.activeInHierarchy)
@@ -359,7 +359,7 @@ public class UIController : MonoBehaviour {
         gm.player_Cam.GetComponent<UnityStandardAssets.ImageEffects.BlurOptimized>().enabled = true;
         if (gm.car_Cam.activeInHierarchy)
             gm.car_Cam.GetComponentInChildren<explicitchanger>().GreyScaleColorOnOff(0);
-        gm.car_Cam.GetComponentInChildren<UnityStandardAssets.ImageEffects.BlurOptimized>().enabled = true;
+        gm.car_Cam.GetComponentInChildren<UnityStandardAssets.ImageEffects.BlurOptimized>(true).enabled = true;
         gm.player_Cam.GetComponent<HDK_CameraShake>().enabled = false;
         if (GameManager.currentActiveLevel > 0)
         {

@@ -13,11 +13,13 @@ namespace Tests
         public void BoardSteerAndLeaveTheRaft()
         {
             StartCity();
-            Assert.Contains("EnterCarDoor", Do("enter RaftSeat", "show"));
-            Do("click BoardRaft", "wait 1.5");
+            Do("enter Car1Door", "click EnterCarDoor", "wait 1.5", "click ExitCarDoor", "wait 1.5", "leave Car1Door");
+            Assert.Contains("EnterCarDoor,", Do("enter RaftSeat", "show"));
+            Do("click EnterCarDoor", "wait 1.5");
             var screen = Screen();
             Assert.Contains("player inside Raft", screen);
             Assert.Contains("LeaveRaft", screen);
+            Assert.True(CityScene.CarCam.activeSelf);
             Assert.True(CityScene.CarCam.GetComponent<SmoothFollow>().enabled);
             Assert.False(CityScene.PlayerCam.GetComponent<v3rdPersonCamera>().enabled);
             Do("stick 0.5 1", "wait 2");
@@ -26,6 +28,7 @@ namespace Tests
             Assert.Equal(1f, Find("RaftRider").GetComponent<Animator>().GetFloat("Speed"));
             Do("stick 0 0", "click LeaveRaft", "wait 1.5");
             Assert.Contains("player at", Screen());
+            Assert.False(CityScene.CarCam.activeSelf);
             Assert.False(CityScene.CarCam.GetComponent<SmoothFollow>().enabled);
             Assert.True(CityScene.PlayerCam.GetComponent<v3rdPersonCamera>().enabled);
         }
@@ -36,7 +39,7 @@ namespace Tests
             StartCity();
             Do("stick 0 1", "wait 1");
             Assert.Equal(new Vector3(0, 0, -40), Raft.position);
-            Do("stick 0 0", "enter RaftSeat", "click BoardRaft", "wait 1.5", "stick 0 0", "wait 1");
+            Do("stick 0 0", "enter RaftSeat", "click EnterCarDoor", "wait 1.5", "stick 0 0", "wait 1");
             Assert.Equal(0f, Find("RaftRider").GetComponent<Animator>().GetFloat("Speed"));
             Assert.Equal(Vector3.zero, Raft.GetComponent<Rigidbody>().velocity);
         }

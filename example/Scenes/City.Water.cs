@@ -28,7 +28,6 @@ namespace Example
             rc.player = rider;
             rc.splashAudio = new[] { new AudioClip { name = "Splash" } };
 
-            var board = B.Btn("BoardRaft", raft);
             var leave = B.Btn("LeaveRaft", UI.jetskiControls);
             var seat = B.Obj("RaftSeat", raft);
             seat.AddComponent<BoxCollider>().isTrigger = true;
@@ -36,11 +35,11 @@ namespace Example
             er.uicontroller = UI;
             er.gm = GM;
             er.raftControllers = new[] { UI.jetskiControls };
-            er.enabledObjects_Enter = new[] { rider };
-            er.disabledObjects_Enter = new[] { board.gameObject, UI.EnterCarDoor_UI };
-            er.enabledObjects_Exit = new[] { board.gameObject };
-            er.disabledObjects_Exit = new[] { rider };
-            board.onClick.AddPersistentListener(() => er.EnterExitRaft(true));
+            // Boarded with the door button its trigger points at the raft (CarDoorButton); its follow camera is on the
+            // car camera, which EnterCar leaves off.
+            er.enabledObjects_Enter = new[] { rider, CarCam };
+            er.disabledObjects_Enter = new[] { UI.EnterCarDoor_UI };
+            er.disabledObjects_Exit = new[] { rider, CarCam };
             leave.onClick.AddPersistentListener(() => er.EnterExitRaft(false));
 
             var jetski = B.Obj("Jetski", World);

@@ -116,7 +116,7 @@ namespace Example
             FpsCam.AddComponent<explicitchanger>();
             FpsCam.AddComponent<BlurOptimized>().enabled = false;
             FpsCam.AddComponent<Antialiasing>();
-            CarCam = B.Obj("CarCamera", World);
+            CarCam = B.Obj("CarCamera", World, false);
             CarCam.AddComponent<RCC_Camera>();
             var carCamInner = B.Obj("CarCameraInner", CarCam);
             carCamInner.AddComponent<Camera>();
