@@ -19,6 +19,7 @@ namespace Tests
         public void EnterDriveBrakeHornAndExitACar()
         {
             StartCity(() => Saved(200));
+            Assert.False(CityScene.CarCam.activeSelf);
             Assert.Contains("EnterCarDoor,", Do("enter Car1Door", "show"));
             Do("click EnterCarDoor", "wait 1.5");
             var screen = Screen();
@@ -38,6 +39,10 @@ namespace Tests
             Assert.True(CityScene.PlayerCam.activeSelf);
             Assert.Null(CityScene.Player.transform.parent);
             Assert.True(Car1.GetComponent<Rigidbody>().isKinematic);
+            Do("leave Car1Door", "enter CarStop Car1");
+            Assert.True(CityScene.UI.EnterCarDoor_UI.activeSelf);
+            Do("leave CarStop Car1");
+            Assert.False(CityScene.UI.EnterCarDoor_UI.activeSelf);
         }
 
         [Fact]
@@ -69,6 +74,9 @@ namespace Tests
             Do("leave FuelStation", "enter FuelStation", "click GasNo");
             Assert.DoesNotContain("GasStationPopUpPanel", Screen());
             Assert.Contains("drag 0.05", Screen());
+            Do("leave FuelStation", "enter FuelStation", "click GasVideo", "wait 1");
+            Assert.DoesNotContain("GasParentPanel", Screen());
+            Assert.Contains("ExitCarDoor", Screen());
 
             DriveCar1(10);
             Do("enter FuelStation", "click GasYes");
@@ -86,14 +94,14 @@ namespace Tests
             car.CarDamageHit(60);
             Assert.Contains("RepairRewardPanel", Do("enter RepairShop", "show"));
             Assert.Contains("drag 60", Screen());
-            Do("click RepairCash");
+            Do("click RepairVideo");
             Assert.Equal(100, car.health);
-            Assert.Equal(120f, PlayerPrefs.GetFloat("Cash"));
+            Assert.Equal(200f, PlayerPrefs.GetFloat("Cash"));
             Assert.DoesNotContain("RepairPanel", Do("wait 21", "show"));
             Assert.Contains("ExitCarDoor", Screen());
 
             car.CarDamageHit(60);
-            Do("leave RepairShop", "enter RepairShop", "click RepairVideo");
+            Do("leave RepairShop", "enter RepairShop", "click RepairCash");
             Assert.Equal(100, car.health);
             Assert.Equal(120f, PlayerPrefs.GetFloat("Cash"));
 

@@ -21,6 +21,10 @@ namespace Tests
             Assert.True(CityScene.GunShop.ShopCamera.gameObject.activeSelf);
             Assert.False(CityScene.PlayerCam.activeSelf);
             Assert.Contains("RifleRackLabel", Do("click NextRack", "show"));
+            Do("tap RifleStand", "wait 2");
+            Assert.True(CityScene.GunShop.ShopCamera.fieldOfView < 35f);
+            Do("click BackToWeapons", "wait 3");
+            Assert.True(CityScene.GunShop.ShopCamera.fieldOfView > 55f);
             Do("click NextRack", "click NextRack");
             Assert.True(CityScene.GunRacks.weaponsGroup[0].activeSelf);
             Do("click CloseGunShop", "wait 0.6");

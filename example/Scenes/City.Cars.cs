@@ -32,6 +32,8 @@ namespace Example
             var holder = B.Obj("PlayerVehicles", World);
             NewCar("Car1", holder, new Vector3(5, 0, 5), false, carControls);
             NewCar("Car2", holder, new Vector3(-5, 0, 5), true, carControls);
+            // A parking bay by the player's cars: while a player's car stands in it, the door button is shown.
+            B.Trigger("CarStop", World, new Vector3(15, 0, 5)).AddComponent<CarStop>().carDoorButton = enter.gameObject;
 
             if (!WM.RadioSource) WM.RadioSource = B.Add<AudioSource>("RadioSource", WM.gameObject);
             if (WM.radioSongs == null || WM.radioSongs.Length == 0) WM.radioSongs = new[] { new AudioClip { name = "RadioSong" } };

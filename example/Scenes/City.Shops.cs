@@ -37,6 +37,8 @@ namespace Example
 
             GunShop = Shop("GunShop", shops, ShopManager.ShopType.Weapon, new Vector3(-145, 0, -20), out var gunUI);
             GM._shopmanager = GunShop;
+            var zoom = GunShop.ShopCamera.GetComponent<CameraMoveShop>();
+            zoom.ZoomValue = 30f; zoom.lerpZoomSpeed = 2f;
             UI.ShopPanel = gunUI;
             GunRacks = B.Add<MoreWeapons>("GunRacks", GunShop.ShopItems);
             GunRacks.weaponsGroup = new[] { B.Obj("PistolRack", GunRacks.gameObject), B.Obj("RifleRack", GunRacks.gameObject), B.Obj("GrenadeRack", GunRacks.gameObject) };
