@@ -19,8 +19,6 @@ namespace Example
             UI.insufficientResourcesPanel = B.Obj("InsufficientResourcesPanel", Canvas, false);
             UI.insufficientResourcesPanelText = B.Txt("InsufficientResourcesText", UI.insufficientResourcesPanel);
             B.Btn("InsufficientOk", UI.insufficientResourcesPanel, () => UI.insufficientResourcesPanel.SetActive(false));
-            if (PlayerCam.GetComponent<AudioListener>() == null) PlayerCam.AddComponent<AudioListener>();
-            if (CarCam.GetComponentInChildren<AudioListener>() == null) CarCam.transform.GetChild(0).gameObject.AddComponent<AudioListener>();
             UI.SummaryPointUI = B.Obj("SummaryPoint", HUD, false);
             UI.SummaryPointText = B.Txt("SummaryPointText", UI.SummaryPointUI);
 

@@ -110,6 +110,7 @@ namespace Example
             PlayerCam.AddComponent<BlurOptimized>().enabled = false;
             PlayerCam.AddComponent<Antialiasing>();
             PlayerCam.AddComponent<HDK_CameraShake>();
+            PlayerCam.AddComponent<AudioListener>();
             B.Obj("PlayerCameraEffects", PlayerCam).AddComponent<Camera>();
             FpsCam = B.Obj("FPSCamera", Player, false);
             FpsCam.AddComponent<Camera>();
