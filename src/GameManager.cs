@@ -465,15 +465,15 @@ public class GameManager : MonoBehaviour
     {
         PlayerInventory resourceType = playerInventory.SingleOrDefault(x => x.resourceName == _name);
         int previousFontSize = resourceType.UIElements.resourceUI.fontSize;
-        // The text ends on _to - 1. The final value is the one already stored in resourceValue.
+        // The text ends on _to, the final value already stored in resourceValue.
         while (_from < _to)
         {
             yield return new WaitForSecondsRealtime(shortTimeDelay);
+            _from++;
             // this is the normal tick after some time
             resourceType.UIElements.resourceUI.text = resourceType.UIElements.resourceUITextPrefix + _from + resourceType.UIElements.resourceUITextSuffix;
 
             resourceType.UIElements.resourceUI.fontSize = previousFontSize + 20;
-            _from++;
         }
         resourceType.UIElements.resourceUI.fontSize = 32;
     }

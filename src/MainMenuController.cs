@@ -252,6 +252,7 @@ public class MainMenuController : MonoBehaviour
 
     public IEnumerator LSToMM ()
     {
+        StopCoroutine ("MMToLS");
         FadePanel.GetComponent<EasyTween> ().OpenCloseObjectAnimation ();
         yield return new WaitForSeconds (0.5f);
         loading.SetActive (false);

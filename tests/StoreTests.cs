@@ -66,7 +66,7 @@ namespace Tests
             Assert.Contains("(paused)", o);
             o = Do("click WatchRewardedVideo", "wait 1.5", "click CloseRewarded", "show");
             Assert.Contains("show 'rewardedVideo' requested; no ad network, result Failed", o);
-            Assert.Contains("Cash: $149", Do("wait 5", "show")); // the count-up text ends one short
+            Assert.Contains("Cash: $150", Do("wait 5", "show"));
             Assert.Equal(150f, CityScene.GM.playerInventory[0].resourceValue);
             Assert.Equal(RewardedAdManager.RewardType.none, CityScene.GM.rewardManager.rewardType);
             Assert.DoesNotContain("(paused)", o);
