@@ -60,7 +60,7 @@ namespace Tests
         public void AtmVideoPaysAndUnlocksAtmsForTheNextStart()
         {
             StartCity(() => Saved(10));
-            Do("enter ATM", "click WatchVideoCash", "wait 1.2");
+            Assert.Contains("RewardText: Reward : 100$", Do("enter ATM", "click WatchVideoCash", "wait 2.6", "show"));
             Assert.Equal(110f, PlayerPrefs.GetFloat("Cash"));
             Assert.Equal(1, PlayerPrefs.GetInt("ATMUnlocked"));
             Assert.Null(Find("ATMUnlockedSign"));

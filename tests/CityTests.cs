@@ -55,8 +55,9 @@ namespace Tests
             Do("click ContinueLC", "wait 1.5");
             Assert.Equal(0, GameManager.currentActiveLevel);
             Assert.Contains("scene 1 City", Screen());
-            Do("click Pause", "click PauseMainMenu", "wait 2");
+            Do("click Pause", "click PauseMainMenu", "wait 3");
             Assert.Contains("scene 0 MainMenu", Screen());
+            Assert.Null(Find("ShutterTop"));
         }
 
         [Fact]

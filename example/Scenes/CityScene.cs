@@ -163,13 +163,13 @@ namespace Example
                 Resource(GameManager.ResourceType.LockPicks, UI.lockPick_Count_UI.GetComponent<Text>(), ""),
             };
             UI.levelTitle = B.Txt("LevelTitle", HUD);
-            UI.rewardText = B.Txt("RewardText", HUD);
 
             UI.PausePanel = B.Obj("PausePanel", Canvas, false);
             B.Btn("Resume", UI.PausePanel, UI.ResumeGame);
             B.Btn("PauseMainMenu", UI.PausePanel, UI.GoToMainMenu);
             B.Btn("PauseRestart", UI.PausePanel, UI.Restart);
             UI.LevelCompletePanel = B.Obj("LevelCompletePanel", Canvas, false);
+            UI.rewardText = B.Txt("RewardText", UI.LevelCompletePanel);
             B.Btn("ContinueLC", UI.LevelCompletePanel, UI.ContinueLC);
             B.Btn("LevelCompleteMainMenu", UI.LevelCompletePanel, UI.GoToMainMenu);
             UI.LevelFailedPanel = B.Obj("LevelFailedPanel", Canvas, false);

@@ -44,13 +44,17 @@ namespace Example
             B.Tween(mc.FadePanel);
             mc.ShutterParent = B.Obj("ShutterParent", canvas);
             mc.ShutterParent.AddComponent<ShutterParent>();
-            B.Tween(B.Obj("ShutterTop", mc.ShutterParent, false));
-            B.Tween(B.Obj("ShutterBottom", mc.ShutterParent, false));
+            B.Tween(B.Obj("ShutterTop", mc.ShutterParent));
+            B.Tween(B.Obj("ShutterBottom", mc.ShutterParent));
 
+            // The warning's window tweens open the first time the panel shows (ActivateOnEnable).
             mc.warningPanel = B.Obj("WarningPanel", canvas, false);
-            B.Txt("WarningText", mc.warningPanel, "Starting a new game deletes your saved progress.");
-            B.Btn("WarningYes", mc.warningPanel, mc.PlayButton);
-            B.Btn("WarningNo", mc.warningPanel, () => mc.warningPanel.SetActive(false));
+            var warning = B.Obj("WarningWindow", mc.warningPanel, false);
+            mc.warningPanel.AddComponent<ActivateOnEnable>().EasyTweenStart = B.Tween(mc.warningPanel);
+            mc.warningPanel.GetComponent<EasyTween>().rectTransform = warning.AddComponent<RectTransform>();
+            B.Txt("WarningText", warning, "Starting a new game deletes your saved progress.");
+            B.Btn("WarningYes", warning, mc.PlayButton).onClick.AddPersistentListener(() => mc.warningPanel.SetActive(false));
+            B.Btn("WarningNo", warning, () => mc.warningPanel.SetActive(false));
 
             mc.videoBlack = B.Obj("VideoBlack", canvas, false);
             mc.StoryVideo = B.Obj("StoryVideo", canvas, false);
@@ -108,10 +112,9 @@ namespace Example
             return r;
         }
 
-        /// <summary>The rate-us and exit prompts (SC_Manager), kept across scenes.</summary>
+        /// <summary>The rate-us and exit prompts (SC_Manager), kept across scenes; a later copy removes itself (its Start).</summary>
         public static void SystemControllers()
         {
-            if (SC_Manager.SC_Instance != null) return;
             var root = B.Obj("SC_Manager");
             var sc = root.AddComponent<SC_Manager>();
             sc.RPU_Root = B.Obj("RateUsRoot", root, false);
