@@ -53,8 +53,8 @@ namespace Tests
             Do("wait 1", "click GunShop", "wait 1");
             Assert.Contains("player at (120.0, 0.0, 40.0)", Screen());
             Start();
-            Do("wait 1", "click NewGame", "wait 2", "click Back", "wait 2");
-            Assert.Contains("panels: MMPanel", Screen());
+            Do("wait 1", "click NewGame", "wait 2", "click Back", "wait 3");
+            Assert.Contains("buttons: NewGame", Screen());
         }
 
         [Fact]

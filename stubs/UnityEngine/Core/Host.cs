@@ -389,7 +389,7 @@ namespace UnityEngine
             {
                 if (i.at > Time.time || !invokes.Contains(i)) continue;
                 if (i.rate < 0) invokes.Remove(i); else i.at += Mathf.Max(i.rate, 0.0001f);
-                if (!i.owner.destroyed && i.owner.go.activeInHierarchy) Call(i.owner, i.method, null, false);
+                if (!i.owner.destroyed) Call(i.owner, i.method, null, false); // as in Unity, an Invoke runs on an inactive object too
             }
         }
 
