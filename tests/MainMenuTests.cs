@@ -29,7 +29,9 @@ namespace Tests
             Start(() => { PlayerPrefs.SetInt("Level1CompletedOnce", 1); PlayerPrefs.SetInt("StoryVideoDisplayed", 1); PlayerPrefs.SetFloat("Cash", 77); });
             Assert.Contains("WarningPanel", Do("wait 1", "click NewGame", "show"));
             Assert.Equal(77f, PlayerPrefs.GetFloat("Cash"));
-            Do("click WarningNo", "click LoadGame", "wait 8");
+            Do("click WarningNo", "click LoadGame", "wait 2.1");
+            Assert.Matches("Loading [1-8]0%", Screen());
+            Do("wait 6");
             Assert.Contains("scene 1 City", Screen());
             Assert.Equal(77f, PlayerPrefs.GetFloat("Cash"));
         }

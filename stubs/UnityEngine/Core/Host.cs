@@ -462,7 +462,8 @@ namespace UnityEngine
             RunCoroutines(true);
             foreach (var p in pendingDestroy.ToArray())
                 if (p.at <= Time.time) { pendingDestroy.Remove(p); DestroyNow(p.obj); }
-            if (pendingScene >= 0 && (pendingOp == null || pendingOp.allowSceneActivation))
+            if (pendingOp != null && pendingOp.progress < 0.9f) pendingOp.progress = Mathf.Min(0.9f, pendingOp.progress + 0.1f); // loads over frames, as in Unity
+            else if (pendingScene >= 0 && (pendingOp == null || pendingOp.allowSceneActivation))
             {
                 int s = pendingScene; var op = pendingOp; pendingScene = -1; pendingOp = null;
                 LoadScene(s);
@@ -524,11 +525,11 @@ namespace UnityEngine
     public class AsyncOperation : YieldInstruction
     {
         public bool isDone { get; private set; }
-        public float progress { get; private set; }
+        public float progress { get; internal set; }
         public bool allowSceneActivation { get; set; } = true;
         public int priority { get; set; }
         public event Action<AsyncOperation> completed;
-        internal AsyncOperation(bool done = false) { isDone = done; progress = done ? 1f : 0.9f; }
+        internal AsyncOperation(bool done = false) { isDone = done; progress = done ? 1f : 0f; }
         internal void Complete() { isDone = true; progress = 1f; completed?.Invoke(this); }
     }
 }
