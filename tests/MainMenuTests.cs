@@ -54,9 +54,12 @@ namespace Tests
             Start();
             Do("wait 1", "click GunShop", "wait 1");
             Assert.Contains("player at (120.0, 0.0, 40.0)", Screen());
-            Start();
-            Do("wait 1", "click NewGame", "wait 2", "click Back", "wait 3");
-            Assert.Contains("buttons: NewGame", Screen());
+            Start(() => Saved(0));
+            Do("wait 1", "click NewGame", "click WarningYes", "wait 2", "click Back", "wait 3");
+            var menu = Screen();
+            Assert.Contains("buttons: NewGame", menu);
+            Assert.DoesNotContain("Warning", menu);
+            Assert.DoesNotContain("City loaded", Do("wait 55"));
         }
 
         [Fact]
