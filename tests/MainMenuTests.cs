@@ -29,7 +29,9 @@ namespace Tests
             Start(() => { PlayerPrefs.SetInt("Level1CompletedOnce", 1); PlayerPrefs.SetInt("StoryVideoDisplayed", 1); PlayerPrefs.SetFloat("Cash", 77); });
             Assert.Contains("WarningPanel", Do("wait 1", "click NewGame", "show"));
             Assert.Equal(77f, PlayerPrefs.GetFloat("Cash"));
-            Do("click WarningNo", "click LoadGame", "wait 8");
+            Do("click WarningNo", "click LoadGame", "wait 2.1");
+            Assert.Matches("Loading [1-8]0%", Screen());
+            Do("wait 6");
             Assert.Contains("scene 1 City", Screen());
             Assert.Equal(77f, PlayerPrefs.GetFloat("Cash"));
         }
@@ -52,9 +54,12 @@ namespace Tests
             Start();
             Do("wait 1", "click GunShop", "wait 1");
             Assert.Contains("player at (120.0, 0.0, 40.0)", Screen());
-            Start();
-            Do("wait 1", "click NewGame", "wait 2", "click Back", "wait 2");
-            Assert.Contains("panels: MMPanel", Screen());
+            Start(() => Saved(0));
+            Do("wait 1", "click NewGame", "click WarningYes", "wait 2", "click Back", "wait 3");
+            var menu = Screen();
+            Assert.Contains("buttons: NewGame", menu);
+            Assert.DoesNotContain("Warning", menu);
+            Assert.DoesNotContain("City loaded", Do("wait 55"));
         }
 
         [Fact]
