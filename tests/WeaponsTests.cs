@@ -63,6 +63,16 @@ namespace Tests
         }
 
         [Fact]
+        public void AFirstPersonShotHitsWhatIsAheadNotThePlayer()
+        {
+            City();
+            PS.PlayerWeapons[2].W_MRT_InventoryButton.OnItemButtonPressedButNotPressed();
+            Player.transform.position = new Vector3(0, 0, 10);
+            Do("click SwitchView", "click BetaAccept", "wait 2", "click Fire");
+            Assert.Equal(75f, Find("TargetCrate").GetComponent<PropHealth>().propHealth);
+        }
+
+        [Fact]
         public void NextWeaponCyclesOwnedOnesOnly()
         {
             City();
