@@ -67,7 +67,7 @@ namespace Tests
         {
             City();
             PS.PlayerWeapons[2].W_MRT_InventoryButton.OnItemButtonPressedButNotPressed();
-            Player.transform.position = new Vector3(0, 0, 10);
+            Player.transform.position = new Vector3(10, 0, 20);
             Do("click SwitchView", "click BetaAccept", "wait 2", "click Fire");
             Assert.Equal(75f, Find("TargetCrate").GetComponent<PropHealth>().propHealth);
         }

@@ -119,7 +119,7 @@ namespace Example
                 w.W_Icon = new Sprite { name = name + "Icon" };
                 w.W_ButtonSprite = new Sprite { name = name + "Button" };
                 w.TargetTags = new List<string> { "Enemy", "Prop" };
-                w.layersToShoot = ~0;
+                w.layersToShoot = ~(1 << 2); // all but Ignore Raycast
                 w.W_AudioSource = audio;
                 w.W_SFx = new AudioClip { name = name + "Sfx" };
                 w.W_PFx = flash;
@@ -152,6 +152,7 @@ namespace Example
 
             // The special-attack zone in front of the player, with the action button it shows for "D_" objects.
             var zone = B.Obj("SpecialAttackZone", Player);
+            zone.layer = 2; // Ignore Raycast, so the player's shots pass it
             zone.transform.localPosition = new Vector3(0, 1, 1);
             var zc = zone.AddComponent<SphereCollider>();
             zc.isTrigger = true; zc.radius = 1.5f;
@@ -166,7 +167,7 @@ namespace Example
 
             // A crate down the player camera's line of sight, for shots to land on.
             var crate = B.Obj("TargetCrate", World, true, "Prop");
-            crate.transform.position = new Vector3(0, 0, 30);
+            crate.transform.position = new Vector3(10, 0, 30);
             crate.AddComponent<BoxCollider>().size = new Vector3(4, 4, 4);
             crate.AddComponent<AudioSource>();
             var ph = crate.AddComponent<PropHealth>();

@@ -57,6 +57,7 @@ namespace Invector
             if (Camera.main != null)
                 cameraTransform = Camera.main.transform;
             tpCamera = FindObjectOfType<v3rdPersonCamera>();
+            if (tpCamera != null) tpCamera.target = transform; // the camera follows the player, as Invector's controller sets it
             hud = FindObjectOfType<vHUDController>();
             meleeManager = GetComponent<vMeleeManager>();
             currentHealth = maxHealth;
