@@ -95,7 +95,8 @@ namespace Example
             var b = Host.AllObjects().Where(g => g.activeInHierarchy && g.name == name).Select(g => g.GetComponent<Button>()).Where(x => x != null).Skip(nth - 1).FirstOrDefault();
             if (b == null) { o.WriteLine("[no active button " + name + "]"); return; }
             if (!b.interactable) { o.WriteLine("[" + name + " is not interactable]"); return; }
-            b.onClick.Invoke();
+            try { b.onClick.Invoke(); } // as in Unity, a handler's exception is logged and the game goes on
+            catch (Exception ex) { Host.Report(ex, name + " onClick"); }
             Host.Frame();
         }
 
@@ -105,7 +106,8 @@ namespace Example
             var p = arg.Split(' ', StringSplitOptions.RemoveEmptyEntries);
             var s = Active(p[0])?.GetComponent<Slider>();
             if (s == null) { o.WriteLine("[no active slider " + p[0] + "]"); return; }
-            s.value = float.Parse(p[1], CultureInfo.InvariantCulture);
+            var v = float.Parse(p[1], CultureInfo.InvariantCulture);
+            try { s.value = v; } catch (Exception ex) { Host.Report(ex, p[0] + " onValueChanged"); }
             Host.Frame();
         }
 

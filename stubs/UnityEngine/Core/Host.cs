@@ -99,7 +99,7 @@ namespace UnityEngine
             return true;
         }
 
-        static void Report(Exception ex, string where)
+        public static void Report(Exception ex, string where)
         {
             Errors.Add(ex);
             Out.WriteLine("Exception in " + where + ": " + ex.GetType().Name + ": " + ex.Message);
