@@ -12,6 +12,7 @@ namespace Tests
         public void ThugSeesChasesAndBeatsThePlayerToWastedThenRespawn()
         {
             StartCity(Saved);
+            CityScene.Player.transform.position = new Vector3(13, 0, 13); // Thug2 comes on a diagonal
             Do("enter Thug2Vision", "wait 1");
             Assert.Contains("Thug2: health 100/100, bar 1, chasing", Screen());
             Do("enter Thug2Bat", "wait 2");

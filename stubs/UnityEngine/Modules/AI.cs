@@ -48,7 +48,8 @@ namespace UnityEngine.AI
             Vector3 pos = transform.position;
             float left = Vector3.Distance(pos, target);
             if (left <= stoppingDistance) return;
-            Vector3 next = Vector3.MoveTowards(pos, target, Mathf.Min(speed * Time.deltaTime, left - stoppingDistance));
+            // ends a hair inside stoppingDistance, so float rounding does not leave it just outside
+            Vector3 next = Vector3.MoveTowards(pos, target, Mathf.Min(speed * Time.deltaTime, left - stoppingDistance * 0.9999f));
             velocity = (next - pos) / Time.deltaTime;
             transform.position = next;
             Vector3 flat = new Vector3(velocity.x, 0f, velocity.z);
