@@ -85,6 +85,22 @@ namespace Tests
         }
 
         [Fact]
+        public void BatIsSoldOnceAndOnlyItsSwingHitsTheTreeOrAThug()
+        {
+            StartCity(() => Saved(150));
+            Assert.Contains("BuyText: Buy for 100$", Do("enter BatShop", "show"));
+            Do("click Buy");
+            Assert.True(CityScene.PS.PlayerWeapons[1].W_IsAvailable);
+            Assert.Equal(50f, PlayerPrefs.GetFloat("Cash"));
+            Assert.Contains("BuyText: Weapon already have", Do("wait 1.1", "show"));
+            Do("leave BatShop", "click MeleeRangedTray", "wait 0.5", "click WeaponItem(Clone) 2", "enter Tree Bat", "leave Tree Bat");
+            Assert.Equal(30, CityScene.Tree.ResourceHealth);
+            Do("click MeleeAttack", "enter Tree Bat", "enter Thug1 Bat");
+            Assert.Equal(20, CityScene.Tree.ResourceHealth);
+            Assert.Equal(75, CityScene.Thug1.hm.health);
+        }
+
+        [Fact]
         public void AmmoPickupTreeAndPropGiveWayToTheirHits()
         {
             StartCity(() => Saved(10));

@@ -97,7 +97,8 @@ namespace Tests
             Do("enter PedNodeB Walker(Clone)");
             w.transform.position = CityScene.Player.transform.position + new Vector3(3, 0, 0);
             Do("enter PlayerSight Walker(Clone)");
-            CityScene.WM.StartPanic();   // what a fired gun calls (PlayerWeaponObject.ShootRayCast)
+            CityScene.PS.PlayerWeapons[2].W_MRT_InventoryButton.OnItemButtonPressedButNotPressed();
+            Do("click Fire");
             Assert.Equal(WorldManager.PedsStatus.Panic, CityScene.WM.pedsStatus);
             Do("wait 0.5");
             Assert.Equal(0f, w.currentSpeed);
@@ -105,6 +106,19 @@ namespace Tests
             Assert.Equal(3.5f, w.currentSpeed);
             Do("wait 6");
             Assert.Equal(WorldManager.PedsStatus.Normal, CityScene.WM.pedsStatus);
+        }
+
+        [Fact]
+        public void HighwayTracksRunAlongItAndWrapAt100()
+        {
+            StartCity(Saved);
+            var tracks = All("HighwayTrack(Clone)").Where(g => g.activeSelf).Select(g => g.transform).ToArray();
+            Assert.Equal(6, tracks.Length);
+            var z = tracks[0].localPosition.z;
+            Do("wait 1");
+            Assert.Equal(z + 20f, tracks[0].localPosition.z, 1);
+            Do("wait " + ((80f - z) / 20f + 0.05f).ToString(System.Globalization.CultureInfo.InvariantCulture));
+            Assert.InRange(tracks[0].localPosition.z, 0f, 2f);
         }
 
         [Fact]

@@ -65,6 +65,42 @@ namespace Tests
         }
 
         [Fact]
+        public void APatrollerStopsHisRoundsToChaseAndResumesThemWhenThePlayerLeavesHisBlock()
+        {
+            StartCity(Saved);
+            var p = CityScene.Patroller;
+            var patrol = p.GetComponent<RunCirclesNavMesh>();
+            Do("wait 3");
+            Assert.InRange(p.transform.position.z, 53f, 57f);
+            Do("enter PatrollerVision", "wait 1");
+            Assert.False(patrol.enabled);
+            Assert.Contains("Patroller: health 100/100, bar 1, chasing", Screen());
+            Do("leave PatrolBlock", "wait 1");
+            Assert.True(patrol.enabled);
+            Assert.Equal(Find("PatrolPointA"), p.aicc.target.gameObject);
+            Assert.Equal(1.5f, p.nma.speed);
+        }
+
+        [Fact]
+        public void WithHeatUpThePoliceNodeSendsOneOfficerArmedForTheHeat()
+        {
+            StartCity(Saved);
+            CityScene.Thug1.GetHit(30);
+            CityScene.Player.transform.position = new Vector3(10, 0, -10);
+            Assert.Contains("heat 1, police chasing 2", Do("wait 0.1", "show"));
+            var node = Find("PoliceNode").GetComponent<Nodes>();
+            var officer = System.Array.Find(node.pooledObjects, o => o.gameObject.activeSelf);
+            Assert.Equal(EnemyAI_Alternate.ATTACK_TYPE.MeleeWeapon, officer.Current_Attack_Type);
+            // away and back again: the second officer stays home, the cap is one
+            CityScene.Player.transform.position = new Vector3(10, 0, 10);
+            Do("wait 0.1");
+            CityScene.Player.transform.position = new Vector3(10, 0, -10);
+            Do("wait 0.1");
+            Assert.Single(node.pooledObjects, o => o.gameObject.activeSelf);
+            Assert.Equal(1, CityScene.WM.currentPoliceNPC);
+        }
+
+        [Fact]
         public void GunmanShootsForTheWeaponsDamageAndAFreeRoamFailSendsToHospitalForAFee()
         {
             StartCity(Saved);

@@ -19,7 +19,9 @@ namespace Tests
         {
             City();
             var z0 = Player.transform.position.z;
-            Do("stick 0 0.9", "wait 1", "stick 0 0");
+            var s = Do("stick 0 1", "wait 1", "show", "stick 0 0");
+            Assert.Contains("buttons: fastForwarder", s);
+            Assert.DoesNotContain("Exception", s);
             var run = Player.transform.position.z - z0;
             Do("click WalkRun", "stick 0 0.9", "wait 1", "stick 0 0");
             var walk = Player.transform.position.z - z0 - run;
@@ -85,14 +87,15 @@ namespace Tests
         {
             City();
             Do("click Map");
-            var x0 = GM.WorldMapCam.transform.position.x;
+            var p0 = GM.WorldMapCam.transform.position;
             Do("drag 100 0", "wait 0.5");
-            Assert.Equal(x0, GM.WorldMapCam.transform.position.x);
-            Do("drag", "press WorldCamMove", "drag 100 0", "wait 0.5");
-            var moved = GM.WorldMapCam.transform.position.x;
-            Assert.True(moved < x0 - 20f, x0 + " -> " + moved);
+            Assert.Equal(p0, GM.WorldMapCam.transform.position);
+            Do("drag", "press WorldCamMove", "drag 100 100", "wait 0.5");
+            var moved = GM.WorldMapCam.transform.position;
+            // It looks down: a vertical drag pans the map along z, never in height.
+            Assert.True(moved.x < p0.x - 20f && moved.z < p0.z - 20f && Mathf.Abs(moved.y - p0.y) < 0.01f, p0 + " -> " + moved);
             Do("release WorldCamMove", "wait 0.5");
-            Assert.Equal(moved, GM.WorldMapCam.transform.position.x);
+            Assert.Equal(moved, GM.WorldMapCam.transform.position);
         }
     }
 }

@@ -19,7 +19,7 @@ namespace Tests
         {
             City();
             Do("click MeleeRangedTray", "wait 0.5");
-            Assert.Equal(3, PWBM.WS_MR_IC.ItemButtons.Count(i => i.Item_Icon.enabled));
+            Assert.Equal(2, PWBM.WS_MR_IC.ItemButtons.Count(i => i.Item_Icon.enabled));   // hands and pistol; the bat is sold
             Do("click WeaponItem(Clone) 3", "wait 0.5");
             Assert.Equal(12, Find("RW_AmmoRing").GetComponent<AmmoSlotHolder>().AmmoSlots.Count);
             var s = Do("click Fire", "click Fire", "show");

@@ -1,4 +1,4 @@
-// Scene 1, J4: buy points (hospital health, diner juice, ATM, lockpick shop) with their shared buy UI and the
+// Scene 1, J4: buy points (hospital health, diner juice, ATM, lockpick shop, bat shop) with their shared buy UI and the
 // health/cash video offers, an ammo pickup and a tree to cut for wood (the prop to shoot is J9's TargetCrate).
 using UnityEngine;
 using UnityEngine.UI;
@@ -8,7 +8,7 @@ namespace Example
 {
     public static partial class CityScene
     {
-        public static vHealthItem HealthPoint, JuicePoint, ATMPoint, LockPickPoint;
+        public static vHealthItem HealthPoint, JuicePoint, ATMPoint, LockPickPoint, BatShop;
         public static PickUpItem AmmoPickup;
         public static ResourceCollectionItem Tree;
 
@@ -47,6 +47,8 @@ namespace Example
             ATMPoint = BuyPoint("ATM", points, vHealthItem.ItemType.ATM_Machine, 0, 0, new Vector3(30, 0, -30));
             B.Obj("ATMModel", ATMPoint.gameObject); B.Obj("ATMScreen", ATMPoint.gameObject); B.Obj("ATMUnlockedSign", ATMPoint.gameObject, false);
             LockPickPoint = BuyPoint("LockPickShop", points, vHealthItem.ItemType.LockPick, 1, 150, new Vector3(-12, 0, -25));
+            BatShop = BuyPoint("BatShop", points, vHealthItem.ItemType.MeleeWeapon, 0, 100, new Vector3(-12, 0, 25));
+            BatShop.buyid = 1;
 
             // Ammo lying in the street: 30 rounds for the pistol (W_ID 2).
             var ammo = B.Trigger("AmmoPickup", World, new Vector3(5, 0, 15));

@@ -1,6 +1,6 @@
 // Scene 1, J10: city life — the WorldManager's caps and sounds, pedestrian and traffic nodes with their pooled
-// walkers and traffic cars (each culled by AICullOptimized), the player's sight volume and a mall door that turns
-// pedestrians and traffic off while the player is inside.
+// walkers and traffic cars (each culled by AICullOptimized), the player's sight volume, a mall door that turns
+// pedestrians and traffic off while the player is inside, and the highway's looping traffic tracks.
 using System.Collections.Generic;
 using UnityEngine;
 
@@ -14,7 +14,7 @@ namespace Example
         {
             WM.isPedsOn = true; WM.isVehiclesOn = true;
             WM.panicDuration = 10f;
-            WM.maxPedestrians = 3; WM.mid_maxPedestrians = 2; WM.low_maxPedestrians = 1;
+            WM.maxPedestrians = 4; WM.mid_maxPedestrians = 2; WM.low_maxPedestrians = 1;
             WM.maxTrafficCars = 1; WM.mid_maxTrafficCars = 1; WM.low_maxTrafficCars = 1;
             WM.MaxPoliceNPCSpawn = 1;
             WM.CrowdPanic = B.Add<AudioSource>("CrowdPanic", WM.gameObject);
@@ -23,6 +23,7 @@ namespace Example
 
             // The player's sight: pedestrians walking into it are the ones a shot panics.
             var sight = B.Obj("PlayerSight", Player);
+            sight.layer = 2;
             sight.AddComponent<SphereCollider>().isTrigger = true;
             sight.AddComponent<enemyInSight>()._cacheTransform = Player.transform;
 
@@ -51,6 +52,22 @@ namespace Example
             door.TriggerExit_Events.AddPersistentListener(() => WM.MallAmbiance(false));
             door.TriggerExit_Events.AddPersistentListener(() => PedestrianNodes.SetActive(true));
             door.TriggerExit_Events.AddPersistentListener(() => TrafficNodes.SetActive(true));
+
+            // The highway out west: a pool of tracks that run along its z and wrap at 100, laid out when its sign comes
+            // into view.
+            var track = B.Obj("HighwayTrack", World, false);
+            track.AddComponent<PooledTrack>().trackSpeed = 20;
+            var highway = B.Add<TrafficPool>("Highway", World);
+            highway.transform.position = new Vector3(-400, 0, -50);
+            highway.objectsToPool = new[] { track };
+            highway.amountToPool = 8;
+            highway.poolStartPos = B.Obj("HighwayStart", highway.gameObject);
+            var sign = B.Obj("HighwaySign", World);
+            sign.transform.position = new Vector3(-30, 0, -30);
+            sign.AddComponent<Renderer>();
+            var seen = sign.AddComponent<OnBecameVisibleEvents>();
+            seen._OnBecameVisible = new OnBecameVisibleEvents.CustomEvent();
+            seen._OnBecameVisible.AddPersistentListener(highway.InitialTracks);
         }
 
         /// <summary>A node that spawns from its own pool (one slot) when the player comes within 80 units.</summary>

@@ -1,5 +1,5 @@
-// Scene 1, enemies and police: thugs that fight with fists, a bat and a pistol, a policeman on his beat, a passer-by,
-// the bribe point, and the player's death event.
+// Scene 1, enemies and police: thugs that fight with fists, a bat and a pistol, a thug on patrol, a policeman on his
+// beat, a police node with pooled officers, a passer-by, the bribe point, and the player's death event.
 using UnityEngine;
 using UnityEngine.AI;
 using UnityStandardAssets.Characters.ThirdPerson;
@@ -8,7 +8,7 @@ namespace Example
 {
     public static partial class CityScene
     {
-        public static EnemyAI_Alternate Thug1, Thug2, Gunman, Cop, Walker;
+        public static EnemyAI_Alternate Thug1, Thug2, Gunman, Cop, Walker, Patroller;
 
         static partial void BuildEnemies()
         {
@@ -50,6 +50,41 @@ namespace Example
             te.activatorTags = new System.Collections.Generic.List<string> { "Player" };
             te.TriggerEnter_Events = new TriggerEnterExitEvents.TriggerEvents();
             te.TriggerEnter_Events.AddPersistentListener(Cop.FelonyBribePaid);
+
+            // A thug walking his rounds; his AI wakes when he sees the player, and leaving his block ends the chase.
+            Patroller = Npc("Patroller", new Vector3(-30, 0, 50), EnemyAI_Alternate.NpcType.Enemy, EnemyAI_Alternate.ATTACK_TYPE.HandToHand);
+            Patroller.rightforearm.name = "PatrollerFist";
+            Patroller.enabled = false; Patroller.nma.enabled = true; Patroller.aicc.enabled = true;
+            var patrol = Patroller.gameObject.AddComponent<RunCirclesNavMesh>();
+            patrol.nma = Patroller.nma; patrol.aicc = Patroller.aicc; patrol.speed = 1.5f;
+            patrol.waypoint = new[] { B.At("PatrolPointA", World, -30, 0, 50).gameObject, B.At("PatrolPointB", World, -30, 0, 60).gameObject };
+            var block = B.Trigger("PatrolBlock", World, new Vector3(-30, 0, 55)).AddComponent<TriggerEnterExitEvents>();
+            block.activatorTags = new System.Collections.Generic.List<string> { "Player" };
+            block.TriggerExit_Events = new TriggerEnterExitEvents.TriggerEvents();
+            block.TriggerExit_Events.AddPersistentListener(() => Patroller.StartCoroutine("ResetDetection"));
+            block.TriggerExit_Events.AddPersistentListener(Patroller.IdleWatch);
+            block.TriggerExit_Events.AddPersistentListener(() => Patroller.enabled = false);
+
+            // The police prefab (kept inactive) with a baton and a pistol, pooled two to a node south of the start;
+            // the node sends one out when the player comes within 80 units, up to WM.MaxPoliceNPCSpawn.
+            var officer = Npc("Police_fs", Vector3.zero, EnemyAI_Alternate.NpcType.Police, EnemyAI_Alternate.ATTACK_TYPE.HandToHand);
+            officer.gameObject.SetActive(false);
+            officer.enabled = false;
+            var baton = officer.rightforearm.GetComponent<HitCheck>();
+            baton.Attack_Type = HitCheck.AttackType.MeleeWeapon;
+            baton.hasWeapon = true; baton.damage = 15; baton.Weapon_ReHit_Time = 1f; baton.Weapon_Attack_Range = 1.5f;
+            baton.MeleeWeapon_Animation = new[] { "Swing" };
+            officer.animator.AddClipEvents("Swing", (0.3f, "SetMeleeHittingTrue"), (0.6f, "SetMeleeHittingFalse"));
+            var gun = B.Obj("OfficerPistol", officer.rightforearm).AddComponent<WeaponScript>();
+            gun.hasWeapon = true; gun.damage = 10; gun.Weapon_Attack_Range = 6f;
+            gun.attack_Per_Busts = 2; gun.remainingBurst = 2; gun.fireRate = 0.3f;
+            officer.rangedWeapons.RayCast_Pos = B.At("OfficerMuzzle", officer.gameObject, 0, 0.5f, 0.8f).gameObject;
+            officer.rangedWeapons.hitLayers = 1;
+            officer.rangedWeapons.enemyTags = new System.Collections.Generic.List<string> { "Player", "PlayerCar" };
+            officer.animator.AddClipEvents("Fire", (0.1f, "FireAnimCall"));
+            var police = NewNode("PoliceNode", PedestrianNodes, new Vector3(10, 0, -85), Nodes.NodeType.Police, officer);
+            police.pooledObjects = new EnemyAI_Alternate[2];
+            police.noOfSpawns = 2;
         }
 
         /// <summary>An NPC as its prefab holds it: body, agent, health and bar, vision, forearms, weapon holders.</summary>

@@ -101,7 +101,7 @@ namespace Example
             B.Btn("WheelNext", wheel, UI.WeaponSelector.RotateClockWise);
             B.Btn("WheelPrevious", wheel, UI.WeaponSelector.RotateAntiClockWise);
 
-            // The player's weapons, in ID order: 0 hands, 1 bat, 2 pistol, 3 grenade, 4 rifle, 5 blades.
+            // The player's weapons, in ID order: 0 hands, 1 bat (sold at the BatShop), 2 pistol, 3 grenade, 4 rifle, 5 blades.
             var holder = B.Obj("Weapons", Player);
             var aim = B.Obj("AimLine", Player);
             aim.AddComponent<LineRenderer>().enabled = false;
@@ -119,7 +119,7 @@ namespace Example
                 w.W_Icon = new Sprite { name = name + "Icon" };
                 w.W_ButtonSprite = new Sprite { name = name + "Button" };
                 w.TargetTags = new List<string> { "Enemy", "Prop" };
-                w.layersToShoot = ~0;
+                w.layersToShoot = ~(1 << 2);
                 w.W_AudioSource = audio;
                 w.W_SFx = new AudioClip { name = name + "Sfx" };
                 w.W_PFx = flash;
@@ -129,11 +129,13 @@ namespace Example
                 w.concreteImpact_PFX = concrete;
                 w.metal_PFX = metal;
                 w.PlayerPref_ID = "Null";
+                // Fists and melee weapons hit through their trigger, on Ignore Raycast so that shots pass it.
+                if (type <= PlayerWeaponObject.WeaponType.MeleeWeapon) { w.gameObject.layer = 2; w.gameObject.AddComponent<BoxCollider>().isTrigger = true; }
                 return w;
             }
             var hands = Weapon("Hands", 0, PlayerWeaponObject.WeaponType.HandToHand, 10, true);
             hands.HasSpecialAttack = true;
-            var bat = Weapon("Bat", 1, PlayerWeaponObject.WeaponType.MeleeWeapon, 25, true);
+            var bat = Weapon("Bat", 1, PlayerWeaponObject.WeaponType.MeleeWeapon, 25, false);
             bat.W_MeleeAttackID = 1; bat.W_Locomotion_Strafe_MoveID = 1;
             var pistol = Gun(Weapon("Pistol", 2, PlayerWeaponObject.WeaponType.RangedWeapon, 20, true), 12, 2);
             pistol.rangedWeaponType = PlayerWeaponObject.RangeWeaponType.raycast;
@@ -152,6 +154,7 @@ namespace Example
 
             // The special-attack zone in front of the player, with the action button it shows for "D_" objects.
             var zone = B.Obj("SpecialAttackZone", Player);
+            zone.layer = 2;
             zone.transform.localPosition = new Vector3(0, 1, 1);
             var zc = zone.AddComponent<SphereCollider>();
             zc.isTrigger = true; zc.radius = 1.5f;
@@ -178,7 +181,7 @@ namespace Example
         {
             w.RW_AmmoSlotsLimit = clip; w.RW_CurrentAmmo = clip; w.RW_TotalAmmo = 50; w.RW_TotalAmmo_MAX = 200;
             w.W_Animation_ID = animId; w.W_Locomotion_Strafe_MoveID = animId; w.isStrafe = true;
-            w.PlayerPref_ID = w.name; w.isPlayerPrefActive = true;
+            w.PlayerPref_ID = w.name; w.isPlayerPrefActive = true; w.isPanicAllowed = true;
             w.W_Reload_SFx = new AudioClip { name = w.name + "Reload" };
             w.fps_gun = B.Add<FPS_Weapon>("FPS_" + w.name, FpsCam);
             w.fps_camera = FpsCam;
@@ -222,6 +225,7 @@ namespace Example
 
             var map = GM.WorldMapCam;
             map.transform.position = new Vector3(0, 0, 0);
+            map.transform.rotation = Quaternion.Euler(90, 0, 0);
             var move = map.gameObject.AddComponent<WorldCameraMove>();
             move._cacheTransform = map.transform;
             move.cam = map;

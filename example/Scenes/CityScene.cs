@@ -98,6 +98,7 @@ namespace Example
             PS = Player.AddComponent<PlayerScript>();
             PS.gm = GM; PS.vtdc = tdc; PS._transform = Player.transform;
             tdc.joystick = B.Add<TouchController>("Joystick", Canvas);
+            tdc._canvas = Canvas.GetComponent<Canvas>();
             tdc._tempbutton = B.Btn("fastForwarder", Canvas, tdc.BohotTaizBhagoo, false).gameObject;
             GM.playerObject = Player; GM.player = PS;
             GM._IKSnaping = Player.AddComponent<IK_Snap1>();
