@@ -27,7 +27,7 @@ namespace Tests
             Assert.Equal(10, W("Pistol").RW_CurrentAmmo);
             Assert.Equal(2, Greyed("RW_AmmoRing"));
             Assert.Equal(10, PlayerPrefs.GetInt("CurrentAmmo_Pistol"));
-            Assert.Equal(50f, Find("TargetCrate").GetComponent<PropHealth>().propHealth);
+            Assert.Equal(60, Thug2.hm.health);   // he stands in the line, in front of the crate; his vision trigger lets shots by
             Assert.Contains("AmmoCount: (48)", Do("click Reload", "wait 0.5", "show"));
             Assert.Equal(12, W("Pistol").RW_CurrentAmmo);
 

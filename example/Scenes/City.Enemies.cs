@@ -92,7 +92,7 @@ namespace Example
         {
             var g = B.Obj(name, World, true, type == EnemyAI_Alternate.NpcType.Enemy ? "Enemy" : "Pedestrian");
             g.transform.position = at;
-            g.AddComponent<CapsuleCollider>();
+            g.AddComponent<CapsuleCollider>().center = new Vector3(0, 1, 0);   // from the feet up, as the body stands
             var rb = g.AddComponent<Rigidbody>();
             rb.isKinematic = true;
             var anim = g.AddComponent<Animator>();
