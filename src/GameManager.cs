@@ -939,7 +939,6 @@ public class GameManager : MonoBehaviour
                 currentItem.buyButton.SetActive(false);
                 currentItem.buyText.text = string.Empty;
                 currentItem.Invoke("ActivateItemUse", 1f);
-                currentItem.ThisBought.Invoke();
 
                 // The first purchase charges full price and fills ammo. Buying it again is a
                 // refill at half price; for example, a 400 cost becomes 200.
@@ -955,6 +954,7 @@ public class GameManager : MonoBehaviour
                     UseResource(ResourceType.Cash, currentItem.item_cost / 2f);
                     player.PlayerWeapons[currentItem.buyid].TW_TotalAmmo = player.PlayerWeapons[currentItem.buyid].TW_TotalAmmo_MAX;
                 }
+                currentItem.ThisBought.Invoke();
             }
             else if (currentItem.Item_Type == vHealthItem.ItemType.RangedWeapon)
             {
@@ -968,7 +968,6 @@ public class GameManager : MonoBehaviour
                     currentItem.buyButton.SetActive(false);
                     currentItem.buyText.text = string.Empty;
                     currentItem.Invoke("ActivateItemUse", 1f);
-                    currentItem.ThisBought.Invoke();
 
                     if (!player.PlayerWeapons[currentItem.buyid].W_IsAvailable)
                     {
@@ -984,6 +983,7 @@ public class GameManager : MonoBehaviour
                         UseResource(ResourceType.Cash, currentItem.item_cost / 2f);
                         player.PlayerWeapons[currentItem.buyid].RW_TotalAmmo = player.PlayerWeapons[currentItem.buyid].RW_TotalAmmo_MAX;
                     }
+                    currentItem.ThisBought.Invoke();
                 }
                 else
                 {

@@ -21,7 +21,7 @@ namespace Tests
             Assert.True(CityScene.GunShop.ShopCamera.gameObject.activeSelf);
             Assert.False(CityScene.PlayerCam.activeSelf);
             Assert.Contains("RifleRackLabel", Do("click NextRack", "show"));
-            Do("tap RifleStand", "wait 2");
+            Do("tap RifleStand", "wait 2", "click Buy");
             Assert.True(CityScene.GunShop.ShopCamera.fieldOfView < 35f);
             Do("click BackToWeapons", "wait 3");
             Assert.True(CityScene.GunShop.ShopCamera.fieldOfView > 55f);
@@ -38,6 +38,9 @@ namespace Tests
             StartCity();
             Assert.True(CityScene.GunShop.isUnlocked);
             Assert.NotNull(Find("GunShopOpenSign"));
+            Assert.Equal(1, PlayerPrefs.GetInt("WeaponID4"));
+            Do("click MeleeRangedTray", "wait 0.5", "click WeaponItem(Clone) 4");
+            Assert.Same(CityScene.PS.PlayerWeapons[4], CityScene.PS.currentRangedWeapon);
         }
 
         [Fact]

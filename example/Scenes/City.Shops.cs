@@ -49,7 +49,7 @@ namespace Example
             GunShop.backButton = B.Btn("BackToWeapons", Canvas, null, false);
 
             // The guns on the racks are buy points (weapons 4 and 5 of the player's list): tapping one turns
-            // the shop camera to it.
+            // the shop camera to it; buying one marks the weapon owned for the next start.
             RifleStand = ShopGun("RifleStand", GunRacks.weaponsGroup[1], vHealthItem.ItemType.RangedWeapon, 4, 800, gunUI);
             BladesStand = ShopGun("BladesStand", GunRacks.weaponsGroup[2], vHealthItem.ItemType.ThrowWeapon, 5, 100, gunUI);
 
@@ -138,6 +138,8 @@ namespace Example
             item.backToWeaponsBtn = GunShop.backButton.gameObject;
             item.wholeShopClose = gunUI;
             item.attributes = new[] { Attribute("Damage", 60, item.gameObject), Attribute("Range", 80, item.gameObject) };
+            item.ThisBought = new vHealthItem.TriggerEvents();
+            item.ThisBought.AddPersistentListener(() => PS.PlayerWeapons[weapon].SetWeaponAvailability(true));
             return item;
         }
 
