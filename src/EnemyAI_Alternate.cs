@@ -152,12 +152,15 @@ public class EnemyAI_Alternate : MonoBehaviour, IUpdateable
 
     private void Start()
     {
-        // OnUpdate is driven by this registry rather than Unity's Update. Start runs once, so
-        // re-enabling the component after OnDisable does not register it again.
-        gameManager.gl.RegisterUpdateObject(this);
         InitializeStart();
     }
 
+    // OnUpdate is driven by this registry rather than Unity's Update; registration follows the
+    // enable state.
+    private void OnEnable()
+    {
+        gameManager.gl.RegisterUpdateObject(this);
+    }
 
     public void OnDisable()
     {

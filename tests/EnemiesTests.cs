@@ -80,6 +80,9 @@ namespace Tests
             Assert.True(patrol.enabled);
             Assert.Equal(Find("PatrolPointA"), p.aicc.target.gameObject);
             Assert.Equal(1.5f, p.nma.speed);
+            // seen again (his vision is back after 7 s), he chases and strikes
+            Do("wait 7", "enter PatrollerVision", "wait 20", "enter PatrollerFist", "wait 2");
+            Assert.Contains("player health 95", Screen());
         }
 
         [Fact]
