@@ -94,7 +94,6 @@ namespace Tests
         {
             StartCity(Saved);
             var w = Walker();
-            Do("enter PedNodeB Walker(Clone)");
             w.transform.position = CityScene.Player.transform.position + new Vector3(3, 0, 0);
             Do("enter PlayerSight Walker(Clone)");
             CityScene.PS.PlayerWeapons[2].W_MRT_InventoryButton.OnItemButtonPressedButNotPressed();
@@ -102,7 +101,7 @@ namespace Tests
             Assert.Equal(WorldManager.PedsStatus.Panic, CityScene.WM.pedsStatus);
             Do("wait 0.5");
             Assert.Equal(0f, w.currentSpeed);
-            Do("wait 4");
+            Assert.DoesNotContain("Exception", Do("wait 4"));
             Assert.Equal(3.5f, w.currentSpeed);
             Do("wait 6");
             Assert.Equal(WorldManager.PedsStatus.Normal, CityScene.WM.pedsStatus);

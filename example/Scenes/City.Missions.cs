@@ -61,7 +61,7 @@ namespace Example
             zone.Requiredcrates = 2;
             zone.TriggerEnterEvents = new DynamicObjectsZone.TriggerEvents();
             zone.TriggerEnterEvents.AddPersistentListener(() => GM.IncrementObjective("Crates", 1));
-            for (int i = 1; i <= 2; i++) { var c = B.Obj("D_Crate" + i, m2.LevelDesignSet); c.AddComponent<BoxCollider>(); c.AddComponent<Rigidbody>(); }
+            for (int i = 1; i <= 2; i++) { var c = B.Obj("D_Crate" + i, m2.LevelDesignSet); c.transform.position = new Vector3(100 + 3 * i, 0, 105); c.AddComponent<BoxCollider>(); c.AddComponent<Rigidbody>(); }
             var bag = Trigger<TriggerActionEvents>("ToolBag", m2.LevelDesignSet);
             bag.TriggerEnter_Events = new TriggerActionEvents.TriggerEvents();
             bag.TriggerEnter_Events.AddPersistentListener(() => GM.AddResource(GameManager.ResourceType.LockPicks, 2));
@@ -77,6 +77,7 @@ namespace Example
             seat.gameObject.AddComponent<BoxCollider>().isTrigger = true;
             seat.y = 90; seat.changeRotation = true;
             var cousin = B.Obj("Cousin", m2.LevelDesignSet);
+            cousin.transform.position = new Vector3(95, 0, 105);
             cousin.AddComponent<CapsuleCollider>(); cousin.AddComponent<Rigidbody>();
 
             // Side mission 1: a ring race; the third ring shows after 5 s; three rings complete it.

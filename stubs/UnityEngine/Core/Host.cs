@@ -21,6 +21,7 @@ namespace UnityEngine
         static readonly Dictionary<int, (string name, Action build)> scenes = new Dictionary<int, (string, Action)>();
         static readonly Dictionary<(Type, string), MethodInfo> methodCache = new Dictionary<(Type, string), MethodInfo>();
         static readonly List<(Collider trigger, Collider other)> overlaps = new List<(Collider, Collider)>();
+        static readonly List<Collider> appeared = new List<Collider>();
         static int building;
         static int pendingScene = -1;
         static AsyncOperation pendingOp;
@@ -44,7 +45,7 @@ namespace UnityEngine
         {
             foreach (var g in objects.ToArray()) { g.destroyed = true; foreach (var c in g.components) c.destroyed = true; }
             objects.Clear(); awoken.Clear(); started.Clear(); coroutines.Clear(); invokes.Clear();
-            pendingDestroy.Clear(); scenes.Clear(); overlaps.Clear(); Errors.Clear();
+            pendingDestroy.Clear(); scenes.Clear(); overlaps.Clear(); appeared.Clear(); Errors.Clear();
             building = 0; pendingScene = -1; pendingOp = null; fixedAccumulator = 0; ActiveScene = -1; QuitRequested = false;
             Time.ResetClock(); Input.Reset(); PlayerPrefs.Reload();
         }
@@ -157,6 +158,7 @@ namespace UnityEngine
                     }
                 }
                 if (!now) overlaps.RemoveAll(o => o.trigger.go == g || o.other.go == g);
+                else appeared.AddRange(g.GetComponents<Collider>());
             }
         }
 
@@ -413,6 +415,15 @@ namespace UnityEngine
                     foreach (var c in g.components.ToArray())
                         if (c is MonoBehaviour && !c.destroyed) Call(c, msg, arg, true); // as in Unity, disabled scripts get trigger messages too
         }
+        // a collider switched on inside a trigger gets the enter on the next physics step, as in Unity (a pair needs a
+        // Rigidbody and not the same one; wheels take no part in trigger messages)
+        static void EnterAppeared()
+        {
+            var now = appeared.ToArray(); appeared.Clear();
+            foreach (var c in now.Where(c => !c.destroyed && !c.isTrigger && !(c is WheelCollider) && c.enabled && c.go.activeInHierarchy))
+                foreach (var t in Object.FindObjectsOfType<Collider>())
+                    if (t.isTrigger && t.enabled && t.attachedRigidbody != c.attachedRigidbody && t.bounds.Intersects(c.bounds)) Trigger(t, c, true);
+        }
         public static IEnumerable<Collider> Overlapping(Collider trigger) => overlaps.Where(o => o.trigger == trigger).Select(o => o.other).ToArray();
 
         // ---------- scenes ----------
@@ -449,6 +460,7 @@ namespace UnityEngine
                 fixedAccumulator -= Time.fixedDeltaTime;
                 Time.inFixed = true;
                 foreach (var c in Live()) if (started.Contains(c)) Call(c, "FixedUpdate", null, false);
+                EnterAppeared();
                 foreach (var (tr, other) in overlaps.ToArray()) { SendTo(tr, "OnTriggerStay", other); SendTo(other, "OnTriggerStay", tr); }
                 Time.inFixed = false;
             }
