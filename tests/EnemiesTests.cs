@@ -66,6 +66,16 @@ namespace Tests
         }
 
         [Fact]
+        public void ACarThePlayerDrivesRunsAThugOverAParkedOneDoesNot()
+        {
+            StartCity(Saved);
+            Do("enter Thug1 Car2");
+            Assert.False(CityScene.Thug1.isDead);
+            Do("enter Car1Door", "click EnterCarDoor", "wait 1.5", "enter Thug1 Car1");
+            Assert.True(CityScene.Thug1.isDead);
+        }
+
+        [Fact]
         public void APatrollerStopsHisRoundsToChaseAndResumesThemWhenThePlayerLeavesHisBlock()
         {
             StartCity(Saved);

@@ -116,6 +116,7 @@ namespace Example
             var eai = g.AddComponent<EnemyAI_Alternate>();
             eai.gameManager = GM; eai.NPCType = type; eai.Current_Attack_Type = attack;
             eai.Optimized_AI = EnemyAI_Alternate.OPTIMIZED_AI.NO;
+            eai.OnCollsionHit_Tags = new[] { "PlayerCar" };   // a car the player drives runs him over
             eai.NPCState = EnemyAI_Alternate.NPC_STATE.Idle_Watch;
             eai.animator = anim; eai.hm = hm; eai._transform = g.transform; eai.cacheRigibody = rb; eai.aicc = aicc; eai.nma = nma;
             eai.op = op; op.eai = eai;
