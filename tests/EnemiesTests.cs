@@ -66,12 +66,14 @@ namespace Tests
         }
 
         [Fact]
-        public void ACarThePlayerDrivesRunsAThugOverAParkedOneDoesNot()
+        public void ACarThePlayerDrivesRunsAThugOverNotAParkedOneNorOneInHisSight()
         {
             StartCity(Saved);
             Do("enter Thug1 Car2");
             Assert.False(CityScene.Thug1.isDead);
-            Do("enter Car1Door", "click EnterCarDoor", "wait 1.5", "enter Thug1 Car1");
+            Do("enter Car1Door", "click EnterCarDoor", "wait 1.5", "enter Thug1Vision Car1");
+            Assert.False(CityScene.Thug1.isDead);   // only his body is run over, not his sight
+            Do("enter Thug1 Car1");
             Assert.True(CityScene.Thug1.isDead);
         }
 

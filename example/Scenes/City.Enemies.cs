@@ -141,6 +141,7 @@ namespace Example
             vision.layer = 2;
             var sc = vision.AddComponent<SphereCollider>();
             sc.isTrigger = true; sc.radius = 8f;
+            vision.AddComponent<Rigidbody>().isKinematic = true;   // its own body: what enters it does not touch the NPC's
             vision.AddComponent<PlayerDetected>().eai = eai;
             eai.rightforearm = Forearm(name + "RightForearm", g);
             eai.rightforearm.AddComponent<HitCheck>().eai = eai;
