@@ -117,6 +117,15 @@ namespace Tests
         }
 
         [Fact]
+        public void WithoutHeatAnOfficerSentOutUnseenGoesBackToThePool()
+        {
+            StartCity(Saved);
+            CityScene.Player.transform.position = new Vector3(10, 0, -10);
+            Assert.DoesNotContain("Exception", Do("wait 0.5"));
+            Assert.Equal(0, CityScene.WM.currentPoliceNPC);
+        }
+
+        [Fact]
         public void GunmanShootsForTheWeaponsDamageAndAFreeRoamFailSendsToHospitalForAFee()
         {
             StartCity(Saved);

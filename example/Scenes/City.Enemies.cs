@@ -112,6 +112,7 @@ namespace Example
             op.enabled = false;
             op.isSM_Specific = type == EnemyAI_Alternate.NpcType.Enemy;
             op._cacheTransform = g.transform; op._cacheRigidbody = rb; op.animator = anim; op.gl = GM.gl; op.wm = WM;
+            op.characterMesh = B.Add<SkinnedMeshRenderer>(name + "Mesh", g);
 
             var eai = g.AddComponent<EnemyAI_Alternate>();
             eai.gameManager = GM; eai.NPCType = type; eai.Current_Attack_Type = attack;
