@@ -37,8 +37,8 @@ public class CarDoorButton : MonoBehaviour
     public void PickCarLock()
     {
         // SingleOrDefault throws if two LockPicks entries exist. If none exists, the default is
-        // null and the member access throws.
-        if(gm.playerInventory.SingleOrDefault(x => x.resourceName == GameManager.ResourceType.LockPicks).resourceValue > 0)
+        // null and the member access throws. The raft shares the door button but has no lock to pick.
+        if(currentCar.GetComponent<EnterCar>() && gm.playerInventory.SingleOrDefault(x => x.resourceName == GameManager.ResourceType.LockPicks).resourceValue > 0)
         {
             gm.UseResource(GameManager.ResourceType.LockPicks, 1);
             currentCar.GetComponent<EnterCar>().isLocked = false;

@@ -57,6 +57,9 @@ namespace Tests
             Assert.Contains("EnterCarDoor,", Do("click PickLock", "show"));
             Assert.Equal(0f, picks.resourceValue);
             Assert.False(Find("Car2Door").GetComponent<EnterCar>().isLocked);
+            picks.resourceValue = 1;
+            Assert.DoesNotContain("Exception", Do("leave Car2Door", "enter RaftSeat", "click PickLock"));
+            Assert.Equal(1f, picks.resourceValue);
         }
 
         [Fact]
