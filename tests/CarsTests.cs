@@ -63,6 +63,16 @@ namespace Tests
         }
 
         [Fact]
+        public void ATrafficCarIsTakenOverFromItsAI()
+        {
+            StartCity(() => Saved(200));
+            var car = Host.AllObjects().First(g => g.name == "TrafficCar(Clone)" && g.activeSelf).GetComponent<CarScript>();
+            Assert.Contains("player inside TrafficCar(Clone)", Do("enter TrafficCarDoor", "click EnterCarDoor", "wait 1.5", "show"));
+            Assert.False(car.isAI);
+            Assert.Null(car.waypoint);
+        }
+
+        [Fact]
         public void FuelStationRefillsForCashRefusesShortCashAndCanBeDeclined()
         {
             DriveCar1(200);

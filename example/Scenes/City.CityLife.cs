@@ -127,7 +127,8 @@ namespace Example
             return eai;
         }
 
-        /// <summary>A traffic car prefab (kept inactive): the AI car, its front detector, lights and culled body.</summary>
+        /// <summary>A traffic car prefab (kept inactive): the AI car, its door (the player may take it over), its front
+        /// detector, lights and culled body.</summary>
         static CarScript NewTrafficCar(string name)
         {
             var g = B.Obj(name, World, false);
@@ -143,9 +144,11 @@ namespace Example
             cs.aiSpeed = 8f;
             cs.HornSound = B.Add<AudioSource>(name + "Horn", g);
             var doorObj = B.Obj(name + "Door", g);
+            doorObj.AddComponent<BoxCollider>().isTrigger = true;
             doorObj.AddComponent<AudioSource>();
             cs.carDoor = doorObj.AddComponent<EnterCar>();
             cs.carDoor.PlayerVehicleRoot = cs;
+            cs.carDoor.isAvailable = true;
             var det = B.Obj("AIDetector", g, false);
             det.transform.localPosition = new Vector3(0, 0, 4);
             det.AddComponent<BoxCollider>().isTrigger = true;
