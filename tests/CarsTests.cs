@@ -57,6 +57,19 @@ namespace Tests
             Assert.Contains("EnterCarDoor,", Do("click PickLock", "show"));
             Assert.Equal(0f, picks.resourceValue);
             Assert.False(Find("Car2Door").GetComponent<EnterCar>().isLocked);
+            picks.resourceValue = 1;
+            Assert.DoesNotContain("Exception", Do("leave Car2Door", "enter RaftSeat", "click PickLock"));
+            Assert.Equal(1f, picks.resourceValue);
+        }
+
+        [Fact]
+        public void ATrafficCarIsTakenOverFromItsAI()
+        {
+            StartCity(() => Saved(200));
+            var car = Host.AllObjects().First(g => g.name == "TrafficCar(Clone)" && g.activeSelf).GetComponent<CarScript>();
+            Assert.Contains("player inside TrafficCar(Clone)", Do("enter TrafficCarDoor", "click EnterCarDoor", "wait 1.5", "show"));
+            Assert.False(car.isAI);
+            Assert.Null(car.waypoint);
         }
 
         [Fact]
