@@ -59,6 +59,9 @@ namespace Tests
             Assert.Contains("Cash: 5000", s);
             Assert.Equal(0, GameManager.currentActiveLevel);
             Assert.Equal(100f, PlayerPrefs.GetFloat("Cash"));
+            s = Do("click InsufficientOk", "stick 1 0", "wait 1", "stick 0 0", "show");
+            Assert.Contains("buttons: Pause", s);
+            Assert.DoesNotContain("player at (10.0, 0.0, 10.0)", s);
         }
 
         [Fact]

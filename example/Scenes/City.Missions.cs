@@ -18,7 +18,10 @@ namespace Example
             GM.Story_RadarPoint = B.Add<Radar>("StoryRadarPoint", World);
             UI.insufficientResourcesPanel = B.Obj("InsufficientResourcesPanel", Canvas, false);
             UI.insufficientResourcesPanelText = B.Txt("InsufficientResourcesText", UI.insufficientResourcesPanel);
-            B.Btn("InsufficientOk", UI.insufficientResourcesPanel, () => UI.insufficientResourcesPanel.SetActive(false));
+            // OK closes the panel and, like a briefing's No, gives back the HUD and movement the mission point took.
+            var insufficientOk = B.Btn("InsufficientOk", UI.insufficientResourcesPanel, () => UI.insufficientResourcesPanel.SetActive(false));
+            insufficientOk.onClick.AddPersistentListener(() => HUD.SetActive(true));
+            insufficientOk.onClick.AddPersistentListener(() => GM.LockUnlockPlayerMovement(false));
             UI.SummaryPointUI = B.Obj("SummaryPoint", HUD, false);
             UI.SummaryPointText = B.Txt("SummaryPointText", UI.SummaryPointUI);
 
