@@ -27,7 +27,7 @@ namespace Tests
             Assert.True(CityScene.GunShop.ShopCamera.fieldOfView > 55f);
             Do("click NextRack", "click NextRack");
             Assert.True(CityScene.GunRacks.weaponsGroup[0].activeSelf);
-            Do("click CloseGunShop", "wait 0.6");
+            Assert.DoesNotContain("BuyText", Do("click CloseGunShop", "wait 0.6", "show"));
             Assert.True(CityScene.UI.controls.activeSelf);
             Assert.True(CityScene.PlayerCam.activeSelf);
             Do("leave GunShop", "enter GunShopExit", "wait 1.1");

@@ -16,6 +16,9 @@ namespace Example
         public static ClothsForCarsToni ToniModel;
         public static GameObject Pedestrians, Traffic;
         static Text shopMoney;
+        static GameObject gunBuy, gunBuyButton;
+        static Text gunBuyText;
+        static Image gunItemImage, gunWeaponName;
 
         static partial void BuildShops()
         {
@@ -49,7 +52,12 @@ namespace Example
             GunShop.backButton = B.Btn("BackToWeapons", Canvas, null, false);
 
             // The guns on the racks are buy points (weapons 4 and 5 of the player's list): tapping one turns
-            // the shop camera to it; buying one marks the weapon owned for the next start.
+            // the shop camera to it; buying one marks the weapon owned for the next start. Their buy line is the
+            // shop's own, on its main panel, so closing or leaving the shop hides it.
+            gunBuy = B.Obj("GunBuyUI", GunShop.ShopMainPanel);
+            gunBuyButton = B.Btn("Buy", gunBuy, GM.UseItem, false).gameObject;
+            gunBuyText = B.Txt("BuyText", gunBuy);
+            gunItemImage = B.Img("ItemImage", gunBuy, false); gunWeaponName = B.Img("WeaponName", gunBuy, false);
             RifleStand = ShopGun("RifleStand", GunRacks.weaponsGroup[1], vHealthItem.ItemType.RangedWeapon, 4, 800, gunUI);
             BladesStand = ShopGun("BladesStand", GunRacks.weaponsGroup[2], vHealthItem.ItemType.ThrowWeapon, 5, 100, gunUI);
 
@@ -131,6 +139,8 @@ namespace Example
         static vHealthItem ShopGun(string name, GameObject rack, vHealthItem.ItemType type, int weapon, float cost, GameObject gunUI)
         {
             var item = BuyPoint(name, rack, type, 0, cost, rack.transform.position);
+            item.buyButton = gunBuyButton; item.buyText = gunBuyText;
+            item.itemImage = gunItemImage; item.nameOfWeapon = gunWeaponName;
             item.buyid = weapon;
             item.gameObject.AddComponent<TweenPosition>().to = new Vector3(0, 0, -1);
             item.additionalItems = GunRacks;
@@ -144,7 +154,7 @@ namespace Example
         }
 
         static Attributes Attribute(string name, float value, GameObject item) =>
-            new Attributes { name = name, value = value, attributeText = B.Txt(item.name + name, buyUI), barImage = B.Img(item.name + name + "Bar", buyUI) };
+            new Attributes { name = name, value = value, attributeText = B.Txt(item.name + name, gunBuy), barImage = B.Img(item.name + name + "Bar", gunBuy) };
 
         static GameObject[] Outfit(string slot, GameObject model)
         {
