@@ -208,8 +208,6 @@ namespace Example
             UI.HintWeaponWheel = Hint("HintWeaponWheelPanel", UI.MeleeWeaponHint);
             UI.HintMinimap = Hint("HintMinimapPanel", UI.MiniMapHint);
             UI.CarBloodPanel = B.Tween(B.Obj("CarBloodPanel", Canvas, false));
-            UI.insufficientResourcesPanel = B.Obj("InsufficientResourcesPanel", Canvas, false);
-            UI.insufficientResourcesPanelText = B.Txt("InsufficientResourcesText", UI.insufficientResourcesPanel);
             UI.PointOfObjPanel = B.Obj("PointOfObjPanel", HUD);
         }
 
