@@ -113,14 +113,14 @@ namespace Example
             PlayerCam.AddComponent<HDK_CameraShake>();
             PlayerCam.AddComponent<AudioListener>();
             B.Obj("PlayerCameraEffects", PlayerCam).AddComponent<Camera>();
-            FpsCam = B.Obj("FPSCamera", Player, false);
+            FpsCam = B.Obj("FPSCamera", Player, false, "MainCamera");   // each view's camera carries the tag, as the camera prefabs do
             FpsCam.AddComponent<Camera>();
             FpsCam.AddComponent<explicitchanger>();
             FpsCam.AddComponent<BlurOptimized>().enabled = false;
             FpsCam.AddComponent<Antialiasing>();
             CarCam = B.Obj("CarCamera", World, false);
             CarCam.AddComponent<RCC_Camera>();
-            var carCamInner = B.Obj("CarCameraInner", CarCam);
+            var carCamInner = B.Obj("CarCameraInner", CarCam, true, "MainCamera");
             carCamInner.AddComponent<Camera>();
             carCamInner.AddComponent<explicitchanger>();
             carCamInner.AddComponent<Antialiasing>();
