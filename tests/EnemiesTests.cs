@@ -117,6 +117,18 @@ namespace Tests
         }
 
         [Fact]
+        public void AnOfficerSentOutWhileThePlayerDrivesShootsAtTheCar()
+        {
+            StartCity(Saved);
+            CityScene.Thug1.GetHit(30, false, true);   // a gun hit: heat 2, the officer comes armed
+            Do("enter Car1Door", "click EnterCarDoor", "wait 1.5");
+            var car = Find("Car1");
+            car.transform.position = new Vector3(10, 0, -70);
+            Assert.DoesNotContain("Exception", Do("wait 10"));   // his health bar faces the car camera
+            Assert.True(car.GetComponent<CarScript>().health < 100);
+        }
+
+        [Fact]
         public void WithoutHeatAnOfficerSentOutUnseenGoesBackToThePool()
         {
             StartCity(Saved);

@@ -46,7 +46,8 @@ namespace Example
         {
             var root = B.Obj(name, holder, true, "PlayerCar");
             root.transform.position = at;
-            root.AddComponent<BoxCollider>();
+            var body = root.AddComponent<BoxCollider>();   // the body, car-sized and standing on the ground: the door sits on its side
+            body.center = new Vector3(0, 0.75f, 0); body.size = new Vector3(2, 1.5f, 4.5f);
             var rg = root.AddComponent<Rigidbody>();
             rg.isKinematic = true;
             rg.constraints = RigidbodyConstraints.FreezeAll;
