@@ -34,6 +34,8 @@ namespace Tests
             Assert.Contains("drag 3", Do("click HandBrake", "show"));
             Do("click Horn");
             Assert.True(Find("Car1Horn").GetComponent<AudioSource>().isPlaying);
+            Assert.Contains("PausePanel", Do("click Pause", "show"));
+            Do("click Resume");
             Do("stick 0 0", "click ExitCarDoor", "wait 1.5");
             Assert.Contains("player at", Screen());
             Assert.True(CityScene.PlayerCam.activeSelf);
