@@ -43,6 +43,7 @@ namespace Tests
             Assert.Contains("player at (100.0, 0.0, 100.0)", s);
             Assert.Equal(1000f, PlayerPrefs.GetFloat("Cash"));
             Assert.Contains("Mission2LockPicksObjective: Lockpicks found: 2", Do("enter ToolBag", "show"));
+            Assert.Contains("Lockpicks found: 2", Do("enter Car1Door", "click EnterCarDoor", "wait 2", "show")); // still shown while driving
             // the cash reward does not count toward an objective again: one completion, no exception
             Assert.DoesNotContain("Exception", Do("enter LoadingZone D_Crate1", "enter LoadingZone D_Crate2", "wait 3"));
             Assert.Contains("LevelCompletePanel", Screen());

@@ -22,7 +22,7 @@ namespace Example
             var insufficientOk = B.Btn("InsufficientOk", UI.insufficientResourcesPanel, () => UI.insufficientResourcesPanel.SetActive(false));
             insufficientOk.onClick.AddPersistentListener(() => HUD.SetActive(true));
             insufficientOk.onClick.AddPersistentListener(() => GM.LockUnlockPlayerMovement(false));
-            UI.SummaryPointUI = B.Obj("SummaryPoint", HUD, false);
+            UI.SummaryPointUI = B.Obj("SummaryPoint", UI.PointOfObjPanel, false);
             UI.SummaryPointText = B.Txt("SummaryPointText", UI.SummaryPointUI);
 
             // Mission 1: the first-run main mission, started directly; two packages complete it.
@@ -262,10 +262,10 @@ namespace Example
         /// <summary>An objective with its line in the mission's objectives panel (shown when the mission starts).</summary>
         static LevelManager.LevelObjectives Objective(LevelManager m, string name, string prefix, float required, bool completes)
         {
-            var panel = HUD.transform.Find(m.name + "ObjectivesPanel")?.gameObject;
+            var panel = UI.PointOfObjPanel.transform.Find(m.name + "ObjectivesPanel")?.gameObject;
             if (panel == null)
             {
-                panel = B.Obj(m.name + "ObjectivesPanel", HUD, false);
+                panel = B.Obj(m.name + "ObjectivesPanel", UI.PointOfObjPanel, false);
                 m.OnLevelStart = new LevelManager.TriggerEvents();
                 m.OnLevelStart.AddPersistentListener(() => panel.SetActive(true));
             }

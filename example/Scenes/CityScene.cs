@@ -210,7 +210,9 @@ namespace Example
             UI.HintWeaponWheel = Hint("HintWeaponWheelPanel", UI.MeleeWeaponHint);
             UI.HintMinimap = Hint("HintMinimapPanel", UI.MiniMapHint);
             UI.CarBloodPanel = B.Tween(B.Obj("CarBloodPanel", Canvas, false));
-            UI.PointOfObjPanel = B.Obj("PointOfObjPanel", HUD);
+            // The mission's summary and objectives sit beside the controls (PauseGame and the map hide it besides them), so
+            // they stay up while driving.
+            UI.PointOfObjPanel = B.Obj("PointOfObjPanel", Canvas);
         }
 
         /// <summary>A hint screen with its close button, and the HUD button (a hint spot in the scene) that opens it.</summary>
