@@ -27,6 +27,10 @@ namespace Example
             B.Btn("HandBrakeRelease", UI.vehicleControls, () => GM.SetHandBrake(0.05f));
             B.Btn("Horn", UI.vehicleControls, GM.CarHorn);
             B.Btn("DriveInput", UI.vehicleControls, UI.ChangeDriveInput);
+            // The car's HUD has its own pause and map buttons (EnterCar hides the on-foot HUD; PauseGame and ResumeGame
+            // handle the car camera); like the rest of it they are hidden while a car panel (fuel, repair, ride) is up.
+            B.Btn("Pause", UI.vehicleControls, UI.PauseGame);
+            B.Btn("Map", UI.vehicleControls, () => UI.OpenCloseWorldMap(true));
             var carControls = B.Obj("CarSteeringControls", UI.vehicleControls, false);
 
             var holder = B.Obj("PlayerVehicles", World);

@@ -152,10 +152,8 @@ namespace Example
             UI.controls = B.Obj("Controls", Canvas);
             UI.InGameUI = B.Obj("InGameUI", UI.controls);
             HUD = UI.InGameUI;
-            // Pause and map sit beside the on-foot HUD, not in it: EnterCar hides InGameUI, and PauseGame/ResumeGame
-            // handle the car camera, so they are tapped while driving too.
-            UI.PauseButton = B.Btn("Pause", UI.controls, UI.PauseGame).gameObject;
-            B.Btn("Map", UI.controls, () => UI.OpenCloseWorldMap(true));
+            UI.PauseButton = B.Btn("Pause", HUD, UI.PauseGame).gameObject;
+            B.Btn("Map", HUD, () => UI.OpenCloseWorldMap(true));
             UI.vehicleControls = B.Obj("VehicleControls", UI.controls, false);
             UI.jetskiControls = B.Obj("JetskiControls", UI.controls, false);
             var cash = B.Txt("Cash", HUD);
