@@ -61,6 +61,7 @@ namespace Tests
             StartCity();
             screen = Do("enter ClothShop", "click EnterClothShop", "wait 0.6", "show");
             Assert.Contains("WornHead1: Head 1", screen);
+            Assert.Contains("PlayerHead1: Head 1", screen);   // the player in the city wears it too
             Assert.Contains("Hat", screen);
             Assert.DoesNotContain("Cap", screen);
         }

@@ -75,7 +75,14 @@ namespace Example
             ToniModel.AvailableTrousers = Outfit("Trouser", model);
             ToniModel.AvailableShoes = Outfit("Shoes", model);
             model.SetActive(true);
-            Clothes._dressedModels = new[] { ToniModel };
+            // The player (Toni) wears the saved outfit too: put on as the city starts and again each time he
+            // leaves a car (the player object is switched off while driving).
+            var toni = Player.AddComponent<ClothsForCarsToni>();
+            toni.AvailableHeads = Outfit("Head", Player, "Player");
+            toni.AvailableShirts = Outfit("Shirt", Player, "Player");
+            toni.AvailableTrousers = Outfit("Trouser", Player, "Player");
+            toni.AvailableShoes = Outfit("Shoes", Player, "Player");
+            Clothes._dressedModels = new[] { ToniModel, toni };
             ClothItem("Cap", ClothManager.ClothType.Heads, 1, 300, clothUI);
             ClothItem("Hat", ClothManager.ClothType.Heads, 2, 500, clothUI);
             ClothItem("RedShirt", ClothManager.ClothType.Shirts, 1, 400, clothUI);
@@ -156,10 +163,10 @@ namespace Example
         static Attributes Attribute(string name, float value, GameObject item) =>
             new Attributes { name = name, value = value, attributeText = B.Txt(item.name + name, gunBuy), barImage = B.Img(item.name + name + "Bar", gunBuy) };
 
-        static GameObject[] Outfit(string slot, GameObject model)
+        static GameObject[] Outfit(string slot, GameObject model, string prefix = "Worn")
         {
             var parts = new GameObject[5];
-            for (int i = 0; i < 5; i++) parts[i] = B.Txt("Worn" + slot + i, model, slot + " " + i).gameObject;
+            for (int i = 0; i < 5; i++) parts[i] = B.Txt(prefix + slot + i, model, slot + " " + i).gameObject;
             return parts;
         }
 
