@@ -87,6 +87,13 @@ namespace Tests
             Do("wait 1.5");
             Assert.False(car.gameObject.activeInHierarchy);
             Assert.Equal(0, CityScene.WM.currentTrafficCars);
+
+            // Away from the street and back: its nodes, 80 units ahead, send walkers out again.
+            CityScene.Player.transform.position = new Vector3(10, 0, -120);
+            Do("wait 3");
+            CityScene.Player.transform.position = new Vector3(10, 0, -38);
+            Do("wait 1");
+            Assert.Equal(2, All("Walker(Clone)").Count(g => g.activeInHierarchy));
         }
 
         [Fact]

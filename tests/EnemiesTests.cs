@@ -134,6 +134,9 @@ namespace Tests
             StartCity(Saved);
             CityScene.Player.transform.position = new Vector3(10, 0, -10);
             Assert.DoesNotContain("Exception", Do("wait 0.5"));
+            Assert.Equal(1, CityScene.WM.currentPoliceNPC);
+            CityScene.Player.transform.position = new Vector3(10, 0, 30);   // out of sight
+            Do("wait 2.5");
             Assert.Equal(0, CityScene.WM.currentPoliceNPC);
         }
 

@@ -17,8 +17,9 @@ namespace UnityEngine
         bool visible;
 
         /// <summary>The plain sight rule: an enabled renderer on an active object is seen while it is within this
-        /// distance of the active camera (Camera.main).</summary>
-        public static float VisibleDistance = 60f;
+        /// distance of the active camera (Camera.main); it reaches past the 80 units at which a node spawns, as a camera
+        /// looking ahead sees the node it walks toward.</summary>
+        public static float VisibleDistance = 100f;
         bool seen;
         /// <summary>Run once a frame by the host: only a change of the rule's verdict sets isVisible, so a value set
         /// by hand stays until the verdict changes; an inactive object gets no message.</summary>
