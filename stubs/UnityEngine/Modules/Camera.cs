@@ -11,13 +11,13 @@ namespace UnityEngine
         public float farClipPlane { get; set; } = 1000f;
         public float orthographicSize { get; set; } = 5f;
 
-        /// <summary>The enabled camera tagged MainCamera on an active object, else the first enabled camera.</summary>
+        /// <summary>The enabled camera tagged MainCamera on an active object, else null, as in Unity.</summary>
         public static Camera main
         {
             get
             {
                 var cams = FindObjectsOfType<Camera>().Where(c => c.enabled).ToArray();
-                return cams.FirstOrDefault(c => c.CompareTag("MainCamera")) ?? cams.FirstOrDefault();
+                return cams.FirstOrDefault(c => c.CompareTag("MainCamera"));
             }
         }
 
