@@ -261,6 +261,7 @@ public class MainMenuController : MonoBehaviour
         yield return new WaitForSeconds (0.5f);
         FadePanel.GetComponent<EasyTween> ().OpenCloseObjectAnimation ();
         MMPanel.SetActive (true);
+        loadGameBut.interactable = PlayerPrefs.GetInt ("Level1CompletedOnce", 0) == 1;
         bgMusic.Play ();
         for (int i = 0; i < MMItems.Length; i++) { MMItems [i].GetComponent<PlayUIAnim> ().Invoke ("PlayAnim", MMItems [i].GetComponent<PlayUIAnim> ().delay); }
     }

@@ -12,7 +12,7 @@ namespace Tests
         public void ThugSeesChasesAndBeatsThePlayerToWastedThenRespawn()
         {
             StartCity(Saved);
-            CityScene.Player.transform.position = new Vector3(13, 0, 13); // Thug2 comes on a diagonal
+            CityScene.Player.transform.position = new Vector3(7, 0, 16); // Thug2 comes on a diagonal
             Do("enter Thug2Vision", "wait 1");
             Assert.Contains("Thug2: health 100/100, bar 1, chasing", Screen());
             Do("enter Thug2Bat", "wait 2");
@@ -85,7 +85,7 @@ namespace Tests
             var patrol = p.GetComponent<RunCirclesNavMesh>();
             Do("wait 3");
             Assert.InRange(p.transform.position.z, 53f, 57f);
-            Do("enter PatrollerVision", "wait 1");
+            Do("enter PatrolBlock", "enter PatrollerVision", "wait 1");
             Assert.False(patrol.enabled);
             Assert.Contains("Patroller: health 100/100, bar 1, chasing", Screen());
             Do("leave PatrolBlock", "wait 1");
@@ -93,7 +93,7 @@ namespace Tests
             Assert.Equal(Find("PatrolPointA"), p.aicc.target.gameObject);
             Assert.Equal(1.5f, p.nma.speed);
             // seen again (his vision is back after 7 s), he chases and strikes
-            Do("wait 7", "enter PatrollerVision", "wait 20", "enter PatrollerFist", "wait 2");
+            Do("wait 7", "enter PatrollerVision", "wait 20", "enter PatrollerFist", "wait 1");
             Assert.Contains("player health 95", Screen());
         }
 

@@ -57,7 +57,7 @@ namespace Tests
             Start(() => Saved(0));
             Do("wait 1", "click NewGame", "click WarningYes", "wait 2", "click Back", "wait 3");
             var menu = Screen();
-            Assert.Contains("buttons: NewGame", menu);
+            Assert.Contains("buttons: NewGame, LoadGame(x)", menu);   // the saves were wiped
             Assert.DoesNotContain("Warning", menu);
             Assert.DoesNotContain("City loaded", Do("wait 55"));
         }

@@ -18,7 +18,7 @@ namespace Tests
         public void EquipFireReloadThrowAndSpecialAttack()
         {
             City();
-            Do("click MeleeRangedTray", "wait 0.5");
+            Assert.Contains("SpecialAttack(x)", Do("click MeleeRangedTray", "wait 0.5", "show"));   // nobody in the zone yet
             Assert.Equal(2, PWBM.WS_MR_IC.ItemButtons.Count(i => i.Item_Icon.enabled));   // hands and pistol; the bat is sold
             Do("click WeaponItem(Clone) 3", "wait 0.5");
             Assert.Equal(12, Find("RW_AmmoRing").GetComponent<AmmoSlotHolder>().AmmoSlots.Count);
@@ -38,7 +38,6 @@ namespace Tests
             Assert.False(Player.GetComponent<Invector.vThirdPersonMotor>().LockMovement);
 
             Do("click WheelNext", "wait 1.1", "click WheelPrevious", "wait 1.1");
-            Assert.Contains("SpecialAttack(x)", Do("show"));
             Assert.Contains(" SpecialAttack,", Do("enter SpecialAttackZone Thug1", "show"));
             Do("click SpecialAttack");
             Assert.True(Thug1.isDead);

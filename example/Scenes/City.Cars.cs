@@ -93,7 +93,7 @@ namespace Example
 
         static void BuildFuelStation()
         {
-            var g = B.Trigger("FuelStation", World, new Vector3(30, 0, 30));
+            var g = B.Trigger("FuelStation", World, new Vector3(30, 0, 25));   // beside the traffic lane (z 30), not on it
             B.Obj("FuelStationPumps", g);
             var fs = g.AddComponent<FuelStation>();
             fs.gm = GM;

@@ -31,9 +31,15 @@ namespace Example
             var traffic = NewTrafficCar("TrafficCar");
 
             PedestrianNodes = B.Obj("PedestrianNodes", World);
+            // Two sidewalks, each walked to and fro by the walker its first node sends out (walkers stop for each other);
+            // the far nodes only turn them.
             var a = NewNode("PedNodeA", PedestrianNodes, new Vector3(-5, 0, 40), Nodes.NodeType.Pedestrian, walker);
-            var b = NewNode("PedNodeB", PedestrianNodes, new Vector3(5, 0, 40), Nodes.NodeType.Pedestrian, walker);
+            var b = NewNode("PedNodeB", PedestrianNodes, new Vector3(5, 0, 40), Nodes.NodeType.Pedestrian, null);
             a.connect_Nodes.Add(b.gameObject); b.connect_Nodes.Add(a.gameObject);
+            var c = NewNode("PedNodeC", PedestrianNodes, new Vector3(5, 0, 36), Nodes.NodeType.Pedestrian, walker);
+            var d = NewNode("PedNodeD", PedestrianNodes, new Vector3(-5, 0, 36), Nodes.NodeType.Pedestrian, null);
+            c.connect_Nodes.Add(d.gameObject); d.connect_Nodes.Add(c.gameObject);
+            b.AllowSpawn = d.AllowSpawn = false;
 
             TrafficNodes = B.Obj("TrafficNodes", World);
             var ta = NewNode("TrafficNodeA", TrafficNodes, new Vector3(-20, 0, 30), Nodes.NodeType.Traffic, null, traffic);

@@ -15,10 +15,10 @@ namespace Example
             // The controller's death event starts the wasted screen.
             PS.vtdc.onDead.AddPersistentListener(() => GM.StartCoroutine("Wasted"));
 
-            Thug1 = Npc("Thug1", new Vector3(14, 0, 10), EnemyAI_Alternate.NpcType.Enemy, EnemyAI_Alternate.ATTACK_TYPE.HandToHand);
+            Thug1 = Npc("Thug1", new Vector3(19, 0, 10), EnemyAI_Alternate.NpcType.Enemy, EnemyAI_Alternate.ATTACK_TYPE.HandToHand);
             Thug1.rightforearm.name = "Thug1Fist";
 
-            Thug2 = Npc("Thug2", new Vector3(10, 0, 16), EnemyAI_Alternate.NpcType.Enemy, EnemyAI_Alternate.ATTACK_TYPE.MeleeWeapon);
+            Thug2 = Npc("Thug2", new Vector3(10, 0, 19), EnemyAI_Alternate.NpcType.Enemy, EnemyAI_Alternate.ATTACK_TYPE.MeleeWeapon);
             Thug2.rightforearm.name = "Thug2Bat";
             var bat = Thug2.rightforearm.GetComponent<HitCheck>();
             bat.Attack_Type = HitCheck.AttackType.MeleeWeapon;

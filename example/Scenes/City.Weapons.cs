@@ -22,9 +22,11 @@ namespace Example
             var concrete = B.Add<ParticleSystem>("ConcreteImpact", prefabs).gameObject;
             var metal = B.Add<ParticleSystem>("MetalImpact", prefabs).gameObject;
             var bullet = Projectile("Bullet", prefabs, 3f);
+            bullet.GetComponent<Rigidbody>().useGravity = false;   // shots fly straight; a grenade is lobbed and falls
             var grenade = Projectile("GrenadeProjectile", prefabs, 4f);
             grenade.AddComponent<GenericExplosion>().itemType = GenericExplosion.ItemType.Explosion;
             var blade = Projectile("BladeProjectile", prefabs, 3f);
+            blade.GetComponent<Rigidbody>().useGravity = false;
             blade.AddComponent<NinjaBlades>();
 
             var slot = UiObj("AmmoSlot", prefabs);

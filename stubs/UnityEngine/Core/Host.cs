@@ -21,7 +21,8 @@ namespace UnityEngine
         static readonly Dictionary<int, (string name, Action build)> scenes = new Dictionary<int, (string, Action)>();
         static readonly Dictionary<(Type, string), MethodInfo> methodCache = new Dictionary<(Type, string), MethodInfo>();
         static readonly List<(Collider trigger, Collider other)> overlaps = new List<(Collider, Collider)>();
-        static readonly List<Collider> appeared = new List<Collider>();
+        internal static readonly List<Collider> colliders = new List<Collider>();
+        static readonly HashSet<(Collider trigger, Collider other)> typed = new HashSet<(Collider, Collider)>();
         static int building;
         static int pendingScene = -1;
         static AsyncOperation pendingOp;
@@ -45,7 +46,7 @@ namespace UnityEngine
         {
             foreach (var g in objects.ToArray()) { g.destroyed = true; foreach (var c in g.components) c.destroyed = true; }
             objects.Clear(); awoken.Clear(); started.Clear(); coroutines.Clear(); invokes.Clear();
-            pendingDestroy.Clear(); scenes.Clear(); overlaps.Clear(); appeared.Clear(); Errors.Clear();
+            pendingDestroy.Clear(); scenes.Clear(); overlaps.Clear(); typed.Clear(); colliders.Clear(); Errors.Clear();
             building = 0; pendingScene = -1; pendingOp = null; fixedAccumulator = 0; ActiveScene = -1; QuitRequested = false;
             Time.ResetClock(); Input.Reset(); PlayerPrefs.Reload();
         }
@@ -157,8 +158,6 @@ namespace UnityEngine
                         if (c is MonoBehaviour mb) StopCoroutines(mb, x => true);
                     }
                 }
-                if (!now) overlaps.RemoveAll(o => o.trigger.go == g || o.other.go == g);
-                else appeared.AddRange(g.GetComponents<Collider>());
             }
         }
 
@@ -180,7 +179,6 @@ namespace UnityEngine
                 g.destroyed = true;
                 g.transform.parent?.children.Remove(g.transform);
                 objects.Remove(g);
-                overlaps.RemoveAll(x => x.trigger.go == g || x.other.go == g);
             }
             else if (o is Component c)
             {
@@ -242,7 +240,7 @@ namespace UnityEngine
             foreach (var c in src.components.Skip(1).Where(c => !c.destroyed))
             {
                 var nc = (Component)Activator.CreateInstance(c.GetType(), true);
-                nc.go = g; g.components.Add(nc);
+                nc.go = g; g.components.Add(nc); if (nc is Collider col) colliders.Add(col);
                 map[c] = nc;
             }
             foreach (var ch in st.children.ToArray())
@@ -396,11 +394,16 @@ namespace UnityEngine
         }
 
         // ---------- triggers ----------
-        /// <summary>The mover's collider enters (or leaves) the trigger collider: OnTriggerEnter/Exit go to both sides.</summary>
+        /// <summary>A typed contact: the mover's collider enters (or leaves) the trigger collider, whatever the bounds
+        /// say, until its leave; OnTriggerEnter/Exit go to both sides.</summary>
         public static void Trigger(Collider trigger, Collider other, bool enter)
         {
-            if (enter) { if (!overlaps.Contains((trigger, other))) overlaps.Add((trigger, other)); }
-            else overlaps.Remove((trigger, other));
+            if (enter) typed.Add((trigger, other)); else typed.Remove((trigger, other));
+            if (enter != overlaps.Contains((trigger, other))) Touch(trigger, other, enter);
+        }
+        static void Touch(Collider trigger, Collider other, bool enter)
+        {
+            if (enter) overlaps.Add((trigger, other)); else overlaps.Remove((trigger, other));
             string msg = enter ? "OnTriggerEnter" : "OnTriggerExit";
             SendTo(trigger, msg, other);
             SendTo(other, msg, trigger);
@@ -415,16 +418,28 @@ namespace UnityEngine
                     foreach (var c in g.components.ToArray())
                         if (c is MonoBehaviour && !c.destroyed) Call(c, msg, arg, true); // as in Unity, disabled scripts get trigger messages too
         }
-        // a collider switched on inside a trigger gets the enter on the next physics step, as in Unity (a pair needs a
-        // Rigidbody and not the same one; wheels take no part in trigger messages)
-        static void EnterAppeared()
+        static bool Touchable(Collider c) => !c.destroyed && !c.go.destroyed && c.enabled && c.go.activeInHierarchy;
+        // the physics step, as in Unity: a collider that comes to overlap an enabled trigger gets the enter, and the exit
+        // when the overlap ends (moved apart, switched off, destroyed). A pair needs a Rigidbody or CharacterController on
+        // one side and not the same body on both; wheels take no part in trigger messages.
+        static void Contacts()
         {
-            var now = appeared.ToArray(); appeared.Clear();
-            foreach (var c in now.Where(c => !c.destroyed && !c.isTrigger && !(c is WheelCollider) && c.enabled && c.go.activeInHierarchy))
-                foreach (var t in Object.FindObjectsOfType<Collider>())
-                    if (t.isTrigger && t.enabled && t.attachedRigidbody != c.attachedRigidbody && t.bounds.Intersects(c.bounds)) Trigger(t, c, true);
+            typed.RemoveWhere(p => p.trigger.destroyed || p.other.destroyed);
+            colliders.RemoveAll(c => c.destroyed || c.go.destroyed);
+            var cs = colliders.Where(c => !(c is WheelCollider) && c.enabled && c.go.activeInHierarchy).ToArray();
+            int n = cs.Length;
+            var lo = new Vector3[n]; var hi = new Vector3[n]; var body = new Rigidbody[n]; var moves = new bool[n];
+            for (int i = 0; i < n; i++) { var b = cs[i].bounds; lo[i] = b.min; hi[i] = b.max; body[i] = cs[i].attachedRigidbody; moves[i] = body[i] is object || cs[i] is CharacterController; }
+            var now = new HashSet<(Collider, Collider)>(typed.Where(p => Touchable(p.trigger) && Touchable(p.other)));
+            for (int i = 0; i < n; i++)
+                if (cs[i].isTrigger)
+                    for (int j = 0; j < n; j++)
+                        if (lo[i].x <= hi[j].x && lo[j].x <= hi[i].x && lo[i].z <= hi[j].z && lo[j].z <= hi[i].z && lo[i].y <= hi[j].y && lo[j].y <= hi[i].y
+                            && i != j && (moves[i] || moves[j]) && (body[i] is null || !ReferenceEquals(body[i], body[j])) && !now.Contains((cs[j], cs[i])))
+                            now.Add((cs[i], cs[j])); // two triggers make one pair
+            foreach (var p in overlaps.Where(p => !now.Contains(p)).ToArray()) Touch(p.trigger, p.other, false);
+            foreach (var p in now.Where(p => !overlaps.Contains(p)).ToArray()) Touch(p.Item1, p.Item2, true);
         }
-        public static IEnumerable<Collider> Overlapping(Collider trigger) => overlaps.Where(o => o.trigger == trigger).Select(o => o.other).ToArray();
 
         // ---------- scenes ----------
         internal static void RequestLoad(int index, AsyncOperation op) { pendingScene = index; pendingOp = op; }
@@ -435,7 +450,7 @@ namespace UnityEngine
             if (!scenes.ContainsKey(index)) throw new ArgumentException("Scene " + index + " couldn't be loaded because it has not been added to the build settings");
             foreach (var g in objects.Where(g => !g.destroyed && g.transform.parent == null && !g.dontDestroy).ToArray()) DestroyNow(g);
             pendingDestroy.RemoveAll(p => p.obj.destroyed);
-            overlaps.Clear();
+            overlaps.Clear(); typed.Clear();
             ActiveScene = index;
             Time.OnSceneLoaded();
             building++;
@@ -460,7 +475,7 @@ namespace UnityEngine
                 fixedAccumulator -= Time.fixedDeltaTime;
                 Time.inFixed = true;
                 foreach (var c in Live()) if (started.Contains(c)) Call(c, "FixedUpdate", null, false);
-                EnterAppeared();
+                Contacts();
                 foreach (var (tr, other) in overlaps.ToArray()) { SendTo(tr, "OnTriggerStay", other); SendTo(other, "OnTriggerStay", tr); }
                 Time.inFixed = false;
             }

@@ -92,6 +92,7 @@ namespace UnityEngine
             c.go = this;
             c.name = name;
             components.Add(c);
+            if (c is Collider col) Host.colliders.Add(col);
             return c;
         }
         public T AddComponent<T>() where T : Component => (T)AddComponent(typeof(T));
