@@ -28,11 +28,13 @@ namespace Tests
             // Two traffic nodes, cap 1: the second node spawned nothing.
             Assert.Contains("TrafficCar(Clone) (inactive)", Do("show TrafficCar(Clone)"));
 
-            var w = Walker();
-            var at = w.transform.position;
-            Do("enter PedNodeB Walker(Clone)", "wait 1");
-            Assert.Equal(All("PedNodeA")[0], w.currentNode);
-            Assert.True(Vector3.Distance(at, w.transform.position) > 1f);
+            // the walker from A walks into B, turns there and walks back toward A (x rises, then falls)
+            var w = All("Walker(Clone)").Select(g => g.GetComponent<OptimizedPedestrians>()).First(p => p.gameObject.activeInHierarchy && p.transform.position.z == 40f);
+            var xs = Enumerable.Range(0, 16).Select(_ => { Do("wait 0.5"); return w.transform.position.x; }).ToArray();
+            var steps = xs.Zip(xs.Skip(1), (a, b) => b - a).ToArray();
+            Assert.Contains(steps, d => d > 0.5f);
+            Assert.Contains(steps, d => d < -0.5f);
+            Assert.All(xs, x => Assert.InRange(x, -5f, 5f));
 
             Do("enter AICarDector TrafficCar(Clone)");
             Assert.Contains("currentSpeed=0,", Do("show Walker(Clone)"));
@@ -94,6 +96,7 @@ namespace Tests
             CityScene.Player.transform.position = new Vector3(10, 0, -38);
             Do("wait 1");
             Assert.Equal(2, All("Walker(Clone)").Count(g => g.activeInHierarchy));
+            Assert.Single(All("TrafficCar(Clone)"), g => g.activeInHierarchy);   // the node whose car was switched off sends one again
         }
 
         [Fact]

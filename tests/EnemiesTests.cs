@@ -28,6 +28,14 @@ namespace Tests
         }
 
         [Fact]
+        public void BackAtTheStartSpotAfterACarTripNoThugSeesThePlayerUntilHeWalksIntoASight()
+        {
+            StartCity(Saved);
+            Assert.DoesNotContain("chasing", Do("enter Car1Door", "click EnterCarDoor", "wait 1.5", "click ExitCarDoor", "wait 3", "show"));
+            Assert.Contains("Thug1: health 100/100, bar 1, chasing", Do("stick 1 0", "wait 0.8", "stick 0 0", "wait 1", "show"));
+        }
+
+        [Fact]
         public void AKillCountsFiresItsEventsAndRaisesHeatWhilePoliceAreAbout()
         {
             StartCity(Saved);

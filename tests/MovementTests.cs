@@ -39,6 +39,15 @@ namespace Tests
             Assert.False(UI.CrossHair.activeSelf);
         }
 
+        [Fact]
+        public void WalkingIntoAShopsTriggerOpensItAsTheTypedEnterDoes()
+        {
+            City();
+            var s = Do("stick -0.83 0.56", "wait 6.4", "stick 0 0", "show");
+            Assert.Contains("BuyText: Buy for 100$", s);
+            Assert.Contains(" Buy,", s);
+        }
+
         [Theory]
         [InlineData(1024, "lowEnd", 30, 80)]
         [InlineData(8192, "Default", 120, 120)]

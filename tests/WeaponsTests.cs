@@ -45,6 +45,17 @@ namespace Tests
         }
 
         [Fact]
+        public void AGrenadeLobbedAtAThugInItsPathHurtsHimAndOneThrownAwayHurtsNobody()
+        {
+            City();
+            Do("click ThrowableTray", "wait 0.5", "click WeaponItem(Clone) 2", "wait 0.5", "click Throw", "wait 2");
+            Assert.Equal(90, Thug2.hm.health);
+            Player.transform.rotation = Quaternion.Euler(0, 180, 0);
+            Do("click Throw", "wait 2");
+            Assert.Equal((90, 100, 100), (Thug2.hm.health, Thug1.hm.health, Gunman.hm.health));
+        }
+
+        [Fact]
         public void EmptyMagazineStopsFiringAndReloadNeedsRoomAndReserve()
         {
             City(() => { PlayerPrefs.SetInt("CurrentAmmo_Pistol", 0); PlayerPrefs.SetInt("TotalAmmo_Pistol", 0); });

@@ -157,7 +157,9 @@ namespace Example
             cs.carDoor.isAvailable = true;
             var det = B.Obj("AIDetector", g, false);
             det.transform.localPosition = new Vector3(0, 0, 4);
-            det.AddComponent<BoxCollider>().isTrigger = true;
+            var range = det.AddComponent<BoxCollider>();
+            range.isTrigger = true;
+            range.size = new Vector3(2, 2, 8);   // the range ahead, from the car's middle to 8 units in front
             cs.detectionRange_AI = det.AddComponent<AICarTrigger>();
             cs.detectionRange_AI.cs = cs;
             cs.AllLights = B.Obj(name + "Lights", g, false);
