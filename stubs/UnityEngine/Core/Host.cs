@@ -239,9 +239,7 @@ namespace UnityEngine
             map[st] = t;
             foreach (var c in src.components.Skip(1).Where(c => !c.destroyed))
             {
-                var nc = (Component)Activator.CreateInstance(c.GetType(), true);
-                nc.go = g; g.components.Add(nc); if (nc is Collider col) colliders.Add(col);
-                map[c] = nc;
+                map[c] = g.AddComponentInternal(c.GetType());
             }
             foreach (var ch in st.children.ToArray())
             {
@@ -426,7 +424,7 @@ namespace UnityEngine
         {
             typed.RemoveWhere(p => p.trigger.destroyed || p.other.destroyed);
             colliders.RemoveAll(c => c.destroyed || c.go.destroyed);
-            var cs = colliders.Where(c => !(c is WheelCollider) && c.enabled && c.go.activeInHierarchy).ToArray();
+            var cs = colliders.Where(c => !(c is WheelCollider) && Touchable(c)).ToArray();
             int n = cs.Length;
             var lo = new Vector3[n]; var hi = new Vector3[n]; var body = new Rigidbody[n]; var moves = new bool[n];
             for (int i = 0; i < n; i++) { var b = cs[i].bounds; lo[i] = b.min; hi[i] = b.max; body[i] = cs[i].attachedRigidbody; moves[i] = body[i] is object || cs[i] is CharacterController; }
