@@ -351,6 +351,8 @@ public class EnterCar : MonoBehaviour
                 }
             }
 
+            ExitCar_Events.Invoke();
+
             if (!DoNotUseFade)
             {
                 gm.uicontroller.FadePanel.GetComponent<EasyTween>().OpenCloseObjectAnimation();

@@ -24,7 +24,7 @@ public class EnterRaft : MonoBehaviour
 
 	public void OnTriggerEnter(Collider col)
 	{
-		// Enter accepts Player or PlayerCar tags, but exit only clears the UI for Player.
+		// Enter accepts Player or PlayerCar tags, and exit clears the UI for the same tags.
 		if (col.gameObject.CompareTag("Player") || col.gameObject.CompareTag("PlayerCar"))
 		{
 			uicontroller.EnterCarDoor_UI.SetActive(true);
@@ -35,7 +35,7 @@ public class EnterRaft : MonoBehaviour
 	}
 	public void OnTriggerExit(Collider col)
 	{
-		if (col.gameObject.CompareTag("Player"))
+		if (col.gameObject.CompareTag("Player") || col.gameObject.CompareTag("PlayerCar"))
 		{
 			uicontroller.EnterCarDoor_UI.SetActive(false);
 			uicontroller.EnterCarDoor_UI.GetComponent<CarDoorButton>().currentCar = null;

@@ -222,6 +222,7 @@ public class InGameTimeManager : MonoBehaviour
         }
         // skybox
         RenderSettings.skybox = DawnSkybox;
+        SetLoadedLightmapData(dayLightmap);
     }
     public void SetDay()
     {
@@ -300,8 +301,8 @@ public class InGameTimeManager : MonoBehaviour
         }
         // disable sun light
         GM.MainDirectionalLight.enabled = false;
-        // Only MidNight applies a lightmap set, so nightLightmap must already be loaded. No phase
-        // shown here switches the lightmaps back.
+        // MidNight applies the night lightmaps and Dawn the day ones, so both sets must already be
+        // loaded.
         SetLoadedLightmapData(nightLightmap);
 
     }

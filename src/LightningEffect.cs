@@ -22,20 +22,20 @@ public class LightningEffect : MonoBehaviour
 	private float Random_T3 = 0.1f;
 
 	// Use this for initialization
-	void Start ()
+	void Awake ()
     {
         if (SkyBoxMaterial)
         {
-            // The restore colour is always gray, whatever the material's tint is.
-            OriginalSkyBoxColor = Color.gray;
+            // The restore colour is the material's own tint, read before any Start can stop the
+            // lightning and write it.
+            OriginalSkyBoxColor = SkyBoxMaterial.GetColor("_Tint");
         }
 	}
 
     public void StartLightningEffect()
     {
         Lightning = true;
-        // Both coroutines stop on their own after Lightning is cleared, but each may finish the
-        // cycle it is in first.
+        // StopLightningEffect ends both coroutines, so a restart never runs them twice.
         StartCoroutine("Thunder");
         StartCoroutine("PlaySound");
     }
@@ -43,6 +43,8 @@ public class LightningEffect : MonoBehaviour
     public void StopLightningEffect()
     {
         Lightning = false;
+        StopCoroutine("Thunder");
+        StopCoroutine("PlaySound");
         DLightning.enabled = false;
         if (SkyBoxMaterial)
         {

@@ -84,7 +84,7 @@ public class WeatherManager : MonoBehaviour {
 			return;
 		} 
 
-		if (WT == WeatherType.WeatherTypes.OverCast) 
+		if (WT == WeatherType.WeatherTypes.OverCast || WT == WeatherType.WeatherTypes.ThunderStorm) 
 		{
 			NextWeatherType = WT;
 
@@ -185,6 +185,7 @@ public class WeatherManager : MonoBehaviour {
 			OverCastSpeed_Alt = Random.Range (0.009f, 0.1f);
 
 			// This is started by name so that the StopCoroutine calls by name can cancel it.
+			StopCoroutine ("RandomOverCastEffect_Timer");
 			StartCoroutine ("RandomOverCastEffect_Timer");
 		}
 
@@ -236,6 +237,8 @@ public class WeatherManager : MonoBehaviour {
 			StartOverCast = true;
 		}
 
+		// Restarted by name, so the StopCoroutine calls by name still end the chain.
+		StartCoroutine ("RandomOverCastEffect_Timer");
 		yield break;
 	}
 

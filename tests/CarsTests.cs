@@ -36,7 +36,10 @@ namespace Tests
             Assert.True(Find("Car1Horn").GetComponent<AudioSource>().isPlaying);
             Assert.Contains("PausePanel", Do("click Pause", "show"));
             Do("click Resume");
+            int exits = 0;
+            Find("Car1Door").GetComponent<EnterCar>().ExitCar_Events.AddListener(() => exits++);
             Do("stick 0 0", "click ExitCarDoor", "wait 1.5");
+            Assert.Equal(1, exits);
             Assert.Contains("player at", Screen());
             Assert.True(CityScene.PlayerCam.activeSelf);
             Assert.Null(CityScene.Player.transform.parent);
@@ -90,6 +93,7 @@ namespace Tests
             Assert.DoesNotContain("GasStationPopUpPanel", Screen());
             Assert.Contains("drag 0.05", Screen());
             Do("leave FuelStation", "enter FuelStation", "click GasVideo", "wait 1");
+            Assert.Single(Find("FuelStation").GetComponents<RCC_FuelStation>());
             Assert.DoesNotContain("GasParentPanel", Screen());
             Assert.Contains("ExitCarDoor", Screen());
 

@@ -34,6 +34,14 @@ namespace Tests
         }
 
         [Fact]
+        public void ACarLeavingTheRaftSeatTakesTheDoorButtonAway()
+        {
+            StartCity();
+            Assert.Contains("EnterCarDoor,", Do("enter RaftSeat Car1", "show"));
+            Assert.DoesNotContain("EnterCarDoor,", Do("leave RaftSeat Car1", "show"));
+        }
+
+        [Fact]
         public void TheRaftIsPushedOnlyWithARiderAndTheStickOffCentre()
         {
             StartCity();

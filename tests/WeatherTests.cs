@@ -19,6 +19,8 @@ namespace Tests
             Assert.Equal(InGameTimeManager.DayPhase.Day, Clock.CurrentPhase);
             Assert.Equal(1.2f, CityScene.GM.Sky_SunLight.intensity);
             Assert.Equal("DaySky", RenderSettings.skybox.name);
+            Clock.dayLightmap = new[] { new LightmapData() };
+            Clock.nightLightmap = new[] { new LightmapData() };
             var phases = new[] { (65f, InGameTimeManager.DayPhase.MidDay, "DaySky"), (125f, InGameTimeManager.DayPhase.Dusk, "DuskSky"),
                 (155f, InGameTimeManager.DayPhase.Night, "NightSky"), (185f, InGameTimeManager.DayPhase.MidNight, "NightSky") };
             foreach (var (at, phase, sky) in phases)
@@ -32,9 +34,11 @@ namespace Tests
             }
             Assert.False(CityScene.GM.MainDirectionalLight.enabled);
             Assert.Equal(0.4f, CityScene.GM.Sky_MoonLight.intensity);
+            Assert.Same(Clock.nightLightmap, LightmapSettings.lightmaps);
             Clock.CurrentCycleTime = 239.9f;
             Do("wait 1");
             Assert.Equal(InGameTimeManager.DayPhase.Dawn, Clock.CurrentPhase);
+            Assert.Same(Clock.dayLightmap, LightmapSettings.lightmaps);
             Assert.True(CityScene.GM.MainDirectionalLight.enabled);
             Assert.Contains("Clock: 06:", Screen());
 
@@ -79,6 +83,9 @@ namespace Tests
             Do("wait 2");
             Assert.False(On(WeatherType.WeatherTypes.SnowLight));
             Assert.Equal(WeatherType.WeatherTypes.OverCast, w.CurrentWeatherType);
+            w.SetWeatherEffect(WeatherType.WeatherTypes.ThunderStorm);
+            Assert.Equal(WeatherType.WeatherTypes.ThunderStorm, w.CurrentWeatherType);
+            Assert.True(CityScene.GM.Lightning.Lightning);
             w.SetWeatherEffect(WeatherType.WeatherTypes.WindHeavy);
             Do("wait 6");
             w.SetWeatherEffect(WeatherType.WeatherTypes.Sunny);
@@ -101,6 +108,8 @@ namespace Tests
             CityScene.GM.Lightning.StartLightningEffect();
             for (int i = 0; i < 400 && !flashed; i++) { Do("wait 0.02"); flashed = CityScene.GM.Lightning.DLightning.enabled; }
             Assert.True(flashed);
+            CityScene.GM.Lightning.StopLightningEffect();
+            Assert.Equal(new Color(0.3f, 0.35f, 0.5f), CityScene.GM.Lightning.SkyBoxMaterial.GetColor("_Tint"));
         }
 
         [Fact]

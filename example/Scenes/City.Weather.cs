@@ -21,6 +21,7 @@ namespace Example
             time.DaySkybox = new Material { name = "DaySky" };
             time.DuskSkybox = new Material { name = "DuskSky" };
             time.NightSkybox = new Material { name = "NightSky" };
+            time.NightSkybox.SetColor("_Tint", new Color(0.3f, 0.35f, 0.5f));
             time.fogColor_Dawn = new Color(0.9f, 0.6f, 0.3f);
             time.fogColor_Day = new Color(0.8f, 0.85f, 0.9f);
             time.fogColor_MidDay = new Color(0.9f, 0.9f, 0.95f);
