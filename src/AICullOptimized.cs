@@ -45,7 +45,7 @@ public class AICullOptimized : MonoBehaviour
         }else if (objectType == ObjectType.Consumeable)
         {
             // The spin tween sits on the parent if it has one, otherwise on this object.
-            if (transform.parent.GetComponent<TweenRotation>())
+            if (transform.parent && transform.parent.GetComponent<TweenRotation>())
             {
                 transform.parent.GetComponent<TweenRotation>().enabled = true;
             }
@@ -91,7 +91,7 @@ public class AICullOptimized : MonoBehaviour
             }
         }else if (objectType == ObjectType.Consumeable)
         {
-            if (transform.parent.GetComponent<TweenRotation>())
+            if (transform.parent && transform.parent.GetComponent<TweenRotation>())
             {
                 transform.parent.GetComponent<TweenRotation>().enabled = false;
             }

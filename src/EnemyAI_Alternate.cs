@@ -185,9 +185,10 @@ public class EnemyAI_Alternate : MonoBehaviour, IUpdateable
             animator.Play(startAnim);
         }
 
-        // Optimized NPCs start with physics, controller, agent and animator off. PlayerDetected
-        // turns the rigidbody, agent and controller back on.
-        if (Optimized_AI == OPTIMIZED_AI.YES)
+        // Optimized NPCs start with physics, controller, agent and animator off, unless already
+        // detected (a police spawn under heat). PlayerDetected turns the rigidbody, agent and
+        // controller back on.
+        if (Optimized_AI == OPTIMIZED_AI.YES && !playerDetected)
         {
             cacheRigibody.isKinematic = true;
             aicc.enabled = false;
@@ -272,12 +273,13 @@ public class EnemyAI_Alternate : MonoBehaviour, IUpdateable
                 nma.speed = hand2handCombat.Hand2Hand_Attack_Speed;
             }
 
-            // While the player is in a car, the car is chased instead of the player's body.
-            if (gameManager.inCar == true)
+            // While the player is detected and in a car, the car is chased instead of the player's
+            // body. An undetected NPC keeps its own target.
+            if (playerDetected && gameManager.inCar == true)
             {
                 aicc.SetTarget(gameManager.currentCar.transform);
             }
-            else
+            else if (playerDetected)
             {
                 aicc.SetTarget(gameManager.player._transform);
             }
@@ -518,7 +520,7 @@ public class EnemyAI_Alternate : MonoBehaviour, IUpdateable
     /// AI Partners Activate on Contact
     public void AlertPartners()
     {
-        if (alertPartnersAfter == AlertPartnersAfter.Both || alertPartnersAfter == AlertPartnersAfter.PlayerDetected)
+        if (alertPartnersAfter == AlertPartnersAfter.Both || alertPartnersAfter == AlertPartnersAfter.PlayerDetected || (alertPartnersAfter == AlertPartnersAfter.Killed && isDead))
         {
             // Entries without this component are skipped, but every entry must be non-null.
             for (int i = 0; i < partners.Length; i++)
@@ -528,8 +530,8 @@ public class EnemyAI_Alternate : MonoBehaviour, IUpdateable
                     partners[i].GetComponent<EnemyAI_Alternate>().PlayerDetected();
                 }
             }
-            // Only set for Both or PlayerDetected. With Killed or None it stays false, so each
-            // later call re-enters this method and does nothing.
+            // Not set with None, or with Killed before the death, so each later call re-enters
+            // this method and does nothing.
             partnersAlerted = true;
         }
     }
@@ -779,12 +781,6 @@ public class EnemyAI_Alternate : MonoBehaviour, IUpdateable
 	////////% Integrated GetHit Function % ///////////
 	public void GetHit(int damage, bool showBlood = true, bool isGun = false)
     {
-        // Runs on every hit, lethal or not. LevelFailed starts with a 1 s argument.
-        if (levelFailIfKilled)
-        {
-            gameManager.StartCoroutine("LevelFailed", 1);
-        }
-
         if (animator)
         {
             animator.SetBool("StartAnim", false);
@@ -894,9 +890,14 @@ public class EnemyAI_Alternate : MonoBehaviour, IUpdateable
             {
                 isDead = true;
                 gameObject.tag = "Untagged";
-                // op is dereferenced without a null check, so any NPC that can die needs it
-                // assigned. Scene-specific NPCs do not count against currentPedestrians.
-                if (op.isSM_Specific == false)
+                // Only the lethal hit fails the level. LevelFailed starts with a 1 s argument.
+                if (levelFailIfKilled)
+                {
+                    gameManager.StartCoroutine("LevelFailed", 1);
+                }
+                // Only NPCs with a pedestrian controller are counted in currentPedestrians, and
+                // scene-specific ones are not.
+                if (op && op.isSM_Specific == false)
                 {
                     gameManager.wm.currentPedestrians--;
                 }

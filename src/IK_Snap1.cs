@@ -69,8 +69,8 @@ public class IK_Snap1 : MonoBehaviour
 
 
     /// <summary>
-    /// Unity calls this only when the Animator layer has IK Pass enabled. It uses the rotations
-    /// last cached in FixedUpdate.
+    /// Unity calls this only when the Animator layer has IK Pass enabled. It uses the positions
+    /// and rotations last cached in FixedUpdate.
     /// </summary>
     void OnAnimatorIK()
     {
@@ -85,7 +85,7 @@ public class IK_Snap1 : MonoBehaviour
             {
                 anim.SetIKPositionWeight(AvatarIKGoal.LeftHand, lefthandIKWeight);
 
-                anim.SetIKPosition(AvatarIKGoal.LeftHand, StratureLeftPoint.position);
+                anim.SetIKPosition(AvatarIKGoal.LeftHand, leftHandPos);
 
                 if (useRotation)
                 {
@@ -100,7 +100,7 @@ public class IK_Snap1 : MonoBehaviour
             {
                 anim.SetIKPositionWeight(AvatarIKGoal.RightHand, righthandIKWeight);
 
-                anim.SetIKPosition(AvatarIKGoal.RightHand, StratureRightPoint.position);
+                anim.SetIKPosition(AvatarIKGoal.RightHand, rightHandPos);
 
                 if (useRotation)
                 {

@@ -150,7 +150,7 @@ public class OptimizedPedestrians : MonoBehaviour , IUpdateable
     }
 
     /// <summary>
-    /// Only the pedestrian count is decremented here, even for police, unlike the OnUpdate paths.
+    /// Police are counted out of both counters, as on the OnUpdate paths.
     /// </summary>
     public void DisablePedestrian()
     {
@@ -161,6 +161,10 @@ public class OptimizedPedestrians : MonoBehaviour , IUpdateable
         if (wm.currentPedestrians != 0)
         {
             wm.currentPedestrians--;
+            if (eai.NPCType == EnemyAI_Alternate.NpcType.Police && wm.currentPoliceNPC != 0)
+            {
+                wm.currentPoliceNPC--;
+            }
         }
     }
 
@@ -212,6 +216,10 @@ public class OptimizedPedestrians : MonoBehaviour , IUpdateable
         if (wm.currentPedestrians != 0)
         {
             wm.currentPedestrians--;
+            if (eai.NPCType == EnemyAI_Alternate.NpcType.Police && wm.currentPoliceNPC != 0)
+            {
+                wm.currentPoliceNPC--;
+            }
         }
 
        

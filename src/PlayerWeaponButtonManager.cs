@@ -225,8 +225,8 @@ public class PlayerWeaponButtonManager : MonoBehaviour
     }
 
     /// <summary>
-    /// Same as WS_OC_MR but for the throwable tray, which sits at a vertical offset of -55. This
-    /// routine does not lock the tray buttons while it slides.
+    /// Same as WS_OC_MR but for the throwable tray, which sits at a vertical offset of -55. Both
+    /// tray buttons are locked while it slides, as there.
     /// </summary>
     IEnumerator WS_OC_T(float LerpTime)
     {
@@ -234,6 +234,8 @@ public class PlayerWeaponButtonManager : MonoBehaviour
         {
             float ElapsedTime = 0;
             ThrowWeapon_Tray.SetActive(true);
+            WS_MR_OC_Button.interactable = false;
+            WS_T_OC_Button.interactable = false;
             WS_T_OC_Button.GetComponent<RectTransform>().localScale = new Vector3(1.5f, 1.5f, 1.5f);
 
             while (ElapsedTime < LerpTime)
@@ -246,6 +248,8 @@ public class PlayerWeaponButtonManager : MonoBehaviour
                 yield return null;
             }
 
+            WS_MR_OC_Button.interactable = true;
+            WS_T_OC_Button.interactable = true;
             WS_Throwable.offsetMin = new Vector2(-400, -55);
             WS_Throwable.offsetMax = new Vector2(-400, -55);
             WS_T_isActive = true;
@@ -253,6 +257,8 @@ public class PlayerWeaponButtonManager : MonoBehaviour
         else if (WS_T_isActive && !WS_MR_isActive)
         {
             float ElapsedTime = 0;
+            WS_MR_OC_Button.interactable = false;
+            WS_T_OC_Button.interactable = false;
 
             while (ElapsedTime < LerpTime)
             {
@@ -267,6 +273,8 @@ public class PlayerWeaponButtonManager : MonoBehaviour
                 yield return null;
             }
 
+            WS_MR_OC_Button.interactable = true;
+            WS_T_OC_Button.interactable = true;
             WS_Throwable.offsetMin = new Vector2(0, -55);
             WS_Throwable.offsetMax = new Vector2(0, -55);
             ThrowWeapon_Tray.SetActive(false);

@@ -272,6 +272,10 @@ public class PlayerWeaponObject : MonoBehaviour
             {
                 ProjectileDirection.GetComponent<LineRenderer>().enabled = true;
             }
+            else
+            {
+                ProjectileDirection.GetComponent<LineRenderer>().enabled = false;
+            }
             PS.currentRangedWeapon = this;
             PS.currentMeleeWeapon = null;
             PS.currentThrowWeapon = null;
@@ -443,7 +447,8 @@ public class PlayerWeaponObject : MonoBehaviour
         else
         {
             PS.W_Reload();
-            fps_gun.reload();
+            if (fps_gun)
+                fps_gun.reload();
         }
     }
 
@@ -491,7 +496,8 @@ public class PlayerWeaponObject : MonoBehaviour
     }
     IEnumerator ReloadWeapon_Delay()
     {
-        fps_gun.reload();
+        if (fps_gun)
+            fps_gun.reload();
 
         yield return new WaitForSeconds(0.25f);
         // The 0.25 s wait happens before any ammo moves. Nothing changes when the reserve is empty
@@ -512,12 +518,12 @@ public class PlayerWeaponObject : MonoBehaviour
             }
             else
             {
-                // When the reserve can't fill the clip, the clip is set to the reserve, and the
-                // rounds still in it are lost. Example: current 4, total 5 gives current 5 and
-                // total 0.
-                RW_CurrentAmmo = RW_TotalAmmo;
+                // When the reserve can't fill the clip, only the missing rounds the reserve holds
+                // are moved. Example: limit 12, current 4, total 5 gives current 9 and total 0.
+                int moved = Mathf.Min(RW_TotalAmmo, RW_AmmoSlotsLimit - RW_CurrentAmmo);
+                RW_CurrentAmmo += moved;
 
-                RW_TotalAmmo = 0;
+                RW_TotalAmmo -= moved;
 
                 UpdateTotalAmmoCount();
             }
@@ -653,8 +659,8 @@ public class PlayerWeaponObject : MonoBehaviour
 
                 // Flat-ground launch speed at 45 degrees is v = sqrt(g·d), with 1.5 taken off the
                 // distance. Example: distance 11.5 gives sqrt(98), about 9.9. A distance under 1.5
-                // gives NaN.
-                float Velocity = Mathf.Sqrt((9.8f * (_Distance - 1.5f)) / 1f);
+                // gives 0, so the item drops in front.
+                float Velocity = Mathf.Sqrt((9.8f * Mathf.Max(0f, _Distance - 1.5f)) / 1f);
 
                 // The aim is tilted for the impulse only and reset afterwards. Smoke bombs and
                 // blades get no force from this method.

@@ -18,7 +18,7 @@ public class PropHealth : MonoBehaviour {
 	}
 	/// <summary>
 	/// Each hit above 1 health costs 25 and plays the effects. Destruction needs a further hit once
-	/// health is 0 or below, and happens only once.
+	/// health is 1 or below, and happens only once.
 	/// </summary>
 	public void GetDamage()
 	{
@@ -30,7 +30,7 @@ public class PropHealth : MonoBehaviour {
 				Instantiate(hitParticle, transform.position + particleOffset, Quaternion.identity);
 				GetComponent<AudioSource>().PlayOneShot(hitSound);
 			}
-			else if(propHealth <= 0 && !isDestroyed)
+			else if(propHealth <= 1 && !isDestroyed)
 			{
 				propHealth = 0;
 				isDestroyed = true;

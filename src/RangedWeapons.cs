@@ -24,7 +24,7 @@ public class RangedWeapons : MonoBehaviour
 
 	/// <summary>
 	/// There is no break, so the last owned weapon in the list is equipped and sets the agent's
-	/// stopping distance.
+	/// stopping distance; the others are put away.
 	/// </summary>
 	public void EquipRangedWeapon()
 	{
@@ -38,7 +38,11 @@ public class RangedWeapons : MonoBehaviour
 		{
 			if(AvailableRangedWeapons[i].hasWeapon)
 			{
-
+				// The weapon equipped before is put away, so only the one equipped shows.
+				if(Current_Equipped_Weapon && Current_Equipped_Weapon != AvailableRangedWeapons[i])
+				{
+					Current_Equipped_Weapon.gameObject.SetActive(false);
+				}
 				Current_Equipped_Weapon = AvailableRangedWeapons[i];
 				Current_Equipped_Weapon.gameObject.SetActive(true);
 				eai.nma.stoppingDistance = Current_Equipped_Weapon.Weapon_Attack_Range;
@@ -132,16 +136,15 @@ public class RangedWeapons : MonoBehaviour
 							Current_Equipped_Weapon.HitParticle.Play();
 						}
 					}
-
-					// Only hits on enemy-tagged colliders use up the burst and play the fire
-					// effects.
-					Current_Equipped_Weapon.remainingBurst--;
-					Current_Equipped_Weapon.Fire();
-					if (Current_Equipped_Weapon.remainingBurst <= 0)
-					{
-						Current_Equipped_Weapon.remainingBurst = 0;
-					}
 				}
+			}
+
+			// Every shot uses up the burst and plays the fire effects, hit or miss.
+			Current_Equipped_Weapon.remainingBurst--;
+			Current_Equipped_Weapon.Fire();
+			if (Current_Equipped_Weapon.remainingBurst <= 0)
+			{
+				Current_Equipped_Weapon.remainingBurst = 0;
 			}
 
 			if (Current_Equipped_Weapon.remainingBurst > 0)
@@ -162,13 +165,14 @@ public class RangedWeapons : MonoBehaviour
 	}
 
 	/// <summary>
-	/// Sweeps 100 units on every layer. The burst counts down only on hits to the player.
+	/// Sweeps 100 units on every layer. The burst counts down on every shot, hit or miss.
 	/// </summary>
 	public IEnumerator FireWeapon()
 	{
 		if(Current_Equipped_Weapon)
 		{
 			Current_Equipped_Weapon.Fire();
+			Current_Equipped_Weapon.remainingBurst--;
 			if (Physics.SphereCast(RayCast_Pos.transform.position, 0.2f, RayCast_Pos.transform.forward, out hit, 100))
 			{
 
@@ -177,18 +181,17 @@ public class RangedWeapons : MonoBehaviour
 					if (hit.collider.CompareTag("Player"))
 					{
 						hit.transform.GetComponent<PlayerScript>().vtdc.CustomDamage(Current_Equipped_Weapon.damage);
-						Current_Equipped_Weapon.remainingBurst--;
 					}
 				}
 			}
 		}
 
-		if(Current_Equipped_Weapon.remainingBurst > 0)
+		if(Current_Equipped_Weapon && Current_Equipped_Weapon.remainingBurst > 0)
 		{
 			yield return new WaitForSeconds(Current_Equipped_Weapon.fireRate);
 			StartCoroutine("FireWeapon");
 		}
-		else
+		else if(Current_Equipped_Weapon)
 		{
 			yield return new WaitForSeconds(1.5f);
 			isFiring = false;

@@ -100,6 +100,34 @@ namespace Tests
         }
 
         [Fact]
+        public void AnOfficerSwitchedOffByHisControllerFreesHisPoliceSlot()
+        {
+            StartCity(Saved);
+            CityScene.Player.transform.position = new Vector3(10, 0, -10);
+            Do("wait 0.5");
+            Assert.Equal(1, CityScene.WM.currentPoliceNPC);
+            Find("PoliceNode").GetComponent<Nodes>().pooledObjects.First(o => o.gameObject.activeSelf).op.DisablePedestrian();
+            Assert.Equal(0, CityScene.WM.currentPoliceNPC);
+        }
+
+        [Fact]
+        public void AParentlessPickupSpinsOnlyWhileInSight()
+        {
+            StartCity(Saved);
+            var pickup = new GameObject("Pickup");
+            var spin = pickup.AddComponent<TweenRotation>();
+            spin.enabled = false;
+            pickup.AddComponent<AICullOptimized>().objectType = AICullOptimized.ObjectType.Consumeable;
+            pickup.AddComponent<Renderer>();
+            pickup.transform.position = CityScene.Player.transform.position;
+            Do("wait 0.1");
+            Assert.True(spin.enabled);
+            pickup.transform.position = new Vector3(0, 0, 500);
+            Do("wait 0.1");
+            Assert.False(spin.enabled);
+        }
+
+        [Fact]
         public void AShotPanicsNearbyWalkersWhoFleeAndThePanicEndsAfterItsDuration()
         {
             StartCity(Saved);

@@ -1,3 +1,4 @@
+using System.Linq;
 using Example;
 using UnityEngine;
 using Xunit;
@@ -61,6 +62,34 @@ namespace Tests
         }
 
         [Fact]
+        public void AThugWithoutAPedestrianControllerDiesAndAlertsHisPartnersOnlyWhenKilled()
+        {
+            StartCity(Saved);
+            var t = CityScene.Thug1;
+            t.op = null;
+            t.partners = new[] { CityScene.Thug2.gameObject };
+            t.alertPartnersAfter = EnemyAI_Alternate.AlertPartnersAfter.Killed;
+            t.GetHit(30);
+            Assert.False(CityScene.Thug2.playerDetected);
+            t.GetHit(100);
+            Assert.False(t.GetComponent<CapsuleCollider>().enabled);
+            Assert.True(CityScene.Thug2.playerDetected);
+        }
+
+        [Fact]
+        public void AGunmanWhoseShotsHitACrateEndsHisBurstAndFiresAgain()
+        {
+            StartCity(Saved);
+            Do("enter GunmanVision", "wait 0.5");
+            Find("TargetCrate").transform.position = new Vector3(10, 0, 7.5f);   // between him and the player
+            Do("wait 7");
+            var rw = CityScene.Gunman.rangedWeapons;
+            var firing = Enumerable.Range(0, 150).Select(_ => { Do("wait 0.02"); return rw.isFiring; }).ToArray();
+            Assert.Contains(false, firing);
+            Assert.Contains(true, firing);
+        }
+
+        [Fact]
         public void KillingAPasserByRaisesHeatABribeLetsItCoolAndAPoliceDeathAddsTwo()
         {
             StartCity(Saved);
@@ -68,6 +97,7 @@ namespace Tests
             Assert.Contains("heat 1, police chasing 1", Do("wait 0.1", "show"));
             Do("enter BribePoint", "wait 29");
             Assert.Contains("heat 1, police chasing 0", Screen());
+            Assert.Null(CityScene.Cop.aicc.target);   // bribed, he no longer heads for the player
             Assert.DoesNotContain("heat", Do("wait 2", "show"));
             CityScene.Cop.GetHit(100);
             Assert.Equal(2f, CityScene.GM.fs.current_heatLevel);
@@ -137,6 +167,20 @@ namespace Tests
         }
 
         [Fact]
+        public void AnOptimizedOfficerSentOutUnderHeatChasesAtOnce()
+        {
+            StartCity(Saved);
+            var node = Find("PoliceNode").GetComponent<Nodes>();
+            foreach (var o in node.pooledObjects) o.Optimized_AI = EnemyAI_Alternate.OPTIMIZED_AI.YES;
+            CityScene.Thug1.GetHit(30);
+            CityScene.Player.transform.position = new Vector3(10, 0, -10);
+            Do("wait 0.1");
+            var officer = System.Array.Find(node.pooledObjects, o => o.gameObject.activeSelf);
+            Assert.True(officer.playerDetected);
+            Assert.True(officer.nma.enabled && officer.aicc.enabled);
+        }
+
+        [Fact]
         public void WithoutHeatAnOfficerSentOutUnseenGoesBackToThePool()
         {
             StartCity(Saved);
@@ -157,6 +201,8 @@ namespace Tests
             Assert.True(hp < 100 && hp % 10 == 0);
             CityScene.Walker.levelFailIfKilled = true;
             CityScene.Walker.GetHit(10);
+            Assert.DoesNotContain("LevelFailedPanel", Do("wait 2", "show"));   // hurt, not killed
+            CityScene.Walker.GetHit(100);
             Do("wait 2");
             Assert.Equal(GameManager.SpawnState.Hospital, GameManager.spawnState);
             var s = Do("click ContinueLF", "wait 3", "show");

@@ -66,10 +66,31 @@ namespace Tests
 
             W("Pistol").RW_TotalAmmo = 5; W("Pistol").RW_CurrentAmmo = 4;
             Do("click Reload", "wait 0.5");
-            Assert.Equal((5, 0), (W("Pistol").RW_CurrentAmmo, W("Pistol").RW_TotalAmmo));
+            Assert.Equal((9, 0), (W("Pistol").RW_CurrentAmmo, W("Pistol").RW_TotalAmmo));   // the 4 rounds in the clip stay
             W("Pistol").RW_TotalAmmo = 30; W("Pistol").RW_CurrentAmmo = 12;
             Do("click Reload", "wait 0.5");
             Assert.Equal((12, 30), (W("Pistol").RW_CurrentAmmo, W("Pistol").RW_TotalAmmo));
+        }
+
+        [Fact]
+        public void AGunWithoutAFirstPersonModelStillReloads()
+        {
+            City();
+            PS.PlayerWeapons[2].W_MRT_InventoryButton.OnItemButtonPressedButNotPressed();
+            W("Pistol").fps_gun = null;
+            W("Pistol").RW_CurrentAmmo = 4;
+            Do("click Reload", "wait 0.5");
+            Assert.Equal(12, W("Pistol").RW_CurrentAmmo);
+        }
+
+        [Fact]
+        public void ATrayButtonPressedWhileTheOtherTraySlidesIsRefusedSoBothTraysStillClose()
+        {
+            City();
+            Assert.Contains("[MeleeRangedTray is not interactable]", Do("click ThrowableTray", "click MeleeRangedTray", "wait 1"));
+            Assert.False(PWBM.MeleeRanged_Tray.activeSelf);
+            Do("click ThrowableTray", "wait 1");
+            Assert.False(PWBM.ThrowWeapon_Tray.activeSelf);
         }
 
         [Fact]

@@ -13,7 +13,7 @@ namespace Invector
     public class vMeleeWeapon : MonoBehaviour
     {
         public enum MeleeType { OneHand, Defense, All }
-        public enum HandEquip { RightHand, BothHand }
+        public enum HandEquip { RightHand, BothHand, LeftHand }
 
         public MeleeType meleeType;
         public HandEquip handEquip;

@@ -230,9 +230,9 @@ namespace Invector.CharacterController
 
                 if (!inAttack)
                 {
-                    // Both angles are in 0..360, so this difference ranges from -360 to 360. Only
-                    // its sign is used, to choose which side flag must allow the turn.
-                    float angleCameraToChar = (cameraTransform.eulerAngles.y) - (transform.eulerAngles.y);
+                    // The signed short turn from the character's yaw to the camera's, -180 to 180.
+                    // Only its sign is used, to choose which side flag must allow the turn.
+                    float angleCameraToChar = Mathf.DeltaAngle(transform.eulerAngles.y, cameraTransform.eulerAngles.y);
                     float newY = transform.eulerAngles.y;
 
                     // rotate the transform with the input values                                           // transform X == cameraDirection
@@ -981,11 +981,11 @@ namespace Invector.CharacterController
             else if (side == -1)
             {
                 // Left hand never takes a two-handed weapon. Otherwise it accepts Defense weapons,
-                // or an All weapon set to BothHand or RightHand.
+                // or an All weapon set to BothHand or LeftHand.
                 if (weapon.useTwoHand)
                     return false;
                 if (weapon.meleeType == vMeleeWeapon.MeleeType.All)
-                    if (weapon.handEquip == vMeleeWeapon.HandEquip.BothHand || weapon.handEquip == vMeleeWeapon.HandEquip.RightHand)
+                    if (weapon.handEquip == vMeleeWeapon.HandEquip.BothHand || weapon.handEquip == vMeleeWeapon.HandEquip.LeftHand)
                         return true;
                 if (weapon.meleeType == vMeleeWeapon.MeleeType.Defense)
                     return true;
