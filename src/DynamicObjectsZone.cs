@@ -46,8 +46,9 @@ public class DynamicObjectsZone : MonoBehaviour {
 	public void RemoveCrates(Collider col)
 	{
 		Debug.Log("Remove Crates");
-		// Removes one occurrence; if the object is absent nothing changes.
-		crates.Remove(col.gameObject);
+		// Removes one occurrence and fires the exit events; if the object is absent nothing changes.
+		if (crates.Remove(col.gameObject))
+			TriggerExitEvents.Invoke();
 	}
 
 	public void CheckZoneRequirements()

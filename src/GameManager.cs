@@ -350,50 +350,52 @@ public class GameManager : MonoBehaviour
 
     /// <summary>
     /// Every spawn-point array used here must be non-empty. Random.Range(0, 0) returns 0, which is
-    /// out of range for an empty array. Assigning to state only changes the local copy; the static
-    /// spawnState is left as it was.
+    /// out of range for an empty array. Each spawn sets the static spawnState back to Default, so a
+    /// later scene load spawns normally.
     /// </summary>
     public void SpawnPlayer(SpawnState state)
     {
         if (state == SpawnState.Default)
         {
-            state = SpawnState.Default;
-            // Position and rotation come from two separate random picks, so they can come from
-            // different points.
-            player.transform.position = defaultSpawnPoints[UnityEngine.Random.Range(0, defaultSpawnPoints.Length)].position;
-            player.transform.eulerAngles = defaultSpawnPoints[UnityEngine.Random.Range(0, defaultSpawnPoints.Length)].eulerAngles;
+            spawnState = SpawnState.Default;
+            // Position and rotation come from the same randomly picked point.
+            Transform point = defaultSpawnPoints[UnityEngine.Random.Range(0, defaultSpawnPoints.Length)];
+            player.transform.position = point.position;
+            player.transform.eulerAngles = point.eulerAngles;
         }
         else if (state == SpawnState.LastPosition)
         {
-            state = SpawnState.Default;
+            spawnState = SpawnState.Default;
             player.transform.position = lastPlayerPosition;
         }
         else if (state == SpawnState.Hospital)
         {
-            state = SpawnState.Default;
-            player.transform.position = hospitalSpawnPoints[UnityEngine.Random.Range(0, hospitalSpawnPoints.Length)].position;
-            player.transform.eulerAngles = hospitalSpawnPoints[UnityEngine.Random.Range(0, hospitalSpawnPoints.Length)].eulerAngles;
+            spawnState = SpawnState.Default;
+            Transform point = hospitalSpawnPoints[UnityEngine.Random.Range(0, hospitalSpawnPoints.Length)];
+            player.transform.position = point.position;
+            player.transform.eulerAngles = point.eulerAngles;
             // Respawning at a hospital costs 50 cash and at a police station 100. UseResource
             // clamps the balance at 0, so a poor player is not blocked from respawning.
             UseResource(ResourceType.Cash, 50);
         }
         else if (state == SpawnState.PoliceStation)
         {
-            state = SpawnState.Default;
-            player.transform.position = policeStationSpawnPoints[UnityEngine.Random.Range(0, policeStationSpawnPoints.Length)].position;
-            player.transform.eulerAngles = policeStationSpawnPoints[UnityEngine.Random.Range(0, policeStationSpawnPoints.Length)].eulerAngles;
+            spawnState = SpawnState.Default;
+            Transform point = policeStationSpawnPoints[UnityEngine.Random.Range(0, policeStationSpawnPoints.Length)];
+            player.transform.position = point.position;
+            player.transform.eulerAngles = point.eulerAngles;
             UseResource(ResourceType.Cash, 100);
         }
         else if (state == SpawnState.Custom)
         {
-            state = SpawnState.Default;
+            spawnState = SpawnState.Default;
             // Needs currentLevelManager and its customSpawnPoint to be set.
             player.transform.position = currentLevelManager.customSpawnPoint.position;
             player.transform.eulerAngles = currentLevelManager.customSpawnPoint.eulerAngles;
         }
         else if (state == SpawnState.DontOverride)
         {
-            state = SpawnState.Default;
+            spawnState = SpawnState.Default;
         }
     }
 
@@ -403,7 +405,8 @@ public class GameManager : MonoBehaviour
         // this array, so it must be stored first.
         lightmapDataOriginal = LightmapSettings.lightmaps;
 
-        if (isDayTime == true)
+        // Baked lightmaps are kept for daytime and removed for night, as isDayTime's note says.
+        if (isDayTime == false)
         {
             ToggleLightmaps(false);
         }
@@ -469,7 +472,9 @@ public class GameManager : MonoBehaviour
         while (_from < _to)
         {
             yield return new WaitForSecondsRealtime(shortTimeDelay);
-            _from++;
+            // The last step stops on _to, also for fractions; a balance too large for a step of 1
+            // to change goes straight to _to.
+            _from = (_from + 1 > _from) ? Mathf.Min(_from + 1, _to) : _to;
             // this is the normal tick after some time
             resourceType.UIElements.resourceUI.text = resourceType.UIElements.resourceUITextPrefix + _from + resourceType.UIElements.resourceUITextSuffix;
 
@@ -529,10 +534,8 @@ public class GameManager : MonoBehaviour
                         {
                             levelObjective.UIElements.resourceUIText.text = levelObjective.UIElements.resourceUITextPrefix + levelObjective.currentValue;
                         }
-                        // Fires only when the value hits the required value exactly. A gain that
-                        // jumps past it does not fire the event, although CheckObjectives still
-                        // sees the target as met.
-                        if (levelObjective.currentValue == levelObjective.requiredValue)
+                        // Fires once, on the gain that reaches or passes the required value.
+                        if (levelObjective.currentValue >= levelObjective.requiredValue && levelObjective.currentValue - value < levelObjective.requiredValue)
                         {
                             levelObjective.onFulfilledEvent.Invoke();
                         }
@@ -771,7 +774,7 @@ public class GameManager : MonoBehaviour
                     {
                         levelObjective.UIElements.resourceUIText.text = levelObjective.UIElements.resourceUITextPrefix + levelObjective.currentValue + levelObjective.UIElements.resourceUITextSuffix;
                     }
-                    if (levelObjective.currentValue == levelObjective.requiredValue)
+                    if (levelObjective.currentValue >= levelObjective.requiredValue && levelObjective.currentValue - value < levelObjective.requiredValue)
                     {
                         levelObjective.onFulfilledEvent.Invoke();
                     }
@@ -922,6 +925,11 @@ public class GameManager : MonoBehaviour
             }
             else if (currentItem.Item_Type == vHealthItem.ItemType.MeleeWeapon)
             {
+                if (CheckResourceValue(ResourceType.Cash) < currentItem.item_cost)
+                {
+                    uicontroller.ShortOfMoneyPanel.SetActive(true);
+                    return;
+                }
                 currentItem.GetComponent<AudioSource>().Play();
                 currentItem.GetComponent<Collider>().enabled = false;
                 Debug.Log("yaha se false kardia");
@@ -933,6 +941,11 @@ public class GameManager : MonoBehaviour
             }
             else if (currentItem.Item_Type == vHealthItem.ItemType.ThrowWeapon)
             {
+                if (CheckResourceValue(ResourceType.Cash) < (player.PlayerWeapons[currentItem.buyid].W_IsAvailable ? currentItem.item_cost / 4f : currentItem.item_cost))
+                {
+                    uicontroller.ShortOfMoneyPanel.SetActive(true);
+                    return;
+                }
                 currentItem.GetComponent<AudioSource>().Play();
                 currentItem.GetComponent<Collider>().enabled = false;
                 Debug.Log("yaha se false kardia");
@@ -941,7 +954,7 @@ public class GameManager : MonoBehaviour
                 currentItem.Invoke("ActivateItemUse", 1f);
 
                 // The first purchase charges full price and fills ammo. Buying it again is a
-                // refill at half price; for example, a 400 cost becomes 200.
+                // refill at the quarter price the buy panel shows; a 400 cost becomes 100.
                 if (!player.PlayerWeapons[currentItem.buyid].W_IsAvailable)
                 {
                     UseResource(ResourceType.Cash, currentItem.item_cost);
@@ -951,16 +964,16 @@ public class GameManager : MonoBehaviour
                 }
                 else
                 {
-                    UseResource(ResourceType.Cash, currentItem.item_cost / 2f);
+                    UseResource(ResourceType.Cash, currentItem.item_cost / 4f);
                     player.PlayerWeapons[currentItem.buyid].TW_TotalAmmo = player.PlayerWeapons[currentItem.buyid].TW_TotalAmmo_MAX;
                 }
                 currentItem.ThisBought.Invoke();
             }
             else if (currentItem.Item_Type == vHealthItem.ItemType.RangedWeapon)
             {
-                // Needs strictly more cash than the cost, so a balance equal to the price counts
-                // as short.
-                if (playerInventory.SingleOrDefault(x => x.resourceName == ResourceType.Cash).resourceValue > currentItem.item_cost)
+                // Needs cash for the price to pay: item_cost, or the quarter refill price for an
+                // owned weapon.
+                if (playerInventory.SingleOrDefault(x => x.resourceName == ResourceType.Cash).resourceValue >= (player.PlayerWeapons[currentItem.buyid].W_IsAvailable ? currentItem.item_cost / 4f : currentItem.item_cost))
                 {
                     currentItem.GetComponent<AudioSource>().Play();
                     currentItem.GetComponent<Collider>().enabled = false;
@@ -980,7 +993,7 @@ public class GameManager : MonoBehaviour
                     }
                     else
                     {
-                        UseResource(ResourceType.Cash, currentItem.item_cost / 2f);
+                        UseResource(ResourceType.Cash, currentItem.item_cost / 4f);
                         player.PlayerWeapons[currentItem.buyid].RW_TotalAmmo = player.PlayerWeapons[currentItem.buyid].RW_TotalAmmo_MAX;
                     }
                     currentItem.ThisBought.Invoke();

@@ -143,7 +143,7 @@ public class LevelManager : MonoBehaviour
     
         Intro_CutScenes[0].SetActive(false);
         gm.player_Cam.GetComponent<AudioListener>().enabled = true;
-        this.gameObject.GetComponent<GameManager>().player_Cam.GetComponent<Camera>().enabled = true;
+        gm.player_Cam.GetComponent<Camera>().enabled = true;
         // CutSceneEnd_Events fire after the player camera is re-enabled, here and in SkipCS alike.
         EndEvents();
         yield return new WaitForSeconds(3);
@@ -339,7 +339,7 @@ public class LevelManager : MonoBehaviour
                 NoButt.gameObject.SetActive(true);
                 descriptionIndex = 0;
             }
-            else if (isDirectStarted == true && descriptionIndex == LevelDescription.Length - 1)
+            else if (isDirectStarted == true && descriptionIndex == LevelDescription.Length)
             {
                 NextButt.gameObject.SetActive(false);
                 descriptionIndex = 0;
@@ -357,22 +357,20 @@ public class LevelManager : MonoBehaviour
 
         // This first pass only checks; nothing is spent unless every Overall requirement passes.
         // Other requirement types are not checked here, and a resource absent from the inventory
-        // is not counted as short.
+        // is counted as short.
         for (int ii = 0; ii < resourceRequirements.Length; ii++)
         {
             if (resourceRequirements[ii].requirementType == GameManager.ResourceRequirements.RequirementType.Overall)
             {
                 // SingleOrDefault throws if two inventory entries share a resource name, so those
                 // names must be unique.
-                if (gm.playerInventory.SingleOrDefault(x => x.resourceName == resourceRequirements[ii].resourceName) != null)
+                if (gm.playerInventory.SingleOrDefault(x => x.resourceName == resourceRequirements[ii].resourceName) == null
+                    || gm.playerInventory.SingleOrDefault(x => x.resourceName == resourceRequirements[ii].resourceName).resourceValue < resourceRequirements[ii].requiredValue)
                 {
-                    if (gm.playerInventory.SingleOrDefault(x => x.resourceName == resourceRequirements[ii].resourceName).resourceValue < resourceRequirements[ii].requiredValue)
-                    {
-                        startLevel = false;
-                        // Each shortfall is appended, e.g. the default text followed by " Cash:
-                        // 5000".
-                        insuffResStr += " " + resourceRequirements[ii].resourceName + ": " + resourceRequirements[ii].requiredValue;
-                    }
+                    startLevel = false;
+                    // Each shortfall is appended, e.g. the default text followed by " Cash:
+                    // 5000".
+                    insuffResStr += " " + resourceRequirements[ii].resourceName + ": " + resourceRequirements[ii].requiredValue;
                 }
             }
         }

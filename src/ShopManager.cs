@@ -134,8 +134,8 @@ public class ShopManager : MonoBehaviour {
         
         if (MoreGameObject)
         {
-            // A listener is added on every open. Repeat opens stack it, so one click runs
-            // setBackButton several times.
+            // The listener is removed before it is added, so repeat opens keep one.
+            backButton.onClick.RemoveListener(setBackButton);
             backButton.onClick.AddListener(setBackButton);        }
         
         uic.FadePanel.GetComponent<EasyTween>().OpenCloseObjectAnimation();

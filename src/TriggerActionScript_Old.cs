@@ -270,10 +270,10 @@ public class TriggerActionScript_Old : MonoBehaviour {
 			{
 				if(POIRequirements[i].requirementType == GameManager.ResourceRequirements.RequirementType.Overall)
 				{
-					// An Overall requirement fails only when the resource exists with too low a
-					// value. A resource absent from the inventory counts as met. SingleOrDefault
-					// throws if two inventory entries share the name.
-					if(GM.playerInventory.SingleOrDefault(x => (x.resourceName == POIRequirements[i].resourceName)) != null && GM.playerInventory.SingleOrDefault(x => (x.resourceName == POIRequirements[i].resourceName)).resourceValue < POIRequirements[i].requiredValue)
+					// An Overall requirement fails when the resource is absent from the inventory or
+					// its value is too low. SingleOrDefault throws if two inventory entries share
+					// the name.
+					if(GM.playerInventory.SingleOrDefault(x => (x.resourceName == POIRequirements[i].resourceName)) == null || GM.playerInventory.SingleOrDefault(x => (x.resourceName == POIRequirements[i].resourceName)).resourceValue < POIRequirements[i].requiredValue)
 					{
 						meetRequirements = false;
 						requirementsString += " " + POIRequirements[i].resourceName + ": " + POIRequirements[i].requiredValue;

@@ -218,16 +218,16 @@ public class UIController : MonoBehaviour {
         gm.minimapCam.GetComponent<GUIManager>().enabled = false;
 
         // The car camera's listener is turned off, presumably so two audio listeners are not
-        // active together. The blur is switched on only when a car camera exists, but ResumeGame
-        // switches it off every time.
+        // active together. The blur is switched on whether or not a car camera exists, as
+        // ResumeGame switches it off every time.
         if (gm.car_Cam != null)
         {
             gm.car_Cam.GetComponentInChildren<AudioListener>(true).enabled = false;
             if (gm.car_Cam.activeInHierarchy)
                 gm.car_Cam.GetComponentInChildren<explicitchanger>().GreyScaleColorOnOff(0);
-            gm.player_Cam.GetComponent<UnityStandardAssets.ImageEffects.BlurOptimized>().enabled = true;
-            gm.FPS_Cam.GetComponent<UnityStandardAssets.ImageEffects.BlurOptimized>().enabled = true;
         }
+        gm.player_Cam.GetComponent<UnityStandardAssets.ImageEffects.BlurOptimized>().enabled = true;
+        gm.FPS_Cam.GetComponent<UnityStandardAssets.ImageEffects.BlurOptimized>().enabled = true;
 
         GetComponent<AudioSource>().PlayOneShot(buttonPress);
         PausePanel.SetActive(true);
@@ -275,9 +275,7 @@ public class UIController : MonoBehaviour {
             gm.player_Cam.GetComponent<explicitchanger>().GreyScaleColorOnOff(1);
         if (gm.FPS_Cam.activeInHierarchy)
             gm.FPS_Cam.GetComponent<explicitchanger>().GreyScaleColorOnOff(1);
-        // This reads car_Cam before the null check that follows, so car_Cam must be assigned when
-        // resuming.
-        if (gm.car_Cam.activeInHierarchy)
+        if (gm.car_Cam != null && gm.car_Cam.activeInHierarchy)
             gm.car_Cam.GetComponentInChildren<explicitchanger>().GreyScaleColorOnOff(1);
         gm.minimapCam.SetActive(true);
         gm.minimapCam.GetComponent<GUIManager>().enabled = true;
@@ -349,17 +347,18 @@ public class UIController : MonoBehaviour {
         gm.minimapCam.SetActive(false);
         gm.minimapCam.GetComponent<GUIManager>().enabled = false;
         LevelFailedPanel.SetActive(true);
-        // Unlike PauseGame, this uses car_Cam without a null check.
-        gm.car_Cam.GetComponentInChildren<AudioListener>(true).enabled = false;
+        if (gm.car_Cam != null)
+            gm.car_Cam.GetComponentInChildren<AudioListener>(true).enabled = false;
         if (gm.player_Cam.activeInHierarchy)
             gm.player_Cam.GetComponent<explicitchanger>().GreyScaleColorOnOff(0);
         if (gm.FPS_Cam.activeInHierarchy)
             gm.FPS_Cam.GetComponent<explicitchanger>().GreyScaleColorOnOff(0);
         gm.FPS_Cam.GetComponent<UnityStandardAssets.ImageEffects.BlurOptimized>().enabled = true;
         gm.player_Cam.GetComponent<UnityStandardAssets.ImageEffects.BlurOptimized>().enabled = true;
-        if (gm.car_Cam.activeInHierarchy)
+        if (gm.car_Cam != null && gm.car_Cam.activeInHierarchy)
             gm.car_Cam.GetComponentInChildren<explicitchanger>().GreyScaleColorOnOff(0);
-        gm.car_Cam.GetComponentInChildren<UnityStandardAssets.ImageEffects.BlurOptimized>(true).enabled = true;
+        if (gm.car_Cam != null)
+            gm.car_Cam.GetComponentInChildren<UnityStandardAssets.ImageEffects.BlurOptimized>(true).enabled = true;
         gm.player_Cam.GetComponent<HDK_CameraShake>().enabled = false;
         if (GameManager.currentActiveLevel > 0)
         {

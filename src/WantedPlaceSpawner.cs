@@ -133,12 +133,11 @@ public class WantedPlaceSpawner : MonoBehaviour
             _outEvents.Invoke();
 
         }
-        // This runs for both door types, so on an exit door with the stop flags set, peds and
-        // traffic are turned off again after being turned on above.
-        if (_b_StoptPeds)
+        // The stop flags are for entering; an exit door keeps what its on-exit flags turned on.
+        if (_b_StoptPeds && _doorType != DoorType.Out)
             _go_Pedestrain.SetActive(false);
 
-        if (_b_StopTrafic)
+        if (_b_StopTrafic && _doorType != DoorType.Out)
             _go_Traffic.SetActive(false);
 
         _gm.uicontroller.FadePanel.GetComponent<EasyTween>().OpenCloseObjectAnimation();

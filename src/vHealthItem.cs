@@ -323,12 +323,14 @@ public class vHealthItem : MonoBehaviour {
             buyButton.SetActive(true);
             AssignAttributesWeapon();
 
-            // Cash is checked before ownership here, unlike melee. An owned weapon with too little
-            // cash shows "Need ...$ to buy" and the short-of-money panel instead of refill text.
-            if (gm.playerInventory.SingleOrDefault(x => x.resourceName == GameManager.ResourceType.Cash).resourceValue < item_cost)
+            // Cash is checked before ownership here, unlike melee, against the price to pay: the
+            // refill price for an owned weapon, else item_cost. Too little cash shows "Need ...$ to
+            // buy" and the short-of-money panel.
+            float price = gm.playerObject.GetComponent<PlayerScript>().PlayerWeapons[buyid].W_IsAvailable ? item_cost / 4 : item_cost;
+            if (gm.playerInventory.SingleOrDefault(x => x.resourceName == GameManager.ResourceType.Cash).resourceValue < price)
             {
                 // player can't buy this item
-                buyText.text = "Need " + item_cost + "$ to buy";
+                buyText.text = "Need " + price + "$ to buy";
                 buyButton.GetComponent<Button>().interactable = false;
                 Debug.Log("pase nh hain throwable weapon k liye");
 
@@ -369,10 +371,11 @@ public class vHealthItem : MonoBehaviour {
             buyButton.SetActive(true);
             AssignAttributesWeapon();
 
-            if (gm.playerInventory.SingleOrDefault(x => x.resourceName == GameManager.ResourceType.Cash).resourceValue < item_cost)
+            float price = gm.playerObject.GetComponent<PlayerScript>().PlayerWeapons[buyid].W_IsAvailable ? item_cost / 4 : item_cost;
+            if (gm.playerInventory.SingleOrDefault(x => x.resourceName == GameManager.ResourceType.Cash).resourceValue < price)
             {
                 // player can't buy this item
-                buyText.text = "Need " + item_cost + "$ to buy";
+                buyText.text = "Need " + price + "$ to buy";
                 buyButton.GetComponent<Button>().interactable = false;
                 Debug.Log("pase nh hain ranged weapon k liye");
 

@@ -69,7 +69,7 @@ namespace Tests
         }
 
         [Fact]
-        public void RifleIsBoughtWithItsAmmoThenRefilledAtHalfPrice()
+        public void RifleIsBoughtWithItsAmmoThenRefilledAtTheShownQuarterPrice()
         {
             StartCity(() => Saved(2000));
             Do("enter GunShop", "click EnterGunShop", "wait 1", "click NextRack", "tap RifleStand");
@@ -80,8 +80,22 @@ namespace Tests
             Assert.Equal(1200f, PlayerPrefs.GetFloat("Cash"));
             Assert.Contains("BuyText: Refill for 200$", Do("wait 1.1", "show"));
             Do("click Buy");
-            Assert.Equal(800f, PlayerPrefs.GetFloat("Cash"));
+            Assert.Equal(1000f, PlayerPrefs.GetFloat("Cash"));
             Assert.Equal(rifle.RW_TotalAmmo_MAX, rifle.RW_TotalAmmo);
+        }
+
+        [Fact]
+        public void OwnedGunsRefillWithCashShortOfTheirFullCost()
+        {
+            StartCity(() => Saved(1150));
+            Do("enter GunShop", "click EnterGunShop", "wait 1", "click NextRack", "tap RifleStand", "click Buy");
+            Assert.Contains("BuyText: Refill for 200$", Do("wait 1.1", "show"));
+            Do("click Buy", "click BackToWeapons", "wait 3", "click NextRack", "tap BladesStand", "wait 1", "click Buy");
+            Assert.Equal(50f, PlayerPrefs.GetFloat("Cash"));
+            Assert.Contains("BuyText: Refill for 25$", Do("wait 1.1", "show"));
+            Do("click Buy");
+            Assert.Equal(25f, PlayerPrefs.GetFloat("Cash"));
+            Assert.Equal(CityScene.PS.PlayerWeapons[5].TW_TotalAmmo_MAX, CityScene.PS.PlayerWeapons[5].TW_TotalAmmo);
         }
 
         [Fact]
@@ -98,6 +112,17 @@ namespace Tests
             Do("click MeleeAttack", "enter Tree Bat", "enter Thug1 Bat");
             Assert.Equal(20, CityScene.Tree.ResourceHealth);
             Assert.Equal(75, CityScene.Thug1.hm.health);
+        }
+
+        [Fact]
+        public void BatIsNotGivenWhenCashFellBelowItsPriceWhileOffered()
+        {
+            StartCity(() => Saved(150));
+            Do("enter BatShop");
+            CityScene.GM.UseResource(GameManager.ResourceType.Cash, 100);
+            Assert.Contains("ShortOfMoneyPanel", Do("click Buy", "show"));
+            Assert.False(CityScene.PS.PlayerWeapons[1].W_IsAvailable);
+            Assert.Equal(50f, PlayerPrefs.GetFloat("Cash"));
         }
 
         [Fact]

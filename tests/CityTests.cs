@@ -47,6 +47,28 @@ namespace Tests
         }
 
         [Fact]
+        public void AfterAHospitalRespawnTheNextReloadSpawnsAtTheStartSpotForFree()
+        {
+            StartCity(() => Saved(120));
+            CityScene.GM.StartCoroutine("LevelFailed", 0);
+            Do("wait 0.1", "click ContinueLF", "wait 1.5");
+            CityScene.GM.LevelComplete_Direct(0);
+            Do("wait 1", "click ContinueLC", "wait 1.5");
+            Assert.Equal(70f, PlayerPrefs.GetFloat("Cash"));
+            Assert.Equal(new Vector3(10, 0, 10), CityScene.Player.transform.position);
+        }
+
+        [Fact]
+        public void WithoutACarCameraResumeClosesThePauseAndAFailIsReported()
+        {
+            StartCity(() => Saved(120));
+            CityScene.GM.car_Cam = null;
+            Assert.DoesNotContain("PausePanel", Do("click Pause", "click Resume", "show"));
+            CityScene.GM.StartCoroutine("LevelFailed", 0);
+            Assert.Contains("level_fail level_name=OpenWorld_Failed", Do("wait 0.1"));
+        }
+
+        [Fact]
         public void LevelCompleteShowsItsPanelAndContinueReloadsTheCityInFreeRoam()
         {
             StartCity(() => Saved(500));

@@ -32,6 +32,26 @@ namespace Tests
         }
 
         [Fact]
+        public void TheFirstMissionsBriefingShowsItsLastEntry()
+        {
+            StartCity(() => PlayerPrefs.SetInt("StoryVideoDisplayed", 1));
+            Do("wait 4.5", "click SkipCutScene", "wait 8", "click Next", "wait 3");
+            Assert.Contains("Mission1Briefing: Press OK when ready.", Do("click Next", "wait 3", "show"));
+            Assert.Contains("no active button Next", Do("click Next"));
+        }
+
+        [Fact]
+        public void AnAnimatedIntroEndsWithTheTutorialPanel()
+        {
+            StartCity(() => PlayerPrefs.SetInt("StoryVideoDisplayed", 1));
+            CityScene.Mission1.hasAnimationComponent = true;
+            CityScene.Mission1.Intro_CutScenes[0].AddComponent<Animation>();
+            var s = Do("wait 80", "show");
+            Assert.Contains("TutorialIntroPanel", s);
+            Assert.DoesNotContain("SkipCutScene", s);
+        }
+
+        [Fact]
         public void DockJobBriefsStartsCountsObjectivesAndCompletes()
         {
             StartCity(() => Saved(6000));
@@ -63,6 +83,18 @@ namespace Tests
             s = Do("click InsufficientOk", "stick 1 0", "wait 1", "stick 0 0", "show");
             Assert.Contains("buttons: Pause", s);
             Assert.DoesNotContain("player at (10.0, 0.0, 10.0)", s);
+        }
+
+        [Fact]
+        public void ARequiredItemMissingFromTheInventoryIsShort()
+        {
+            StartCity(() => Saved(6000));
+            var crowbar = new[] { new GameManager.ResourceRequirements { resourceName = "Crowbar", requiredValue = 1 } };
+            CityScene.Informant.POIRequirements = crowbar;
+            Assert.Contains("InsufficientResourcesText: You need the following items to start this mission: Crowbar: 1", Do("enter Informant", "show"));
+            CityScene.Mission2.resourceRequirements = crowbar;
+            Do("click InsufficientOk", "leave Informant", "enter Mission2", "click Next", "click Yes");
+            Assert.Equal(0, GameManager.currentActiveLevel);
         }
 
         [Fact]

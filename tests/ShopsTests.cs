@@ -44,6 +44,16 @@ namespace Tests
         }
 
         [Fact]
+        public void AnExitDoorWithStopFlagsStillTurnsPedsAndTrafficOn()
+        {
+            StartCity(() => Saved(0));
+            CityScene.GunShopExit._b_StoptPeds = CityScene.GunShopExit._b_StopTrafic = true;
+            Do("enter GunShopDoor", "wait 1.1", "leave GunShopDoor", "enter GunShopExit", "wait 1.1");
+            Assert.True(CityScene.Pedestrians.activeSelf);
+            Assert.True(CityScene.Traffic.activeSelf);
+        }
+
+        [Fact]
         public void ClothBoughtIsChargedSavedWornAndHiddenNextStart()
         {
             StartCity(() => Saved(1000));

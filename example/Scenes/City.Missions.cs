@@ -63,6 +63,7 @@ namespace Example
             zone.gameObject.AddComponent<BoxCollider>().isTrigger = true;
             zone.Requiredcrates = 2;
             zone.TriggerEnterEvents = new DynamicObjectsZone.TriggerEvents();
+            zone.TriggerExitEvents = new DynamicObjectsZone.TriggerEvents();
             zone.TriggerEnterEvents.AddPersistentListener(() => GM.IncrementObjective("Crates", 1));
             for (int i = 1; i <= 2; i++) { var c = B.Obj("D_Crate" + i, m2.LevelDesignSet); c.transform.position = new Vector3(100 + 3 * i, 0, 105); c.AddComponent<BoxCollider>(); c.AddComponent<Rigidbody>(); }
             var bag = Trigger<TriggerActionEvents>("ToolBag", m2.LevelDesignSet);
