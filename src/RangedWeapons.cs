@@ -114,7 +114,7 @@ public class RangedWeapons : MonoBehaviour
 			isFiring = true;
 
 			// A 0.2 radius sphere out to 500 units, limited to hitLayers.
-			if (Physics.SphereCast(RayCast_Pos.transform.position, 0.2f, RayCast_Pos.transform.forward, out hit, 500, (int)hitLayers))
+			if (Physics.SphereCast(RayCast_Pos.transform.position, 0.2f, RayCast_Pos.transform.forward, out hit, 500, hitLayers))
 			{
 
 				if (enemyTags.Contains(hit.collider.tag))
@@ -204,7 +204,7 @@ public class RangedWeapons : MonoBehaviour
 			
 	public void Instantiate_Projectile()
 	{
-		GameObject pr = Instantiate(Current_Equipped_Weapon.projectile_prefab, RayCast_Pos.transform.position, RayCast_Pos.transform.rotation) as GameObject;
+		GameObject pr = Instantiate(Current_Equipped_Weapon.projectile_prefab, RayCast_Pos.transform.position, RayCast_Pos.transform.rotation);
 		// The projectile flies at 20 units per second along the spawn point's forward.
 		pr.GetComponent<Rigidbody>().velocity = pr.transform.forward * 20;
 	}

@@ -27,7 +27,7 @@ public class TrafficPool : MonoBehaviour
 		{
 			// Cycles through the prefabs in turn. For example, 3 prefabs and amountToPool 7 give
 			// 0,1,2,0,1,2,0.
-			GameObject obj = Instantiate(objectsToPool[temp],transform.position,transform.rotation) as GameObject;
+			GameObject obj = Instantiate(objectsToPool[temp],transform.position,transform.rotation);
 			temp++;
 			if(temp>=objectsToPool.Length){
 				temp = 0;
