@@ -946,27 +946,27 @@ public class EnemyAI_Alternate : MonoBehaviour, IUpdateable
                     {
                         if (gameManager.allMissions[GameManager.currentActiveLevel-1].enemiesDefeated == gameManager.allMissions[GameManager.currentActiveLevel-1].levelEnemies)
                         {
-                            GameObject activee = Instantiate(instantiateObject[i].gameObject);
-                            activee.transform.position = new Vector3(_transform.position.x, _transform.position.y + 1f, _transform.position.z);
-                            activee.SetActive(true);
+                            GameObject spawned = Instantiate(instantiateObject[i].gameObject);
+                            spawned.transform.position = new Vector3(_transform.position.x, _transform.position.y + 1f, _transform.position.z);
+                            spawned.SetActive(true);
                         }
                     }
                     else if (instantiateAfter[i] == EnableAfter.NumberOfEnemies && GameManager.currentActiveLevel > 0)
                     {
                         if (gameManager.allMissions[GameManager.currentActiveLevel - 1].enemiesDefeated == InstantiateAfter_NoKilled[i])
                         {
-                            GameObject activee = Instantiate(instantiateObject[i].gameObject);
-                            activee.transform.position = new Vector3(_transform.position.x, _transform.position.y + 1f, _transform.position.z);
-                            activee.SetActive(true);
+                            GameObject spawned = Instantiate(instantiateObject[i].gameObject);
+                            spawned.transform.position = new Vector3(_transform.position.x, _transform.position.y + 1f, _transform.position.z);
+                            spawned.SetActive(true);
                         }
                     }
                     else if (instantiateAfter[i] == EnableAfter.ThisEnemyKilled)
                     {
-                        GameObject activee = Instantiate(instantiateObject[i].gameObject);
+                        GameObject spawned = Instantiate(instantiateObject[i].gameObject);
                         // Uses a fixed world height of 0.5, unlike the other two cases, which
                         // spawn 1 unit above this NPC.
-                        activee.transform.position = new Vector3(_transform.position.x, 0.5f, _transform.position.z);
-                        activee.SetActive(true);
+                        spawned.transform.position = new Vector3(_transform.position.x, 0.5f, _transform.position.z);
+                        spawned.SetActive(true);
                     }
                 }
 
