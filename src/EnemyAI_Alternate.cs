@@ -1077,15 +1077,15 @@ public class EnemyAI_Alternate : MonoBehaviour, IUpdateable
     /// Gun hits add 2 heat and other hits add 1, only while below max_HeatLevel. Clearing
     /// allowFelony limits each NPC to one such increase.
     /// </summary>
-    public void PoliceHitFelony(bool val)
+    public void PoliceHitFelony(bool isGun)
     {
         if (gameManager.fs.current_heatLevel < gameManager.fs.max_HeatLevel)
         {
-            if (val == false)
+            if (isGun == false)
             {
                 gameManager.fs.IncreaseHeatLevel(1f);
             }
-            else if (val == true)
+            else if (isGun == true)
             {
                 gameManager.fs.IncreaseHeatLevel(2f);
             }
