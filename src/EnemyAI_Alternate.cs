@@ -345,8 +345,7 @@ public class EnemyAI_Alternate : MonoBehaviour, IUpdateable
                         StopCoroutine("StartPunching");
                         StopCoroutine("StartMeleeAttack");
 
-                        AnimatorStateInfo animState1 = animator.GetCurrentAnimatorStateInfo(0);
-                        if (!animState1.IsName("GetHit") && !isDead)
+                        if (!animator.GetCurrentAnimatorStateInfo(0).IsName("GetHit") && !isDead)
                         {
                             nma.speed = hand2handCombat.Hand2Hand_Attack_Speed;
                         }
