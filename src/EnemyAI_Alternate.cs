@@ -140,7 +140,7 @@ public class EnemyAI_Alternate : MonoBehaviour, IUpdateable
     public Transform _transform;
     public Rigidbody cacheRigibody;
     public AICharacterControl aicc;
-    SpriteRenderer[] s;
+    SpriteRenderer[] sprites;
     public NavMeshAgent nma;
     public OptimizedPedestrians op;
     public HandToHandCombat hand2handCombat;
@@ -1048,8 +1048,8 @@ public class EnemyAI_Alternate : MonoBehaviour, IUpdateable
             {
                 _transform.GetComponentInChildren<DetectingObstacles>().gameObject.SetActive(false);
             }
-            s = _transform.GetComponentsInChildren<SpriteRenderer>();
-            foreach (SpriteRenderer sprite in s)
+            sprites = _transform.GetComponentsInChildren<SpriteRenderer>();
+            foreach (SpriteRenderer sprite in sprites)
             {
                 if (sprite.transform.name == "radarSprite")
                 {
