@@ -13,7 +13,7 @@ public class TrafficPool : MonoBehaviour
 	public int amountToPool;
 
 	public GameObject poolStartPos;
-	int temp;
+	int prefabIndex;
 	void Awake()
 	{
 		SharedInstance = this;
@@ -27,10 +27,10 @@ public class TrafficPool : MonoBehaviour
 		{
 			// Cycles through the prefabs in turn. For example, 3 prefabs and amountToPool 7 give
 			// 0,1,2,0,1,2,0.
-			GameObject obj = Instantiate(objectsToPool[temp],transform.position,transform.rotation);
-			temp++;
-			if(temp>=objectsToPool.Length){
-				temp = 0;
+			GameObject obj = Instantiate(objectsToPool[prefabIndex],transform.position,transform.rotation);
+			prefabIndex++;
+			if(prefabIndex>=objectsToPool.Length){
+				prefabIndex = 0;
 			}
 			obj.transform.parent = transform;
 			obj.SetActive(false);
