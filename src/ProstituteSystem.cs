@@ -30,7 +30,7 @@ public class ProstituteSystem : MonoBehaviour
     public float AmountToDropThisPasanger;
 
     public Text _Txt_TimerPassenger;
-    int _f_timerofpassenger;
+    int _i_timerofpassenger;
     public bool _b_LevelFailIfOutOfTime;
     public int TimeToDrop;
 
@@ -169,7 +169,7 @@ public class ProstituteSystem : MonoBehaviour
     //Start timer for the same
     public void StartPasengerTimer ()
     {
-        _f_timerofpassenger = 0;
+        _i_timerofpassenger = 0;
         _Txt_TimerPassenger.gameObject.SetActive (true);
         StartCoroutine("PasengerTimeCo");
     }
@@ -180,16 +180,16 @@ public class ProstituteSystem : MonoBehaviour
         {
             yield return new WaitForSeconds (1f);
 
-            _f_timerofpassenger++;
+            _i_timerofpassenger++;
             // Example: with TimeToDrop 90, after 30 ticks it shows 00:01:00; past zero the span is
             // negative and the fields print negative.
-            System.TimeSpan timeSpan = System.TimeSpan.FromSeconds (TimeToDrop - _f_timerofpassenger);
+            System.TimeSpan timeSpan = System.TimeSpan.FromSeconds (TimeToDrop - _i_timerofpassenger);
             string timeText = string.Format ("{0:D2}:{1:D2}:{2:D2}", timeSpan.Hours, timeSpan.Minutes, timeSpan.Seconds);
             _Txt_TimerPassenger.text = "Time Left : " + timeText;
 
         // The loop never exits, so once out of time this fails the level again every second until
         // the coroutine is stopped.
-        if (_b_LevelFailIfOutOfTime && _f_timerofpassenger >= TimeToDrop )
+        if (_b_LevelFailIfOutOfTime && _i_timerofpassenger >= TimeToDrop )
             {
                 gm.LevelFailed_Direct(2);
                 AnalyticsEvent.Custom("PimpRide_OutOfTime_Failed");
