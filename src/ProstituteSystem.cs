@@ -35,7 +35,7 @@ public class ProstituteSystem : MonoBehaviour
     public int TimeToDrop;
 
     public GameObject ProstCamera;
-    int sp;
+    int dropAreaIndex;
 
 
     public void PimpPanel (bool val)
@@ -58,10 +58,10 @@ public class ProstituteSystem : MonoBehaviour
     public void AssigningDropAreas(GameObject[] arry)
     {
         DropAreas = arry;
-        // Random.Range with ints excludes the max, so sp is a valid index; an empty array makes
+        // Random.Range with ints excludes the max, so dropAreaIndex is a valid index; an empty array makes
         // the following line throw.
-        sp = Random.Range(0, DropAreas.Length);
-        PasengerDropArea = DropAreas[sp];
+        dropAreaIndex = Random.Range(0, DropAreas.Length);
+        PasengerDropArea = DropAreas[dropAreaIndex];
     }
 
     //Dependent on Timer Level Design ke hissab se lagana hai true or false
