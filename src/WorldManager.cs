@@ -214,9 +214,9 @@ public class WorldManager : MonoBehaviour {
 	}
 
     /// <summary>
-    /// val true means a moving traffic car, and false means a parked car.
+    /// isTraffic true means a moving traffic car, and false means a parked car.
     /// </summary>
-    public void ShootV(GameObject node, bool val)
+    public void ShootV(GameObject node, bool isTraffic)
     {
         Nodes toPool = node.GetComponent<Nodes>();
         CarScript V = toPool.Request_PooledVehicle();
@@ -230,7 +230,7 @@ public class WorldManager : MonoBehaviour {
             V.transform.position = node.transform.position;
             V.transform.rotation = node.transform.rotation;
 
-            if (!val)
+            if (!isTraffic)
             {
                 // Parked cars block the node through OccupiedBy until that is cleared elsewhere.
                 toPool.isOccupied = true;
