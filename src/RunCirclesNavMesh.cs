@@ -36,9 +36,9 @@ public class RunCirclesNavMesh : MonoBehaviour {
 		aicc.target = waypoint[currentWaypoint].transform;
     }
 
-	public void isStop(bool no)
+	public void isStop(bool allow)
 	{
-		allowStop = no;
+		allowStop = allow;
 	}
 
 	public void SetStopPoint(int no)
