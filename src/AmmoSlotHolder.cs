@@ -31,7 +31,7 @@ public class AmmoSlotHolder : MonoBehaviour
             // Slots step backwards around the circle; with 8 slots the rotations are 360, 315, 270
             // and so on down to 45.
             float r_ZValue = 360 - ((360 / tSlots) * i);
-            GameObject go =  Instantiate(AmmoSlotPrefab, transform) as GameObject;
+            GameObject go =  Instantiate(AmmoSlotPrefab, transform);
             go.transform.localScale = Vector3.one;
             AmmoSlots.Add(go.GetComponent<AmmoSlotObject>());
 
@@ -49,9 +49,9 @@ public class AmmoSlotHolder : MonoBehaviour
         // AddAmmoSlots to rebuild the ring.
         if(CurrentAmmo < MaxSlots)
         {
-            int iterator = MaxSlots - CurrentAmmo;
+            int spentSlots = MaxSlots - CurrentAmmo;
 
-            for(int a = 0; a < iterator; a++)
+            for(int a = 0; a < spentSlots; a++)
             {
                 AmmoSlots[a].StartFade = true;
             }
