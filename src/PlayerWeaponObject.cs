@@ -83,7 +83,7 @@ public class PlayerWeaponObject : MonoBehaviour
     public Transform ProjectileSpawnPoint;
     public Transform ProjectileDirection;
     public GameObject ProjectilePrefab;
-    Transform tempDirection;
+    Transform rayOrigin;
 
     //Raycast Based
     public bool laserPoint;
@@ -232,7 +232,7 @@ public class PlayerWeaponObject : MonoBehaviour
             {
                 if (!SpawnedLoopParticle)
                 {
-                    SpawnedLoopParticle = Instantiate(W_Looped_PFx, Looped_PFx_SpawnPoint.position, Looped_PFx_SpawnPoint.rotation, gameObject.transform) as ParticleSystem;
+                    SpawnedLoopParticle = Instantiate(W_Looped_PFx, Looped_PFx_SpawnPoint.position, Looped_PFx_SpawnPoint.rotation, gameObject.transform);
                 }
 
                 SpawnedLoopParticle.Play(true);
@@ -377,21 +377,21 @@ public class PlayerWeaponObject : MonoBehaviour
                 W_AudioSource.PlayOneShot(W_SFx);
             }
             // The ray starts from whichever camera is active. If the view is neither FPS nor TPS,
-            // tempDirection keeps the value from the previous shot and stays unset before the
+            // rayOrigin keeps the value from the previous shot and stays unset before the
             // first one.
             if (GM.viewType == GameManager.ViewType.FPS)
             {
-                tempDirection = fps_camera.transform;
+                rayOrigin = fps_camera.transform;
                 fps_gun.fire();
                 if (fps_muzzle)
                 fps_muzzle.Play();
             }
             else if (GM.viewType == GameManager.ViewType.TD)
             {
-                tempDirection = GM.player_Cam.transform;
+                rayOrigin = GM.player_Cam.transform;
             }
             // Hits only reach 200 units and only layers in layersToShoot.
-            if (Physics.Raycast(tempDirection.position, tempDirection.forward, out hit, 200f, layersToShoot))
+            if (Physics.Raycast(rayOrigin.position, rayOrigin.forward, out hit, 200f, layersToShoot))
             {
 
                 // A target tag only takes damage when the object has an enemy or prop component.
@@ -400,13 +400,11 @@ public class PlayerWeaponObject : MonoBehaviour
                 {
                     if (hit.transform.GetComponent<EnemyAI_Alternate>())
                     {
-                        EnemyAI_Alternate h = hit.transform.GetComponent<EnemyAI_Alternate>();
-                        h.GetHit(W_DamageAmount, true, true);
+                        hit.transform.GetComponent<EnemyAI_Alternate>().GetHit(W_DamageAmount, true, true);
                     }
                     else if (hit.transform.GetComponent<PropHealth>())
                     {
-                        PropHealth ph = hit.transform.GetComponent<PropHealth>();
-                        ph.GetDamage();
+                        hit.transform.GetComponent<PropHealth>().GetDamage();
                     }
                 }
                 else
