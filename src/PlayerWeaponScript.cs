@@ -48,8 +48,7 @@ public class PlayerWeaponScript : MonoBehaviour
                     {
                         // Assumes every collider tagged "Enemy" carries EnemyAI_Alternate on the
                         // same GameObject.
-                        EnemyAI_Alternate E = hit.collider.gameObject.GetComponent<EnemyAI_Alternate>();
-                        E.GetHit(damage, true, false);
+                        hit.collider.gameObject.GetComponent<EnemyAI_Alternate>().GetHit(damage, true, false);
                     }
                     else if (hit.collider.CompareTag("Pedestrian"))
                     {
@@ -73,13 +72,13 @@ public class PlayerWeaponScript : MonoBehaviour
 
     public void ThrowBladeAttack(float distance)
     {
-        GameObject _Temp = Instantiate(projectileWeapon_prefab, fireRaycastOrigin.transform.position, fireRaycastOrigin.transform.rotation);
-        if (_Temp.GetComponent<NinjaBlades>())
+        GameObject projectile = Instantiate(projectileWeapon_prefab, fireRaycastOrigin.transform.position, fireRaycastOrigin.transform.rotation);
+        if (projectile.GetComponent<NinjaBlades>())
         {
             // Blades fly straight along the spawn forward at 20 units per second, with no arc.
-            _Temp.GetComponent<Rigidbody>().velocity = _Temp.transform.forward * 20;
+            projectile.GetComponent<Rigidbody>().velocity = projectile.transform.forward * 20;
         }
-        if (_Temp.GetComponent<GenericExplosion>() && _Temp.GetComponent<GenericExplosion>().itemType != GenericExplosion.ItemType.SmokeBomb)
+        if (projectile.GetComponent<GenericExplosion>() && projectile.GetComponent<GenericExplosion>().itemType != GenericExplosion.ItemType.SmokeBomb)
         {
             // 45-degree range formula v = sqrt(g * R), with 1.5 taken off the distance. For
             // example, distance 11.5 gives sqrt(9.8 * 10), about 9.9. As an impulse this equals
@@ -88,7 +87,7 @@ public class PlayerWeaponScript : MonoBehaviour
             // The origin is tilted up 45 degrees only to get the launch direction. It is reset
             // right after, because Fire() raycasts along the same forward.
             fireRaycastOrigin.localRotation = Quaternion.Euler(-45, 0, 0);
-            _Temp.GetComponent<Rigidbody>().AddForce(fireRaycastOrigin.forward * Vu, ForceMode.Impulse);
+            projectile.GetComponent<Rigidbody>().AddForce(fireRaycastOrigin.forward * Vu, ForceMode.Impulse);
             fireRaycastOrigin.localRotation = Quaternion.Euler(0, 0, 0);
         }
         // There is no zero check, so callers must test roundLeft before throwing.
