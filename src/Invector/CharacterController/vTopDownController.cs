@@ -584,45 +584,45 @@ namespace Invector.CharacterController
 
             // get the keycode of the input in character generic input inspector
             string key = actionsController.Interact.input.ToString();
-            string key2 = actionsController.DragBox.input.ToString();
+            string dragBoxKey = actionsController.DragBox.input.ToString();
             // return a gameobject with the tag of action (on triggerDetector), ex.: ClimbUP, StepUp
-            var temp = CheckActionObject();
-            if (temp != null)                                                                           // check if the gameobject is not null
+            var actionObject = CheckActionObject();
+            if (actionObject != null)                                                                           // check if the gameobject is not null
             {
                 try
                 {
                     // check the tag of the actionObject
-                    if (temp.CompareTag("ClimbUp"))                                                 // check the CLimbUp tag
+                    if (actionObject.CompareTag("ClimbUp"))                                                 // check the CLimbUp tag
                     {
                         // action input
-                        ActionInput(temp, ref this.climbUp, key);
+                        ActionInput(actionObject, ref this.climbUp, key);
 
                         // call the box draging if the action isn't climb
-                        CheckForDraggableObject(temp, key2);
+                        CheckForDraggableObject(actionObject, dragBoxKey);
                     }
-                    else if (temp.CompareTag("StepUp"))                                             // check the StepUP tag
+                    else if (actionObject.CompareTag("StepUp"))                                             // check the StepUP tag
                     {
-                        ActionInput(temp, ref this.stepUp, key);                                    // call the automatic input
+                        ActionInput(actionObject, ref this.stepUp, key);                                    // call the automatic input
                     }
-                    else if (temp.CompareTag("JumpOver"))                                           // check the JumpOver tag
+                    else if (actionObject.CompareTag("JumpOver"))                                           // check the JumpOver tag
                     {
-                        ActionInput(temp, ref this.jumpOver, key);                                  // call the automatic input
+                        ActionInput(actionObject, ref this.jumpOver, key);                                  // call the automatic input
                     }
-                    else if (temp.CompareTag("EnterLadderBottom") && !jump)
+                    else if (actionObject.CompareTag("EnterLadderBottom") && !jump)
                     {
-                        ActionInput(temp, ref this.enterLadderBottom, key);                         
+                        ActionInput(actionObject, ref this.enterLadderBottom, key);                         
                     }
-                    else if (temp.CompareTag("EnterLadderTop") && !jump)
+                    else if (actionObject.CompareTag("EnterLadderTop") && !jump)
                     {
-                        ActionInput(temp, ref this.enterLadderTop, key);
+                        ActionInput(actionObject, ref this.enterLadderTop, key);
                     }
-                    else if (temp.CompareTag("AutoCrouch"))
+                    else if (actionObject.CompareTag("AutoCrouch"))
                     {
                         autoCrouch = true;
                     }
-                    else if (temp.CompareTag("Weapon"))
+                    else if (actionObject.CompareTag("Weapon"))
                     {
-                        PickUpMeleeWeaponInput(temp, "D-Pad Horizontal");                               
+                        PickUpMeleeWeaponInput(actionObject, "D-Pad Horizontal");                               
                     }
                 }
                 catch (UnityException ex)
