@@ -16,10 +16,10 @@ public class LightningEffect : MonoBehaviour
     public Material SkyBoxMaterial;
     public Color OriginalSkyBoxColor;
 
-	private float Random_T = 3;
-	private float Random_T1 = 0.1f;
-	private float Random_T2 = 0.1f;
-	private float Random_T3 = 0.1f;
+	private float flashDelay = 3;
+	private float flickerTime1 = 0.1f;
+	private float flickerTime2 = 0.1f;
+	private float flickerTime3 = 0.1f;
 
 	// Use this for initialization
 	void Awake ()
@@ -55,8 +55,7 @@ public class LightningEffect : MonoBehaviour
     IEnumerator PlaySound()
     {
         // ThunderSounds must not be empty, or the index lookup throws.
-        int RandomValue = Random.Range(0, ThunderSounds.Length);
-        audioSource.clip = ThunderSounds[RandomValue];
+        audioSource.clip = ThunderSounds[Random.Range(0, ThunderSounds.Length)];
         audioSource.Play();
         yield return new WaitForSeconds(audioSource.clip.length);
         if(Lightning) StartCoroutine("PlaySound");
@@ -65,26 +64,26 @@ public class LightningEffect : MonoBehaviour
     IEnumerator Thunder()
 	{
 		// Uses real time, so flashes still play when timeScale is 0.
-		yield return new WaitForSecondsRealtime(Random_T);
+		yield return new WaitForSecondsRealtime(flashDelay);
 		DLightning.enabled = true;
         DLightning.color = Color.white;
         SkyBoxThunder(Color.white);
-        yield return new WaitForSecondsRealtime(Random_T1);
+        yield return new WaitForSecondsRealtime(flickerTime1);
 		DLightning.color = Color.grey;
         SkyBoxThunder(Color.grey);
-        yield return new WaitForSecondsRealtime(Random_T2);
+        yield return new WaitForSecondsRealtime(flickerTime2);
 		DLightning.color = Color.white;
         SkyBoxThunder(Color.white);
-        yield return new WaitForSecondsRealtime(Random_T3);
+        yield return new WaitForSecondsRealtime(flickerTime3);
 		DLightning.color = Color.grey;
         SkyBoxThunder(OriginalSkyBoxColor);
         DLightning.enabled = false;
 		// The next flash comes 0.5 to 7 seconds later, and each flicker step lasts 0.01 to 0.1
 		// seconds.
-		Random_T = Random.Range(0.5f, 7f);
-		Random_T1 = Random.Range(0.01f, 0.1f);
-		Random_T2 = Random.Range(0.01f, 0.1f);
-		Random_T3 = Random.Range(0.01f, 0.1f);
+		flashDelay = Random.Range(0.5f, 7f);
+		flickerTime1 = Random.Range(0.01f, 0.1f);
+		flickerTime2 = Random.Range(0.01f, 0.1f);
+		flickerTime3 = Random.Range(0.01f, 0.1f);
 
         if (Lightning) StartCoroutine("Thunder");
     }
