@@ -18,7 +18,7 @@ public class RepairShop : MonoBehaviour
     public float amountOfRepair;
     public TweenScale garageDoor;
 
-    private Collider temp;
+    private Collider carCollider;
     public RCC_Camera rcCam;
 
     public bool isLevelComplete;
@@ -27,8 +27,7 @@ public class RepairShop : MonoBehaviour
     {
         // The collider and third child (index 2) turn on only when the PlayerPrefs flag is exactly
         // 1.
-        int tempVal = PlayerPrefs.GetInt("UnlockedRepairShop", 0);
-        if (tempVal == 1)
+        if (PlayerPrefs.GetInt("UnlockedRepairShop", 0) == 1)
         {
             this.GetComponent<Collider>().enabled = true;
             transform.GetChild(2).gameObject.SetActive(true);
@@ -77,7 +76,7 @@ public class RepairShop : MonoBehaviour
     {
         if (obj.gameObject.GetComponentInParent<RCC_CarControllerV3>())
         {
-            temp = obj;
+            carCollider = obj;
             RepairPanel.SetActive(true);
             RewardPanel.SetActive(true);
             carControl.SetActive(false);
@@ -103,11 +102,11 @@ public class RepairShop : MonoBehaviour
             this.enabled = true;
             isRepairing = true;
             // RepairCar runs at the start; the bar only times the wait that follows.
-            temp.gameObject.GetComponentInParent<CarScript>().RepairCar();
+            carCollider.gameObject.GetComponentInParent<CarScript>().RepairCar();
             RewardPanel.SetActive(false);
             repairBarPanel.SetActive(true);
             gm.UseResource(GameManager.ResourceType.Cash, this.amountOfRepair);
-            temp.gameObject.GetComponentInParent<Rigidbody>().drag = 0.05f;
+            carCollider.gameObject.GetComponentInParent<Rigidbody>().drag = 0.05f;
             garageDoor.enabled = true;
             garageDoor.PlayForward();
             // Occlusion stays off while the door is shut and is turned back on when the bar
@@ -133,10 +132,10 @@ public class RepairShop : MonoBehaviour
     public void watchVideoToRepair()
     {
         this.enabled = true;
-        temp.gameObject.GetComponentInParent<CarScript>().RepairCar();
+        carCollider.gameObject.GetComponentInParent<CarScript>().RepairCar();
         RewardPanel.SetActive(false);
         repairBarPanel.SetActive(true);
-        temp.gameObject.GetComponentInParent<Rigidbody>().drag = 0.05f;
+        carCollider.gameObject.GetComponentInParent<Rigidbody>().drag = 0.05f;
         isRepairing = true;
         garageDoor.PlayForward();
         rcCam.useOcclusion = false;
@@ -146,7 +145,7 @@ public class RepairShop : MonoBehaviour
     {
         RewardPanel.SetActive(false);
         carControl.SetActive(true);
-        temp.gameObject.GetComponentInParent<Rigidbody>().drag = 0.05f;
+        carCollider.gameObject.GetComponentInParent<Rigidbody>().drag = 0.05f;
         repairBarPanel.SetActive(false);
     }
 
