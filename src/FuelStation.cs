@@ -22,7 +22,7 @@ public class FuelStation : MonoBehaviour
     public float RefillCost;
     public GameManager gm;
 
-    private Collider temp;
+    private Collider carCollider;
 
     public bool isLevelComplete;
 
@@ -30,8 +30,7 @@ public class FuelStation : MonoBehaviour
     {
         // The collider and first child keep their scene state unless the PlayerPrefs flag is
         // exactly 1. In that case both are switched on.
-        int tempVal = PlayerPrefs.GetInt("UnlockGasStation", 0);
-        if (tempVal == 1)
+        if (PlayerPrefs.GetInt("UnlockGasStation", 0) == 1)
         {
             this.GetComponent<Collider>().enabled = true;
             transform.GetChild(0).gameObject.SetActive(true);
@@ -53,7 +52,7 @@ public class FuelStation : MonoBehaviour
         if (isRefilling)
         {
             // Shows the tank as a fraction of capacity: 30 of 60 gives 0.5.
-            gasBar.fillAmount = (1 * ((temp.GetComponentInParent<RCC_CarControllerV3>().fuelTank / temp.GetComponentInParent<RCC_CarControllerV3>().fuelTankCapacity)));
+            gasBar.fillAmount = (1 * ((carCollider.GetComponentInParent<RCC_CarControllerV3>().fuelTank / carCollider.GetComponentInParent<RCC_CarControllerV3>().fuelTankCapacity)));
             // Exact comparison: the refill ends only when the tank equals its capacity.
             if (gasBar.fillAmount == 1)
             {
@@ -74,7 +73,7 @@ public class FuelStation : MonoBehaviour
 
         if (col.GetComponentInParent<RCC_CarControllerV3>())
         {
-            temp = col;
+            carCollider = col;
             GasParentPanel.SetActive(true);
             GasStationPopUp.SetActive(true);
             CarControls.SetActive(false);
@@ -103,13 +102,13 @@ public class FuelStation : MonoBehaviour
             this.gameObject.AddComponent<RCC_FuelStation>();
             this.gameObject.GetComponent<RCC_FuelStation>().refillSpeed = refillSpeed;
             GasStationPopUp.SetActive(false);
-            temp.gameObject.GetComponentInParent<RCC_CarControllerV3>().StartEngine();
+            carCollider.gameObject.GetComponentInParent<RCC_CarControllerV3>().StartEngine();
             Time.timeScale = 1;
             isRefilling = true;
             fillGasPanel.SetActive(true);
             // Cash is deducted only after the balance check above has passed.
             gm.UseResource(GameManager.ResourceType.Cash, this.RefillCost);
-            temp.GetComponentInParent<Rigidbody>().drag = 0.05f;
+            carCollider.GetComponentInParent<Rigidbody>().drag = 0.05f;
         }
         else
         {
@@ -132,12 +131,12 @@ public class FuelStation : MonoBehaviour
         this.gameObject.AddComponent<RCC_FuelStation>();
         this.gameObject.GetComponent<RCC_FuelStation>().refillSpeed = refillSpeed;
         GasStationPopUp.SetActive(false);
-        temp.gameObject.GetComponentInParent<RCC_CarControllerV3>().StartEngine();
+        carCollider.gameObject.GetComponentInParent<RCC_CarControllerV3>().StartEngine();
         Time.timeScale = 1;
         isRefilling = true;
         this.enabled = true;
         fillGasPanel.SetActive(true);
-        temp.GetComponentInParent<Rigidbody>().drag = 0.05f;
+        carCollider.GetComponentInParent<Rigidbody>().drag = 0.05f;
     }
 
     
@@ -146,10 +145,10 @@ public class FuelStation : MonoBehaviour
     {
         GasStationPopUp.SetActive(false);
         CarControls.SetActive(true);
-        temp.gameObject.GetComponentInParent<RCC_CarControllerV3>().StartEngine();
-        temp.GetComponentInParent<Rigidbody>().constraints = RigidbodyConstraints.None;
+        carCollider.gameObject.GetComponentInParent<RCC_CarControllerV3>().StartEngine();
+        carCollider.GetComponentInParent<Rigidbody>().constraints = RigidbodyConstraints.None;
         Time.timeScale = 1;
-        temp.GetComponentInParent<Rigidbody>().drag = 0.05f;
+        carCollider.GetComponentInParent<Rigidbody>().drag = 0.05f;
     }
 
     private void OnTriggerExit(Collider obj)
@@ -157,7 +156,7 @@ public class FuelStation : MonoBehaviour
         if (obj.GetComponentInParent<RCC_CarControllerV3>())
         {
             Destroy(this.gameObject.GetComponent<RCC_FuelStation>());
-            temp.gameObject.GetComponentInParent<RCC_CarControllerV3>().StartEngine();
+            carCollider.gameObject.GetComponentInParent<RCC_CarControllerV3>().StartEngine();
             GasParentPanel.SetActive(false);
             fillGasPanel.SetActive(false);
             warningPanel.SetActive(false);
