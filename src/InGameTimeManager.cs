@@ -193,8 +193,7 @@ public class InGameTimeManager : MonoBehaviour
             // cycle time 0 shows 06:00. Example: half of the cycle shows 18:00.
             System.TimeSpan t = System.TimeSpan.FromSeconds((CurrentCycleTime / DayCycleLength * (1 * 24 * 60 * 60) + 21600) % (1 * 24 * 60 * 60));
 
-            string answer = string.Format("{0:D2}:{1:D2}", t.Hours, t.Minutes);
-            timerText.text = answer;
+            timerText.text = string.Format("{0:D2}:{1:D2}", t.Hours, t.Minutes);
 
         }
     }
