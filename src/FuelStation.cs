@@ -87,7 +87,7 @@ public class FuelStation : MonoBehaviour
             gm.currentFuelStation = this;
             // Registers this station with the game manager while the car is inside. Exit sets both
             // values back to null and 0.
-            gm.rewardManager.rewardNo = 4;
+            gm.rewardManager.rewardNo = (int)RewardedAdManager.RewardType.IsCarGas;
         }
     }
 
@@ -165,7 +165,7 @@ public class FuelStation : MonoBehaviour
             No.onClick.RemoveAllListeners();
 
             gm.currentFuelStation = null;
-            gm.rewardManager.rewardNo = 0;
+            gm.rewardManager.rewardNo = (int)RewardedAdManager.RewardType.none;
         }
     }
 }

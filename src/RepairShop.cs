@@ -90,7 +90,7 @@ public class RepairShop : MonoBehaviour
             No.onClick.AddListener(dontRepair);
 
             gm.currentRepairShop = this;
-            gm.rewardManager.rewardNo = 5;
+            gm.rewardManager.rewardNo = (int)RewardedAdManager.RewardType.IsCarRepair;
         }
     }
 
@@ -161,7 +161,7 @@ public class RepairShop : MonoBehaviour
             No.onClick.RemoveAllListeners();
 
             gm.currentRepairShop = null;
-            gm.rewardManager.rewardNo = 0;
+            gm.rewardManager.rewardNo = (int)RewardedAdManager.RewardType.none;
         }
     }
 }
