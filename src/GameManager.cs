@@ -466,8 +466,8 @@ public class GameManager : MonoBehaviour
     /// </summary>
     public IEnumerator ContineousIncreaseCoinfashion(string _name, float _from, float _to)
     {
-        PlayerInventory resourceType = playerInventory.SingleOrDefault(x => x.resourceName == _name);
-        int previousFontSize = resourceType.UIElements.resourceUI.fontSize;
+        PlayerInventory resource = playerInventory.SingleOrDefault(x => x.resourceName == _name);
+        int previousFontSize = resource.UIElements.resourceUI.fontSize;
         // The text ends on _to, the final value already stored in resourceValue.
         while (_from < _to)
         {
@@ -476,11 +476,11 @@ public class GameManager : MonoBehaviour
             // to change goes straight to _to.
             _from = (_from + 1 > _from) ? Mathf.Min(_from + 1, _to) : _to;
             // this is the normal tick after some time
-            resourceType.UIElements.resourceUI.text = resourceType.UIElements.resourceUITextPrefix + _from + resourceType.UIElements.resourceUITextSuffix;
+            resource.UIElements.resourceUI.text = resource.UIElements.resourceUITextPrefix + _from + resource.UIElements.resourceUITextSuffix;
 
-            resourceType.UIElements.resourceUI.fontSize = previousFontSize + 20;
+            resource.UIElements.resourceUI.fontSize = previousFontSize + 20;
         }
-        resourceType.UIElements.resourceUI.fontSize = 32;
+        resource.UIElements.resourceUI.fontSize = 32;
     }
 
     public void AddResource(string name, float value)
