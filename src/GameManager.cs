@@ -845,7 +845,6 @@ public class GameManager : MonoBehaviour
             if (currentItem.Item_Type == vHealthItem.ItemType.Drink_Item || currentItem.Item_Type == vHealthItem.ItemType.MealHealth)
             {
                 vCharacter v = playerObject.GetComponent<vCharacter>();
-                float temp = v.currentHealth + currentItem.value;
                 // Healing happens only below max health. At full health the item does nothing,
                 // costs nothing and is not counted. The gain is capped at maxHealth.
                 if (v.currentHealth < v.maxHealth)
