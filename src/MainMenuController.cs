@@ -394,15 +394,15 @@ public class MainMenuController : MonoBehaviour
     /// Any value other than "clothshop" or "gunshop" leaves the StoresFromMenu statics untouched
     /// and still loads scene 2.
     /// </summary>
-    public void TakemetoThisShop (string _string)
+    public void TakemetoThisShop (string shopName)
     {
-        if (_string == "clothshop")
+        if (shopName == "clothshop")
         {
             StoresFromMenu.Takemeto = "clothshop";
             StoresFromMenu.IamCommingFrom = "menuscene";
         }
 
-        else if (_string == "gunshop")
+        else if (shopName == "gunshop")
         {
             StoresFromMenu.Takemeto = "gunshop";
             StoresFromMenu.IamCommingFrom = "menuscene";
