@@ -13,7 +13,7 @@ public class MoreWeapons : MonoBehaviour
     private int tempWeapon;
     public GameObject currentTarget;
 
-    private int temp;
+    private int nextGroup;
 
     void Start()
     {
@@ -22,14 +22,14 @@ public class MoreWeapons : MonoBehaviour
     }
 
     /// <summary>
-    /// Shows the group at temp, hides the rest, then advances temp with wrap. With three groups: 0,
+    /// Shows the group at nextGroup, hides the rest, then advances nextGroup with wrap. With three groups: 0,
     /// 1, 2, 0. Start shows group 0.
     /// </summary>
     public void OnClickChange()
     {
         for (int i = 0; i < weaponsGroup.Length; i++)
         {
-            if (i != temp)
+            if (i != nextGroup)
             {
                 weaponsGroup[i].SetActive(false);
             }
@@ -39,10 +39,10 @@ public class MoreWeapons : MonoBehaviour
             }
         }
 
-        temp++;
+        nextGroup++;
 
-        if (temp == weaponsGroup.Length)
-            temp = 0;
+        if (nextGroup == weaponsGroup.Length)
+            nextGroup = 0;
     }
 
     /// <summary>
