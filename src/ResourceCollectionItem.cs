@@ -46,8 +46,7 @@ public class ResourceCollectionItem : MonoBehaviour
         }
         if (HitParticle)
         {
-            ParticleSystem hitPar;
-            hitPar = Instantiate(HitParticle, WeaponTransform.position, WeaponTransform.rotation);
+            Instantiate(HitParticle, WeaponTransform.position, WeaponTransform.rotation);
         }
         if (ResourceHealth <= 0)
         {
@@ -74,8 +73,7 @@ public class ResourceCollectionItem : MonoBehaviour
             }
             if (FinalHitParticle)
             {
-                ParticleSystem finalhitPar;
-                finalhitPar = Instantiate(FinalHitParticle, WeaponTransform.position, WeaponTransform.rotation);
+                Instantiate(FinalHitParticle, WeaponTransform.position, WeaponTransform.rotation);
             }
             StartCoroutine("DisableObject");
         }
