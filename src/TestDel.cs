@@ -61,22 +61,19 @@ public class TestDel : MonoBehaviour {
     {
         SetScreenResolutionZ(1080);
         // SetResolution applies at the end of the frame, so this can still show the old value.
-        Resolution r = Screen.currentResolution;
-        Debug.Log(r.ToString());
+        Debug.Log(Screen.currentResolution.ToString());
         _ScreenResolution.text = (Screen.currentResolution).ToString();
     }
     public void SetMidRes()
     {
         SetScreenResolutionZ(720);
-        Resolution r = Screen.currentResolution;
-        Debug.Log(r.ToString());
+        Debug.Log(Screen.currentResolution.ToString());
         _ScreenResolution.text = (Screen.currentResolution).ToString();
     }
     public void SetLowRes()
     {
         SetScreenResolutionZ(576);
-        Resolution r = Screen.currentResolution;
-        Debug.Log(r.ToString());
+        Debug.Log(Screen.currentResolution.ToString());
         _ScreenResolution.text = (Screen.currentResolution).ToString();
     }
     #endregion
