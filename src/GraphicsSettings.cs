@@ -38,7 +38,7 @@ public class GraphicsSettings : MonoBehaviour
         // systemMemorySize is in megabytes, so devices with 2 GB or less get fixed low settings.
         // The setters save to PlayerPrefs, so these forced values replace the player's saved
         // choices. Reflection quality is not touched on this path.
-        if (SystemInfo.systemMemorySize <= 2048)
+        if (SystemInfo.systemMemorySize <= ConstantCloths.RamForLowEnd)
         {
             SetTextureQuality(2);
             SetShadows(0);
