@@ -189,9 +189,9 @@ public class vHealthItem : MonoBehaviour {
 
                 gm.uicontroller.InGameUI.SetActive(true);
 
-                // This undoes the rewardNo of 2 for health or 1 for the ATM set when the panel
-                // opened.
-                gm.rewardManager.rewardNo = 0;
+                // This undoes the rewardNo of isEnergy for health or isMoney for the ATM set when
+                // the panel opened.
+                gm.rewardManager.rewardNo = (int)RewardedAdManager.RewardType.none;
                 gm.rewardManager.rewardType = RewardedAdManager.RewardType.none;
             }
         }
@@ -217,7 +217,7 @@ public class vHealthItem : MonoBehaviour {
                 RewardedPanel_Health.SetActive(true);
                 gm.uicontroller.InGameUI.SetActive(false);
 
-                gm.rewardManager.rewardNo = 2;
+                gm.rewardManager.rewardNo = (int)RewardedAdManager.RewardType.isEnergy;
 
                 AnalyticsEvent.AdOffer(true, null, "LowHealthOffer");
             }
@@ -270,7 +270,7 @@ public class vHealthItem : MonoBehaviour {
             RewardedPanel_ATM.SetActive(true);
             gm.uicontroller.InGameUI.SetActive(false);
 
-            gm.rewardManager.rewardNo = 1;
+            gm.rewardManager.rewardNo = (int)RewardedAdManager.RewardType.isMoney;
             // The ATM is selected whatever the player's cash.
             gm.currentItem = this; 
 
